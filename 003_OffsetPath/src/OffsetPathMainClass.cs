@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace OffsetPath
 {
-    public class ClassW
+    public class OffsetPathMainClass
     {
         public const double MathHalfPi = 1.5707963267948966;
         public const double HalfPiAsDegree = 0.0;
@@ -73,7 +73,7 @@ namespace OffsetPath
                 return null;
             }
 
-            _ = node.d.AngleStart;
+            _ = node.MethodJ().AngleStart;
             var baseLine = node.GetLineaImp();
             var pointOftriangle = node.MethodW().b;
             var angle2 = baseLine.b.e(pointOftriangle);
@@ -245,7 +245,7 @@ namespace OffsetPath
                         // and the queue is refreshed at height h.
                         if (!priorityPoint.MethodD())
                         {
-                            ClassW.MethodA(ch1, ch2, priorityPoint, out var ch1Overcame, out var ch2Overcame);
+                            OffsetPathMainClass.MethodA(ch1, ch2, priorityPoint, out var ch1Overcame, out var ch2Overcame);
                             if (ch1Overcame || ch2Overcame)
                             {
                                 skeleton.MethodA(priorityPoint, h);
@@ -1205,6 +1205,26 @@ namespace OffsetPath
             public double b;
 
             public double c;
+        }
+
+        // Form2 passes sizes with a sign (its defaults are negative); the entry points take the
+        // magnitude and throw below zero.
+        public static bool Elaborate(ClassC shape, double offset, double angle, ContenitoreLivello result)
+        {
+            return MethodA(shape, Math.Abs(offset), angle, false, result);
+        }
+
+        public static bool Elaborate(ClassC shape, double offset, double angle, Dictionary<ForseLineaClassA, IList<ClassN>> result)
+        {
+            return ElaborateBrokenBorder(shape, Math.Abs(offset), angle, false, result);
+        }
+
+        /// <summary>
+        /// No offset level lies at distance 0, so a zero distance gives none.
+        /// </summary>
+        public static bool Elaborate(ClassC shape, double offset, int times, double angle, IList<ContenitoreLivello> levels)
+        {
+            return offset != 0 && MethodA(shape, Math.Abs(offset), times, angle, levels);
         }
     }
 }
