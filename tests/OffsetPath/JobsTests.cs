@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace OffsetPath.Tests
+{
+    public class JobsTests
+    {
+        private const double Angle = 0.017453292519943295 * 15.0;
+
+        private class TestPanel : PanelCustom
+        {
+            public void ClickAt(int x, int y, MouseButtons button = MouseButtons.Left) => OnMouseClick(new MouseEventArgs(button, 1, x, y, 0));
+        }
+
+        // Made as PanelCustom makes a profile on a right click.
+        private static ClassN Square(double x, double y, double side)
+        {
+            var profile = new ClassN();
+            profile.MathodA1(new List<PuntoDueD> { new PuntoDueD(x, y), new PuntoDueD(x + side, y), new PuntoDueD(x + side, y + side), new PuntoDueD(x, y + side) }, true);
+            return profile;
+        }
+
+        private static ClassC SquareWithHole()
+        {
+            var shape = new ClassC(new PolygonalShape(Square(-100, -100, 200)));
+            shape.b(Square(-20, -20, 40));
+            return shape;
+        }
+
+        private static List<PuntoDueD> Points(OffsetProfilo2D profile) => profile.GetListaLineaArco().Select(e => e.h()).ToList();
+
+        private static double Area(OffsetProfilo2D profile)
+        {
+            var p = Points(profile);
+            return Math.Abs(Enumerable.Range(0, p.Count).Sum(i => p[i].X * p[(i + 1) % p.Count].Y - p[(i + 1) % p.Count].X * p[i].Y)) / 2;
+        }
+
+        private static double Area(PolygonalShape shape) => Area(shape.GetExternPolygon()) - Enumerable.Range(0, shape.holesCount()).Sum(i => Area(shape.GetHolesProfileAt(i)));
+
+        [Fact]
+        public void OffsetGivesNestedSquaresUntilTheShapeVanishesOrTimesLevels()
+        {
+            var levels = new List<ContenitoreLivello>();
+            Assert.True(OffsetPathMainClass.Elaborate(new ClassC(new PolygonalShape(Square(0, 0, 100))), -10, 0, Angle, levels));
+            Assert.Equal(4, levels.Count);
+            for (int i = 0; i < levels.Count; i++)
+            {
+                var box = Assert.Single(levels[i]).GetExternPolygon().z();
+                Assert.Equal(80 - 20 * i, box.l(), 6);
+                Assert.Equal(80 - 20 * i, box.n(), 6);
+            }
+
+            Assert.True(OffsetPathMainClass.Elaborate(new ClassC(new PolygonalShape(Square(0, 0, 100))), -10, 2, Angle, levels));
+            Assert.Equal(2, levels.Count);
+        }
+
+        [Fact]
+        public void BrokenBorderGivesAStripOfTheBorderWidthAlongEveryOuterAndHoleEdge()
+        {
+            var strips = new Dictionary<ForseLineaClassA, IList<ClassN>>();
+            Assert.True(OffsetPathMainClass.Elaborate(SquareWithHole(), -20, Angle, strips));
+            Assert.Equal(8, strips.Count);
+            foreach (var pair in strips)
+            {
+                var distances = pair.Value.SelectMany(Points).Select(p => pair.Key.e(p)).ToList();
+                Assert.All(distances, d => Assert.True(d <= 20 + 1e-6, "point at " + d + " from its edge"));
+                Assert.Equal(20, distances.Max(), 6);
+            }
+        }
+
+        [Fact]
+        public void ContinuousBorderGivesTheBandAlongTheOutlineAndAroundTheHole()
+        {
+            var band = new ContenitoreLivello();
+            Assert.True(OffsetPathMainClass.Elaborate(SquareWithHole(), -20, Angle, band));
+            Assert.NotEmpty(band);
+            Assert.Equal(200 * 200 - 160 * 160 + 80 * 80 - 40 * 40, band.Sum(Area), 6);
+        }
+
+        [Fact]
+        public void RandomPolygonHasItsPointCountAndNoCrossingAndCanBeOffset()
+        {
+            var polygon = new ClassN();
+            Assert.True(polygon.MathodA1(new ClassAb(-270, -360, 270, 360), 30, 30));
+            Assert.Equal(30, polygon.GetListaLineaArco().Count);
+            var crossings = new List<PuntoDueD>();
+            polygon.GetListaLineaArco().MethodA(crossings, new List<int>(), new List<int>());
+            Assert.Empty(crossings);
+            var levels = new List<ContenitoreLivello>();
+            Assert.True(OffsetPathMainClass.Elaborate(new ClassC(polygon), -2, 1, Angle, levels));
+            Assert.NotEmpty(Assert.Single(levels));
+        }
+
+        private static TestPanel PanelWithDrawnSquareAndHole()
+        {
+            var panel = new TestPanel { Size = new Size(400, 400) };
+            panel.MethodA();
+            foreach (var (x, y) in new[] { (102, 99), (298, 101), (301, 297), (99, 303) })
+                panel.ClickAt(x, y);
+            panel.ClickAt(0, 0, MouseButtons.Right);
+            foreach (var (x, y) in new[] { (150, 150), (250, 150), (250, 250), (150, 250) })
+                panel.ClickAt(x, y);
+            panel.ClickAt(0, 0, MouseButtons.Right);
+            return panel;
+        }
+
+        [Fact]
+        public void DrawnSquareInsideTheLastPolygonBecomesItsHoleAndExportImportKeepsBoth()
+        {
+            var panel = PanelWithDrawnSquareAndHole();
+            Assert.Equal(1, panel.MethodE());
+            var drawn = panel.GetLastInputedProfile(0);
+            Assert.Equal(1, drawn.holesCount());
+            Assert.Equal(200 * 200 - 100 * 100, Area(drawn), 6);
+
+            string path = Path.GetTempFileName();
+            try
+            {
+                panel.MethodC(path);
+                var other = new TestPanel { Size = new Size(400, 400) };
+                other.MethodD(path);
+                var imported = other.GetLastInputedProfile(0);
+                Assert.Equal(1, imported.holesCount());
+                foreach (var (a, b) in new[] { (drawn.GetExternPolygon(), imported.GetExternPolygon()), (drawn.GetHolesProfileAt(0), imported.GetHolesProfileAt(0)) })
+                    Assert.Equal(Points(a).Select(p => (p.X, p.Y)), Points(b).Select(p => (p.X, p.Y)));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void RectangleClipAddsTheLastPolygonMinusTheRectangle()
+        {
+            var panel = PanelWithDrawnSquareAndHole();
+            panel.MethodA(true);
+            panel.ClickAt(200, 0);
+            panel.ClickAt(400, 400);
+            Assert.Equal(2, panel.MethodE());
+            var clipped = panel.GetLastInputedProfile(1);
+            Assert.Equal(0, clipped.holesCount());
+            Assert.Equal(100 * 200 - 50 * 100, Area(clipped), 6);
+            Assert.True(clipped.MethodA1(new PuntoDueD(-75, 0)));
+            Assert.False(clipped.MethodA1(new PuntoDueD(25, 0)));
+        }
+
+        [Fact]
+        public async Task OffsetEntryPointsRejectNegativeSizesAndAnglesOutsideAQuarterTurnAndAZeroDistanceGivesNoLevel()
+        {
+            var shape = new ClassC(new PolygonalShape(Square(0, 0, 100)));
+            var levels = new List<ContenitoreLivello>();
+            var zero = Task.Run(() => OffsetPathMainClass.Elaborate(shape, 0, 0, Angle, levels));
+            Assert.Same(zero, await Task.WhenAny(zero, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Empty(levels);
+
+            Assert.Throws<ArgumentException>(() => OffsetPathMainClass.MethodA(shape, -1.0, 0, 0.0, levels));
+            Assert.Throws<ArgumentException>(() => OffsetPathMainClass.MethodA(shape, -1.0, Angle, false, new ContenitoreLivello()));
+            Assert.Throws<ArgumentException>(() => OffsetPathMainClass.ElaborateBrokenBorder(shape, -1.0, Angle, false, new Dictionary<ForseLineaClassA, IList<ClassN>>()));
+            Assert.Throws<ArgumentException>(() => OffsetPathMainClass.Elaborate(shape, -10, 0, Math.PI / 2 + 0.01, levels));
+            Assert.Throws<ArgumentException>(() => OffsetPathMainClass.Elaborate(shape, -10, 0, -0.01, levels));
+        }
+    }
+}
