@@ -316,7 +316,7 @@ namespace OffsetPath
             double t = (endX2 - x2) * (y - y2) - (endY2 - y2) * (x - x2);
             double denominator = (endY2 - y2) * (endX - x) - (endX2 - x2) * (endY - y);
             // Parallel directions: a result is given only when the two points also lie on one
-            // line, otherwise the general path below runs and returns null.
+            // line, otherwise null.
             if (System.Math.Abs(denominator) <= MethodB())
             {
                 ClassAtPuntoIncrementale classAtPuntoIncrementale = new ClassAtPuntoIncrementale(firstPoint, secondPoint);
@@ -336,6 +336,7 @@ namespace OffsetPath
                     }
                     return new PuntoDueD(firstPoint);
                 }
+                return null;
             }
             t /= denominator;
             // Only crossings ahead of the first point count, and a crossing must also lie ahead of

@@ -105,6 +105,9 @@ namespace OffsetPath.Tests
             direction.e();
             AssertPoint(5, 0, ray.h());
             AssertVector(1, 0, ray.b);
+
+            // Directions parallel within the tolerance, on two lines: no crossing, not one far away.
+            Assert.Null(ClassAtAs.MethodA(new PuntoDueD(0.0, 0.0), new ClassAtPuntoIncrementale(1.0, 0.0), new PuntoDueD(0.0, -1.0), new ClassAtPuntoIncrementale(1.0, 1E-10)));
         }
 
         [Fact]
