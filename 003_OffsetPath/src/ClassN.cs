@@ -120,6 +120,10 @@ namespace OffsetPath
                 {
                     GetListaLineaArco().Add(new ForseLineaClassA(profile.GetListaLineaArco()[index] as ForseLineaClassA));
                 }
+                else
+                {
+                    GetListaLineaArco().Add(new ForseLineaClassA((profile.GetListaLineaArco()[index] as ForseArco2ClassQ).GetLinea()));
+                }
             }
             ab();
             y();

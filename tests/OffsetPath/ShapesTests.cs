@@ -71,6 +71,20 @@ namespace OffsetPath.Tests
         }
 
         [Fact]
+        public void OutlineCopiedFromAProfileKeepsItsArcAsAChord()
+        {
+            var loop = Loop(new PuntoDueD(0.0, 0.0), new PuntoDueD(0.0, 100.0), new PuntoDueD(100.0, 100.0));
+            loop[2] = new ForseArco2ClassQ(new PuntoDueD(100.0, 100.0), new PuntoDueD(0.0, 0.0), 100.0, false, false);
+            var profile = new OffsetProfilo2D();
+            profile.MethodB(loop);
+            var outline = new ClassN();
+            outline.MathodA1(profile);
+
+            Assert.Equal(3, outline.GetListaLineaArco().Count);
+            Assert.All(outline.GetListaLineaArco(), element => Assert.IsType<ForseLineaClassA>(element));
+        }
+
+        [Fact]
         public void ConvexHullKeepsOnlyTheCornersInClockwiseOrder()
         {
             var source = new ClassAq
