@@ -200,7 +200,7 @@ namespace OffsetPath
             this.textBoxAngle.Name = "acuteAngle";
             this.textBoxAngle.Size = new Size(0x42, 0x16);
             this.textBoxAngle.TabIndex = 2;
-            this.textBoxAngle.Text = "15.0";
+            this.textBoxAngle.Text = 15.0.ToString("F1");
             this.textBoxHelp.BorderStyle = BorderStyle.None;
             this.textBoxHelp.Location = new Point(6, 0x1f6);
             this.textBoxHelp.Multiline = true;
@@ -297,7 +297,7 @@ namespace OffsetPath
             this.textBoxOffsetSize.Name = "offsetSize";
             this.textBoxOffsetSize.Size = new Size(0x36, 0x16);
             this.textBoxOffsetSize.TabIndex = 1;
-            this.textBoxOffsetSize.Text = "-10.0";
+            this.textBoxOffsetSize.Text = (-10.0).ToString("F1");
             this.buttonOffset.Location = new Point(7, 0x47);
             this.buttonOffset.Name = "polyOffset";
             this.buttonOffset.Size = new Size(0x8f, 0x17);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -171,7 +172,7 @@ namespace OffsetPath
       for (int index = 0; index < profile.GetListaLineaArco().Count; ++index)
       {
         PuntoDueD puntoDueD = profile.GetListaLineaArco()[index].h();
-        string str = puntoDueD.X.ToString("G") + "," + puntoDueD.Y.ToString("G");
+        string str = puntoDueD.X.ToString("G", CultureInfo.InvariantCulture) + "," + puntoDueD.Y.ToString("G", CultureInfo.InvariantCulture);
         writer.WriteLine(str);
       }
     }
@@ -422,7 +423,7 @@ namespace OffsetPath
             {
               double x = 0.0;
               double y = 0.0;
-              if (double.TryParse(strArray[0], out x) && double.TryParse(strArray[1], out y))
+              if (double.TryParse(strArray[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && double.TryParse(strArray[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
               {
                 PuntoDueD puntoDueD = new PuntoDueD(x, y, false);
                 currentPoints.Add(puntoDueD);

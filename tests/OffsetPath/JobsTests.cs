@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -43,6 +45,21 @@ namespace OffsetPath.Tests
 
         private static double Area(PolygonalShape shape) => Area(shape.GetExternPolygon()) - Enumerable.Range(0, shape.holesCount()).Sum(i => Area(shape.GetHolesProfileAt(i)));
 
+        // Runs the action under German number formats: comma for decimals, dot for thousands.
+        private static void InGermanCulture(Action action)
+        {
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
         [Fact]
         public void OffsetGivesNestedSquaresUntilTheShapeVanishesOrTimesLevels()
         {
@@ -58,6 +75,19 @@ namespace OffsetPath.Tests
 
             Assert.True(OffsetPathMainClass.Elaborate(new ClassC(new PolygonalShape(Square(0, 0, 100))), -10, 2, Angle, levels));
             Assert.Equal(2, levels.Count);
+
+            // The Offset button with the window's default distance, under a comma-decimal culture.
+            InGermanCulture(() =>
+            {
+                using (var form = new Form2())
+                {
+                    form.Show();
+                    var panel = (PanelCustom)form.Controls.Find("polyPanel1", true)[0];
+                    panel.PlotPolygon(new PolygonalShape(Square(0, 0, 100)));
+                    ((Button)form.Controls.Find("polyOffset", true)[0]).PerformClick();
+                    Assert.Equal(4, panel.g.Count);
+                }
+            });
         }
 
         [Fact]
@@ -134,6 +164,24 @@ namespace OffsetPath.Tests
             {
                 File.Delete(path);
             }
+
+            // Fractional coordinates survive the text file under a comma-decimal culture.
+            InGermanCulture(() =>
+            {
+                var fractional = new TestPanel { Size = new Size(400, 400) };
+                fractional.PlotPolygon(new PolygonalShape(Square(0.5, -2.25, 100)));
+                try
+                {
+                    fractional.MethodC(path);
+                    var other = new TestPanel { Size = new Size(400, 400) };
+                    other.MethodD(path);
+                    Assert.Equal(Points(fractional.GetLastInputedProfile(0).GetExternPolygon()).Select(p => (p.X, p.Y)), Points(other.GetLastInputedProfile(0).GetExternPolygon()).Select(p => (p.X, p.Y)));
+                }
+                finally
+                {
+                    File.Delete(path);
+                }
+            });
         }
 
         [Fact]
