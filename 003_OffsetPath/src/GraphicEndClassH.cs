@@ -96,14 +96,14 @@ namespace OffsetPath
 			this.TransformPoint(PuntoUnoA);
 			this.TransformPoint(PuntoDueA);
 			float left = (float)PuntoUnoA.X;
-			// With a negative x scale the corners swap sides, so the other corner supplies the
-			// left and top. The width and height use Math.Abs for the same reason.
+			// A negative scale swaps the corners on its axis, so the other corner supplies the left
+			// (x scale) or the top (y scale). The width and height use Math.Abs for the same reason.
 			if (this.b.X < 0.0)
 			{
 				left = (float)PuntoDueA.X;
 			}
 			float top = (float)PuntoDueA.Y;
-			if (this.b.X < 0.0)
+			if (this.b.Y < 0.0)
 			{
 				top = (float)PuntoUnoA.Y;
 			}
@@ -128,7 +128,7 @@ namespace OffsetPath
 				left = (float)PuntoDueA.X;
 			}
 			float top = (float)PuntoDueA.Y;
-			if (this.b.X < 0.0)
+			if (this.b.Y < 0.0)
 			{
 				top = (float)PuntoUnoA.Y;
 			}
@@ -143,7 +143,7 @@ namespace OffsetPath
 
 		public void MethodA(ClassAd A_0, System.Drawing.Graphics A_1, System.Drawing.Brush A_2)
 		{
-			GraphicsPath graphicsPath = new GraphicsPath();
+			using GraphicsPath graphicsPath = new GraphicsPath();
 			PuntoDueD PuntA0 = new PuntoDueD(A_0.a);
 			PuntoDueD PuntA1 = new PuntoDueD(A_0.b);
 			PuntoDueD PuntA2 = new PuntoDueD(A_0.c);
@@ -167,13 +167,14 @@ namespace OffsetPath
 		{
 			if (A_0.GetExternPolygon().GetListaLineaArco().Count != 0)
 			{
-				GraphicsPath graphicsPath = this.BuildPath(A_0.GetExternPolygon());
+				using GraphicsPath graphicsPath = this.BuildPath(A_0.GetExternPolygon());
 				for (int i = 0; i < A_0.holesCount(); i++)
 				{
 					// Holes with two or fewer elements are skipped; they cannot enclose an area.
 					if (A_0.GetHolesProfileAt(i).GetListaLineaArco().Count > 2)
 					{
-						graphicsPath.AddPath(this.BuildPath(A_0.GetHolesProfileAt(i)), false);
+						using GraphicsPath holePath = this.BuildPath(A_0.GetHolesProfileAt(i));
+						graphicsPath.AddPath(holePath, false);
 					}
 				}
 				// Alternate fill leaves the hole figures unfilled inside the outer figure.
@@ -217,7 +218,7 @@ namespace OffsetPath
 			{
 				height = 1;
 			}
-			GraphicsPath graphicsPath = new GraphicsPath();
+			using GraphicsPath graphicsPath = new GraphicsPath();
 			// The arc plus the chord drawn back from end to start closes the circular segment for
 			// filling.
 			graphicsPath.AddArc((float)bounds.GetEndPnt().X, (float)bounds.GetStartPoint().Y, (float)width, (float)height, (float)startAngle, (float)sweepAngle);
@@ -290,7 +291,7 @@ namespace OffsetPath
 
 		public void MethodA(OffsetProfilo2D A_0, System.Drawing.Graphics A_1, System.Drawing.Brush A_2)
 		{
-			GraphicsPath path = this.BuildPath(A_0);
+			using GraphicsPath path = this.BuildPath(A_0);
 			try
 			{
 				A_1.FillPath(A_2, path);
@@ -328,6 +329,7 @@ namespace OffsetPath
 			bounds.d(bounds);
 			PuntoDueD start = arc.GetLinea().h();
 			PuntoDueD end = arc.GetLinea().i();
+			this.TransformPoint(center);
 			this.TransformPoint(start);
 			this.TransformPoint(end);
 			ClassAtPuntoIncrementale toStart = new ClassAtPuntoIncrementale(center, start);

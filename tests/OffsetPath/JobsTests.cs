@@ -184,6 +184,31 @@ namespace OffsetPath.Tests
             });
         }
 
+        private static bool Inked(Bitmap bitmap, int x, int y) =>
+            Enumerable.Range(x - 2, 5).Any(i => Enumerable.Range(y - 2, 5).Any(j => bitmap.GetPixel(i, j).ToArgb() != Color.White.ToArgb()));
+
+        [Fact]
+        public void AFlippedShiftedViewDrawsRectanglesAndArcsWhereTheyBelong()
+        {
+            // The view maps the world point (x, y) to (x, 200 - y) on the bitmap.
+            var view = new GraphicEndClassH { a = new PuntoDueD(0.0, 200.0), b = new PuntoDueD(1.0, -1.0) };
+            using (var bitmap = new Bitmap(200, 200))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+
+                view.MethodA(new ClassAb(20, 150, 60, 190), graphics, Brushes.Black);
+                view.MethodA(new ClassAb(120, 150, 180, 190), graphics, Pens.Black);
+                Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(40, 30).ToArgb());
+                Assert.True(Inked(bitmap, 150, 10), "the outline's top side is missing");
+
+                // A quarter circle about (100, 60), counter-clockwise from (140, 60) to (100, 100).
+                view.DisegnaArco(new ForseArco2ClassQ(new PuntoDueD(140.0, 60.0), new PuntoDueD(100.0, 100.0), 40.0, false, true), graphics, Pens.Black);
+                Assert.True(Inked(bitmap, 128, 112), "the arc's middle is missing");
+                Assert.False(Inked(bitmap, 72, 168), "the arc runs round the far side of its circle");
+            }
+        }
+
         [Fact]
         public void RectangleClipAddsTheLastPolygonMinusTheRectangle()
         {
