@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -134,7 +135,7 @@ namespace OffsetPath
 
     public void MethodA(string A_0)
     {
-      using (FileStream fileStream = new FileStream(A_0, FileMode.OpenOrCreate))
+      using (FileStream fileStream = new FileStream(A_0, FileMode.Create))
         new BinaryFormatter().Serialize(fileStream, this._polys);
     }
 
@@ -255,10 +256,10 @@ namespace OffsetPath
     {
       try
       {
-        Pen pen1 = new Pen(PanelCustom.MethodC(level + 1, false).Color, 0.0f);
+        using Pen pen1 = new Pen(PanelCustom.MethodC(level + 1, false).Color, 0.0f);
         pen1.EndCap = LineCap.ArrowAnchor;
         Pen pen2 = pen1;
-        Pen pen3 = new Pen(PanelCustom.MethodC(level + 1, false).Color, 0.0f);
+        using Pen pen3 = new Pen(PanelCustom.MethodC(level + 1, false).Color, 0.0f);
         pen3.EndCap = LineCap.ArrowAnchor;
         Pen pen4 = pen3;
         if (forward)
@@ -312,9 +313,9 @@ namespace OffsetPath
     {
       try
       {
-        using (FileStream fileStream = new FileStream(A_0, FileMode.OpenOrCreate))
+        using (FileStream fileStream = new FileStream(A_0, FileMode.Open))
         {
-          this._polys = new BinaryFormatter().Deserialize(fileStream) as List<PolygonalShape> ?? new List<PolygonalShape>();
+          this._polys = new BinaryFormatter() { Binder = new PolyFileBinder() }.Deserialize(fileStream) as List<PolygonalShape> ?? new List<PolygonalShape>();
           if (this._polys.Count == 1)
           {
             PolygonalShape polygonalShape = this._polys[0];
@@ -779,6 +780,30 @@ namespace OffsetPath
       this.trasformationMatrix.Translate(-(float) ((double) this.Size.Width / 2.0), (float) ((double) this.Size.Height / 2.0));
       this.trasformationMatrix.Scale(1f, -1f);
       this.Invalidate();
+    }
+
+    /// <summary>
+    /// Lets a poly5 file make only this program's own types, lists and arrays of them, and
+    /// primitives; any other type fails the load as a bad file.
+    /// </summary>
+    private sealed class PolyFileBinder : SerializationBinder
+    {
+      public override Type BindToType(string assemblyName, string typeName)
+      {
+        Type type = Type.GetType(typeName + ", " + assemblyName);
+        if (type == null || !PolyFileBinder.IsAllowed(type))
+          throw new SerializationException("Type not allowed in a poly5 file: " + typeName);
+        return type;
+      }
+
+      private static bool IsAllowed(Type type)
+      {
+        if (type.IsArray)
+          return PolyFileBinder.IsAllowed(type.GetElementType());
+        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+          return PolyFileBinder.IsAllowed(type.GetGenericArguments()[0]);
+        return type.IsPrimitive || type.Assembly == typeof(PanelCustom).Assembly;
+      }
     }
   }
 }
