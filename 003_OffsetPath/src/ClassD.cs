@@ -108,8 +108,8 @@ namespace OffsetPath
             }
         }
         /// <summary>
-        /// Folds each hole centre into the running point, weighted by that hole's share of the area
-        /// accumulated so far.
+        /// Takes each hole's area and centre away from the running area and point, so the centre
+        /// moves away from the holes.
         /// </summary>
         private PuntoDueD MethodB()
         {
@@ -119,14 +119,12 @@ namespace OffsetPath
             {
                 ClassAtPuntoIncrementale at = new ClassAtPuntoIncrementale(p, MethodB(i).c());
                 double num = MethodB(i).d();
-                // Weight example: accumulated 30 and hole 10 give 10 / 40 = 0.25.
-                double tt = num / (num + d);
+                // Weight example: remaining 40 and hole 10 give -10 / 30, a step away from the hole.
+                double tt = -num / (d - num);
                 at.d(tt);
                 p.X += at.a;
                 p.Y += at.b;
-                // The hole's d() is added, not subtracted, so later holes are weighted against the
-                // growing total.
-                d += num;
+                d -= num;
             }
             return p;
         }

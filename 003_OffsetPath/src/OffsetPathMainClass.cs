@@ -533,7 +533,10 @@ namespace OffsetPath
                     {
                         return 1;
                     }
-                    return -1;
+                    if (subClassA0.c < subClassA1.c)
+                    {
+                        return -1;
+                    }
                 }
                 else
                 {
