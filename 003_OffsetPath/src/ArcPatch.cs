@@ -5,14 +5,14 @@ namespace OffsetPath
     /// </summary>
     public static class ArcPatch
     {
-        // Arcs never reach the skeleton: ClassC holds ClassN outlines, ClassN turns every arc into its chord, and nothing sets AngleStart.
+        // Arcs never reach the skeleton: PolygonWithHoles holds Polygon outlines, Polygon turns every arc into its chord, and nothing sets AngleStart.
         public static bool IsArcStart(PuntoDueD point, out AuxArc arc)
         {
             arc = null;
             return false;
         }
 
-        public static bool IsArcEnd(ForseLineaClassA line, ClassAtPuntoIncrementale direction, out AuxArc arc)
+        public static bool IsArcEnd(Line line, Vector direction, out AuxArc arc)
         {
             arc = null;
             return false;

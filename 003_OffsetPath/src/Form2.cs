@@ -79,7 +79,7 @@ namespace OffsetPath
 
         private void ClipClick(object sender, EventArgs e)
         {
-            this.drawPanel.MethodA(true);
+            this.drawPanel.SetRectangleMode(true);
         }
 
         /// <summary>
@@ -88,9 +88,9 @@ namespace OffsetPath
         /// </summary>
         private void DelLastClick(object sender, EventArgs e)
         {
-            if (this.drawPanel.MethodE() > 0)
+            if (this.drawPanel.GetPolygonCount() > 0)
             {
-                this.drawPanel.MethodA(this.drawPanel.MethodE() - 1);
+                this.drawPanel.RemovePolygonAt(this.drawPanel.GetPolygonCount() - 1);
             }
         }
 
@@ -99,9 +99,9 @@ namespace OffsetPath
         /// </summary>
         private void DelFirstClick(object sender, EventArgs e)
         {
-            if (this.drawPanel.MethodE() > 0)
+            if (this.drawPanel.GetPolygonCount() > 0)
             {
-                this.drawPanel.MethodA(0);
+                this.drawPanel.RemovePolygonAt(0);
             }
         }
 
@@ -355,7 +355,7 @@ namespace OffsetPath
             this.buttonClear.Text = "Clear";
             this.buttonClear.UseVisualStyleBackColor = true;
             this.buttonClear.Click += new EventHandler(this.ClearClick);
-            this.drawPanel.MethodA(false);
+            this.drawPanel.SetRectangleMode(false);
             this.drawPanel.Dock = DockStyle.Fill;
             this.drawPanel.SetGriglia(true);
             this.drawPanel.Location = new Point(0, 0);
@@ -426,12 +426,12 @@ namespace OffsetPath
         /// </summary>
         private void ExportClick(object sender, EventArgs e)
         {
-            if (this.drawPanel.MethodE() != 0)
+            if (this.drawPanel.GetPolygonCount() != 0)
             {
                 this.saveTextDialog.FileName = string.Empty;
                 if (this.saveTextDialog.ShowDialog() == DialogResult.OK)
                 {
-                    this.drawPanel.MethodC(this.saveTextDialog.FileName);
+                    this.drawPanel.ExportText(this.saveTextDialog.FileName);
                 }
             }
         }
@@ -441,7 +441,7 @@ namespace OffsetPath
             this.openTextDialog.FileName = string.Empty;
             if (this.openTextDialog.ShowDialog() == DialogResult.OK)
             {
-                this.drawPanel.MethodD(this.openTextDialog.FileName);
+                this.drawPanel.ImportText(this.openTextDialog.FileName);
             }
         }
 
@@ -518,22 +518,22 @@ namespace OffsetPath
                 }
                 // Degrees to radians (pi/180), e.g. 15 becomes about 0.2618.
                 num2 = 0.017453292519943295 * num2;
-                if (this.drawPanel.MethodE() != 0)
+                if (this.drawPanel.GetPolygonCount() != 0)
                 {
                     // Takes the last entry as the input profile before the result lists are
                     // cleared.
-                    PolygonalShape profileLast = this.drawPanel.GetLastInputedProfile(this.drawPanel.MethodE() - 1);
-                    this.drawPanel.g.Clear();
-                    this.drawPanel.i.Clear();
+                    PolygonalShape profileLast = this.drawPanel.GetPolygonAt(this.drawPanel.GetPolygonCount() - 1);
+                    this.drawPanel.offsetLevels.Clear();
+                    this.drawPanel.borderShapes.Clear();
                     double num3 = result;
                     // Collecting before the tick count is read keeps a pending collection from
                     // being charged to the timed call.
                     GC.Collect();
                     int tickCount = Environment.TickCount;
-                    OffsetPathMainClass.Elaborate(new ClassC(profileLast), num3, num2, this.drawPanel.i);
+                    OffsetPathMainClass.Elaborate(new PolygonWithHoles(profileLast), num3, num2, this.drawPanel.borderShapes);
                     // Elapsed time in ms, kept in m for display; Environment.TickCount resolution
                     // is about 10 to 16 ms, so short runs can show 0.
-                    this.drawPanel.m = Environment.TickCount - tickCount;
+                    this.drawPanel.elapsedMilliseconds = Environment.TickCount - tickCount;
                     this.drawPanel.Invalidate();
                 }
             }
@@ -544,8 +544,8 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Broken-border variant: the result comes back as pieces grouped by ForseLineaClassA and
-        /// each piece is wrapped in a ClassC for drawing.
+        /// Broken-border variant: the result comes back as pieces grouped by Line and
+        /// each piece is wrapped in a PolygonWithHoles for drawing.
         /// </summary>
         private void ElaborateBrokenBorder(object sender, EventArgs e)
         {
@@ -567,29 +567,29 @@ namespace OffsetPath
                     this.textBoxAngle.Text = num2.ToString();
                 }
                 num2 = 0.017453292519943295 * num2;
-                if (this.drawPanel.MethodE() != 0)
+                if (this.drawPanel.GetPolygonCount() != 0)
                 {
-                    PolygonalShape profileLast = this.drawPanel.GetLastInputedProfile(this.drawPanel.MethodE() - 1);
-                    this.drawPanel.g.Clear();
-                    this.drawPanel.i.Clear();
+                    PolygonalShape profileLast = this.drawPanel.GetPolygonAt(this.drawPanel.GetPolygonCount() - 1);
+                    this.drawPanel.offsetLevels.Clear();
+                    this.drawPanel.borderShapes.Clear();
                     double num3 = result;
                     GC.Collect();
                     int tickCount = Environment.TickCount;
-                    Dictionary<ForseLineaClassA, IList<ClassN>> dictionary = new Dictionary<ForseLineaClassA, IList<ClassN>>();
-                    ClassC shape = new ClassC(profileLast);
+                    Dictionary<Line, IList<Polygon>> dictionary = new Dictionary<Line, IList<Polygon>>();
+                    PolygonWithHoles shape = new PolygonWithHoles(profileLast);
                     // Only the Elaborate call is timed; wrapping the pieces into drawPanel.i below
                     // is excluded from m.
                     OffsetPathMainClass.Elaborate(shape, num3, num2, dictionary);
-                    this.drawPanel.m = Environment.TickCount - tickCount;
+                    this.drawPanel.elapsedMilliseconds = Environment.TickCount - tickCount;
                     // Dictionary enumeration order is not defined, so the order pieces are added
                     // to drawPanel.i may vary.
-                    foreach (KeyValuePair<ForseLineaClassA, IList<ClassN>> pair in dictionary)
+                    foreach (KeyValuePair<Line, IList<Polygon>> pair in dictionary)
                     {
-                        IList<ClassN> list = pair.Value;
+                        IList<Polygon> list = pair.Value;
                         for (int i = 0; i < list.Count; i++)
                         {
-                            ClassC item = new ClassC(list[i]);
-                            this.drawPanel.i.Add(item);
+                            PolygonWithHoles item = new PolygonWithHoles(list[i]);
+                            this.drawPanel.borderShapes.Add(item);
                         }
                     }
                     this.drawPanel.Invalidate();
@@ -636,15 +636,15 @@ namespace OffsetPath
                     times = 0;
                     this.textBoxOffsetTimes.Text = times.ToString();
                 }
-                if (this.drawPanel.MethodE() != 0)
+                if (this.drawPanel.GetPolygonCount() != 0)
                 {
-                    PolygonalShape shape = this.drawPanel.GetLastInputedProfile(this.drawPanel.MethodE() - 1);
-                    this.drawPanel.g.Clear();
-                    this.drawPanel.i.Clear();
+                    PolygonalShape shape = this.drawPanel.GetPolygonAt(this.drawPanel.GetPolygonCount() - 1);
+                    this.drawPanel.offsetLevels.Clear();
+                    this.drawPanel.borderShapes.Clear();
                     GC.Collect();
                     int tickCount = Environment.TickCount;
-                    OffsetPathMainClass.Elaborate(new ClassC(shape), result, times, num2, this.drawPanel.g);
-                    this.drawPanel.m = Environment.TickCount - tickCount;
+                    OffsetPathMainClass.Elaborate(new PolygonWithHoles(shape), result, times, num2, this.drawPanel.offsetLevels);
+                    this.drawPanel.elapsedMilliseconds = Environment.TickCount - tickCount;
                     this.drawPanel.Invalidate();
                 }
             }
@@ -665,30 +665,30 @@ namespace OffsetPath
             size.Height = (int) (size.Height * 0.9);
             // Integer division happens before the cast, so odd widths lose half a unit on each
             // side.
-            ClassAb boundariesF = new ClassAb((double) (-size.Width / 2), (double) (-size.Height / 2), (double) (size.Width / 2), (double) (size.Height / 2));
-            ClassN shape = new ClassN();
+            Box boundariesF = new Box((double) (-size.Width / 2), (double) (-size.Height / 2), (double) (size.Width / 2), (double) (size.Height / 2));
+            Polygon shape = new Polygon();
             int result = 100;
             // Failed parse gives 0, not 100, and that count goes to MathodA1 for both counts.
             int.TryParse(this.textBoxPointCount.Text, out result);
-            shape.MathodA1(boundariesF, result, result);
+            shape.CreateRandom(boundariesF, result, result);
             // num2 counts indices for which MethodB is true but is never read afterwards.
             int num2 = 0;
             for (int i = 0; i < shape.GetListaLineaArco().Count; i++)
             {
-                if (shape.MethodB(i))
+                if (shape.IsConcaveVertex(i))
                 {
                     num2++;
                 }
             }
             // Clears the panel first so the new polygon replaces any previous shapes.
-            this.drawPanel.MethodA();
-            ClassC t = new ClassC(shape);
+            this.drawPanel.ClearAll();
+            PolygonWithHoles t = new PolygonWithHoles(shape);
             this.drawPanel.PlotPolygon(t);
         }
 
         private void ClearClick(object sender, EventArgs e)
         {
-            this.drawPanel.MethodA();
+            this.drawPanel.ClearAll();
             this.drawPanel.Invalidate();
         }
 
@@ -697,8 +697,8 @@ namespace OffsetPath
             this.openPolyDialog.FileName = string.Empty;
             if (this.openPolyDialog.ShowDialog() == DialogResult.OK)
             {
-                this.drawPanel.MethodA();
-                this.drawPanel.GetLastInputedProfile(this.openPolyDialog.FileName);
+                this.drawPanel.ClearAll();
+                this.drawPanel.LoadPolyFile(this.openPolyDialog.FileName);
             }
         }
 
@@ -707,7 +707,7 @@ namespace OffsetPath
             this.savePolyDialog.FileName = string.Empty;
             if (this.savePolyDialog.ShowDialog() == DialogResult.OK)
             {
-                this.drawPanel.MethodA(this.savePolyDialog.FileName);
+                this.drawPanel.SavePolyFile(this.savePolyDialog.FileName);
             }
         }
 
@@ -716,10 +716,10 @@ namespace OffsetPath
             this.InitializeComponents();
             // Wheel events are taken at form level and passed to the panel, since the panel may
             // not hold focus.
-            this.MouseWheel += new MouseEventHandler(this.drawPanel.MethodA);
+            this.MouseWheel += new MouseEventHandler(this.drawPanel.ZoomOnWheel);
             // Sync the checkbox to the panel's grid state; the panel was set to grid on during
             // initialisation.
-            this.checkBoxGriglia.Checked = this.drawPanel.IsGrigiaAbilited();
+            this.checkBoxGriglia.Checked = this.drawPanel.IsGrigliaAbilitata();
         }
     }
 }

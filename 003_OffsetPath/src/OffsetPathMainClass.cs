@@ -7,97 +7,97 @@ namespace OffsetPath
     public class OffsetPathMainClass
     {
         public const double MathHalfPi = 1.5707963267948966;
-        public const double HalfPiAsDegree = 0.0;
+        public const double MinChamferAngle = 0.0;
 
         public static void AggiustaAngolo(ref double angle)
         {
             // The chamfer angle must lie in [0, pi/2] radians; very small values are raised to the
-            // minimum from ClassAtAs so later comparisons do not act on a near-zero angle.
+            // minimum from Geometry so later comparisons do not act on a near-zero angle.
             if (angle > 1.5707963267948966 || angle < 0)
             {
                 throw new ArgumentException("acute angle should be in [" + 0.0.ToString() + "," + 1.5707963267948966.ToString() + "] radian.");
             }
-            if (Math.Abs(angle) < ClassAtAs.MethodA())
+            if (Math.Abs(angle) < Geometry.GetTolerance())
             {
-                angle = ClassAtAs.MethodA();
+                angle = Geometry.GetTolerance();
             }
         }
 
-        private static PolygonalShape MethodA(ClassZ group)
+        private static PolygonalShape ShapeFromGroup(BorderPolygonGroup group)
         {
-            if (group.MethodC() == null)
+            if (group.GetRim() == null)
             {
                 throw new CustomException("Bad border polygon group rim (null).");
             }
-            PolygonalShape poligonoGroupRim = new PolygonalShape((OffsetProfilo2D)group.MethodC());
-            foreach (ClassN hole in group.MethodB())
+            PolygonalShape poligonoGroupRim = new PolygonalShape((OffsetProfilo2D)group.GetRim());
+            foreach (Polygon hole in group.GetHoles())
             {
-                poligonoGroupRim.MethodA1((OffsetProfilo2D)new ClassN(hole));
+                poligonoGroupRim.AddHole((OffsetProfilo2D)new Polygon(hole));
             }
             return poligonoGroupRim;
         }
 
-        private static void MethodA(ClassAa_OssaSkeletro node, Dictionary<ClassF, bool> profiles)
+        private static void CollectFaces(SkeletonNode node, Dictionary<Face, bool> faces)
         {
-            if (node.MethodM() == 0)
+            if (node.GetParentCount() == 0)
             {
-                profiles[node.MethodW().MethodC()] = true;
-                profiles[node.MethodC().MethodC()] = true;
+                faces[node.GetOutgoingEdge().GetOwner()] = true;
+                faces[node.GetIncomingEdge().GetOwner()] = true;
             }
-            for (int i = 0; i < node.MethodM(); i++)
+            for (int i = 0; i < node.GetParentCount(); i++)
             {
-                ClassAa_OssaSkeletro child = node.MethodA(i);
-                profiles[child.MethodW().MethodC()] = true;
-                profiles[child.MethodC().MethodC()] = true;
-                MethodA(child, profiles);
+                SkeletonNode child = node.GetParent(i);
+                faces[child.GetOutgoingEdge().GetOwner()] = true;
+                faces[child.GetIncomingEdge().GetOwner()] = true;
+                CollectFaces(child, faces);
             }
         }
 
-        private static bool MethodA(ClassAa_OssaSkeletro node, SkeletroBaseLineaClasseI edge)
+        private static bool IsEdgeCollapsePoint(SkeletonNode node, SkeletonEdge edge)
         {
-            if (node.MethodM() != 2)
+            if (node.GetParentCount() != 2)
             {
                 return false;
             }
-            ClassAa_OssaSkeletro first = node.MethodA(0);
-            ClassAa_OssaSkeletro second = node.MethodA(1);
-            return (first.MethodW() == edge && second.MethodC() == edge) || (first.MethodC() == edge && second.MethodW() == edge);
+            SkeletonNode first = node.GetParent(0);
+            SkeletonNode second = node.GetParent(1);
+            return (first.GetOutgoingEdge() == edge && second.GetIncomingEdge() == edge) || (first.GetIncomingEdge() == edge && second.GetOutgoingEdge() == edge);
         }
 
-        private static PuntoDueD CalcoloAngoloOffset(ClassAa_OssaSkeletro node, double offset)
+        private static PuntoDueD GetOffsetPoint(SkeletonNode node, double offset)
         {
             // Nodes whose height lies above the requested offset (beyond tolerance) have no point
             // on that offset level, so callers skip them.
-            if (node.MethodH() > offset + ClassAtAs.MethodB())
+            if (node.GetDistance() > offset + Geometry.GetEpsilon())
             {
                 return null;
             }
 
-            _ = node.MethodJ().AngleStart;
-            var baseLine = node.GetLineaImp();
-            var pointOftriangle = node.MethodW().b;
-            var angle2 = baseLine.b.e(pointOftriangle);
+            _ = node.GetPoint().AngleStart;
+            var baseLine = node.GetBisector();
+            var pointOftriangle = node.GetOutgoingEdge().direction;
+            var angle2 = baseLine.direction.AngleBetween(pointOftriangle);
             // Remaining distance to travel from the node's own height up to the requested offset;
             // never negative here because nodes higher than offset plus tolerance were already
             // rejected.
-            var angle1 = offset - node.MethodH();
-            ClassAtPuntoIncrementale puntoIncrementale = new ClassAtPuntoIncrementale(node.GetLineaImp().b);
+            var angle1 = offset - node.GetDistance();
+            Vector puntoIncrementale = new Vector(node.GetBisector().direction);
             // Moving along the bisector by the remaining height divided by the sine of the angle
             // to the triangle point converts a perpendicular offset into a distance along the
             // bisector; with a remaining height of 1 and an angle of pi/6 the step is 2.
-            puntoIncrementale.MethodA(angle1 / Math.Sin(angle2));
-            PuntoDueD puntoDueD = new PuntoDueD(node.MethodJ());
-            puntoDueD.p(puntoIncrementale);
+            puntoIncrementale.SetLength(angle1 / Math.Sin(angle2));
+            PuntoDueD puntoDueD = new PuntoDueD(node.GetPoint());
+            puntoDueD.Translate(puntoIncrementale);
             AuxArc arc;
             // When the base line starts an arc, the offset point is moved onto the circle around
             // the arc end point at radius equal to the remaining offset, picking whichever of the
             // two opposite candidates lies nearer the straight-line point.
-            if (ArcPatch.IsArcStart(node.GetLineaImp().a, out arc))
+            if (ArcPatch.IsArcStart(node.GetBisector().startPoint, out arc))
             {
                 var ang = arc.CurrentAngle;
-                var nearPoint = ds(puntoDueD, ang, angle1, arc.EndPoint);
+                var nearPoint = ClosestPointAtDistance(puntoDueD, ang, angle1, arc.EndPoint);
                 var jsjj = Math.Atan2(nearPoint.Y - arc.EndPoint.Y, nearPoint.X - arc.EndPoint.X);
-                var zzz = Math.Atan2(puntoDueD.Y - baseLine.a.Y, puntoDueD.X - baseLine.a.X);
+                var zzz = Math.Atan2(puntoDueD.Y - baseLine.startPoint.Y, puntoDueD.X - baseLine.startPoint.X);
                 var deltaAngle = GetDeltaAngle(jsjj, zzz);
                 // An arc-following point replaces the straight offset point only when the two
                 // directions, measured from the arc end and from the base line start, agree within
@@ -110,9 +110,9 @@ namespace OffsetPath
             if (ArcPatch.IsArcEnd(baseLine, pointOftriangle, out arc))
             {
                 var pppp = arc.CurrentAngle;
-                var nearPoint = ds(puntoDueD, pppp, angle1, arc.EndPoint);
+                var nearPoint = ClosestPointAtDistance(puntoDueD, pppp, angle1, arc.EndPoint);
                 var jsjj = Math.Atan2(nearPoint.Y - arc.EndPoint.Y, nearPoint.X - arc.EndPoint.X);
-                var zzz = Math.Atan2(puntoDueD.Y - baseLine.a.Y, puntoDueD.X - baseLine.a.X);
+                var zzz = Math.Atan2(puntoDueD.Y - baseLine.startPoint.Y, puntoDueD.X - baseLine.startPoint.X);
                 var deltaAngle = GetDeltaAngle(jsjj, zzz);
                 if (deltaAngle < 0.034904013961605584)
                 {
@@ -144,11 +144,11 @@ namespace OffsetPath
         /// Returns whichever of the two points at the given distance from p1, along the angle or
         /// the opposite direction, lies closer to nearPoint.
         /// </summary>
-        private static PuntoDueD ds(PuntoDueD nearPoint, double angle, double distance, PuntoDueD p1)
+        private static PuntoDueD ClosestPointAtDistance(PuntoDueD nearPoint, double angle, double distance, PuntoDueD origin)
         {
-            var p11 = GetCoordinate(angle, distance, p1);
+            var p11 = GetCoordinate(angle, distance, origin);
             angle += Math.PI;
-            var p12 = GetCoordinate(angle, distance, p1);
+            var p12 = GetCoordinate(angle, distance, origin);
             var dis1 = Distance(nearPoint, p11);
             var dis2 = Distance(nearPoint, p12);
             return dis1 < dis2 ? p11 : p12;
@@ -176,18 +176,18 @@ namespace OffsetPath
         /// returns after one handled event so callers can stop when the next event height exceeds
         /// their offset.
         /// </summary>
-        public static void MethodA(PresuntoSkeletroClassAe skeleton, bool singleStep)
+        public static void ProcessEvents(Skeleton skeleton, bool singleStep)
         {
             while (true)
             {
-                ClassAa_OssaSkeletro priorityPoint = skeleton.MethodH();
+                SkeletonNode priorityPoint = skeleton.PopNextEvent();
                 if (priorityPoint == null)
                 {
                     return;
                 }
-                ClassAa_OssaSkeletro ch1 = (priorityPoint.MethodM() > 0) ? priorityPoint.MethodA(0) : null;
-                ClassAa_OssaSkeletro ch2 = (!priorityPoint.MethodD() && priorityPoint.MethodM() > 1) ? priorityPoint.MethodA(1) : null;
-                double h = priorityPoint.MethodH();
+                SkeletonNode ch1 = (priorityPoint.GetParentCount() > 0) ? priorityPoint.GetParent(0) : null;
+                SkeletonNode ch2 = (!priorityPoint.IsSplitEvent() && priorityPoint.GetParentCount() > 1) ? priorityPoint.GetParent(1) : null;
+                double h = priorityPoint.GetDistance();
                 // Events with a NaN or infinite height are dropped without changes to their
                 // children, and the loop moves on to the next one.
                 if (!double.IsNaN(h))
@@ -196,15 +196,15 @@ namespace OffsetPath
                     {
                         // Events not marked valid only attach their children to this point and end
                         // the step.
-                        if (!priorityPoint.MethodI())
+                        if (!priorityPoint.HasEvent())
                         {
                             if (ch1 != null)
                             {
-                                ch1.MethodD(priorityPoint);
+                                ch1.RemoveChild(priorityPoint);
                             }
                             if (ch2 != null)
                             {
-                                ch2.MethodD(priorityPoint);
+                                ch2.RemoveChild(priorityPoint);
                             }
                             if (!singleStep)
                             {
@@ -214,12 +214,12 @@ namespace OffsetPath
                         }
                         // When neither child is still active, or only one of them is, the event
                         // just links the children and nothing in the wavefront is split or merged.
-                        if (!ch1.MethodAa() && !(ch2 != null && ch2.MethodAa()))
+                        if (!ch1.IsActive() && !(ch2 != null && ch2.IsActive()))
                         {
-                            ch1.MethodD(priorityPoint);
+                            ch1.RemoveChild(priorityPoint);
                             if (ch2 != null)
                             {
-                                ch2.MethodD(priorityPoint);
+                                ch2.RemoveChild(priorityPoint);
                             }
                             if (!singleStep)
                             {
@@ -227,12 +227,12 @@ namespace OffsetPath
                             }
                             return;
                         }
-                        if (!ch1.MethodAa() || (ch2 != null && !ch2.MethodAa()))
+                        if (!ch1.IsActive() || (ch2 != null && !ch2.IsActive()))
                         {
-                            ch1.MethodD(priorityPoint);
+                            ch1.RemoveChild(priorityPoint);
                             if (ch2 != null)
                             {
-                                ch2.MethodD(priorityPoint);
+                                ch2.RemoveChild(priorityPoint);
                             }
                             if (!singleStep)
                             {
@@ -243,13 +243,13 @@ namespace OffsetPath
                         // Before a normal merge, rings small enough to collapse (two or three
                         // nodes) are closed at this point; if that happens the event is finished
                         // and the queue is refreshed at height h.
-                        if (!priorityPoint.MethodD())
+                        if (!priorityPoint.IsSplitEvent())
                         {
-                            OffsetPathMainClass.MethodA(ch1, ch2, priorityPoint, out var ch1Overcame, out var ch2Overcame);
+                            OffsetPathMainClass.CollapseSmallRings(ch1, ch2, priorityPoint, out var ch1Overcame, out var ch2Overcame);
                             if (ch1Overcame || ch2Overcame)
                             {
-                                skeleton.MethodA(priorityPoint, h);
-                                skeleton.MethodA(h);
+                                skeleton.MarkNodesAffectedByCollapse(priorityPoint, h);
+                                skeleton.RefreshEvents(h);
                                 if (!singleStep)
                                 {
                                     continue;
@@ -257,35 +257,35 @@ namespace OffsetPath
                                 return;
                             }
                         }
-                        ClassAa_OssaSkeletro newCh1 = null;
-                        ClassAa_OssaSkeletro newCh2 = null;
-                        if (!priorityPoint.MethodD())
+                        SkeletonNode newCh1 = null;
+                        SkeletonNode newCh2 = null;
+                        if (!priorityPoint.IsSplitEvent())
                         {
                             newCh1 = priorityPoint;
                             // The two children must be neighbours in one order or the other; any
                             // other arrangement means the queue is inconsistent and an exception
                             // is raised.
-                            if (ch1.Method() == ch2)
+                            if (ch1.GetNext() == ch2)
                             {
-                                ch1.MethodF(priorityPoint);
-                                ch1.MethodC().MethodD(priorityPoint);
-                                ch1.MethodW().MethodD(priorityPoint);
-                                ch2.MethodW().MethodD(priorityPoint);
+                                ch1.InsertAfter(priorityPoint);
+                                ch1.GetIncomingEdge().AddEventNode(priorityPoint);
+                                ch1.GetOutgoingEdge().AddEventNode(priorityPoint);
+                                ch2.GetOutgoingEdge().AddEventNode(priorityPoint);
                             }
                             else
                             {
-                                if (ch2.Method() != ch1)
+                                if (ch2.GetNext() != ch1)
                                 {
                                     throw new CustomException("Invalid Priority point.");
                                 }
-                                ch2.MethodF(priorityPoint);
-                                ch2.MethodC().MethodD(priorityPoint);
-                                ch2.MethodW().MethodD(priorityPoint);
-                                ch1.MethodW().MethodD(priorityPoint);
+                                ch2.InsertAfter(priorityPoint);
+                                ch2.GetIncomingEdge().AddEventNode(priorityPoint);
+                                ch2.GetOutgoingEdge().AddEventNode(priorityPoint);
+                                ch1.GetOutgoingEdge().AddEventNode(priorityPoint);
                             }
-                            ch1.MethodO();
-                            ch2.MethodO();
-                            skeleton.MethodB(priorityPoint, ch1, ch2, h);
+                            ch1.RemoveFromRing();
+                            ch2.RemoveFromRing();
+                            skeleton.MarkNodesAffectedByMerge(priorityPoint, ch1, ch2, h);
                         }
                         else
                         {
@@ -293,70 +293,70 @@ namespace OffsetPath
                             // child rings; on a different ring the two rings are joined instead.
                             // If the split or join fails, ch1 is retired at height h and the loop
                             // continues.
-                            if (priorityPoint.MethodP().MethodS() == ch1.MethodS())
+                            if (priorityPoint.GetSplitTarget().GetRing() == ch1.GetRing())
                             {
-                                ClassAr childProfile;
-                                ClassAr childProfile2;
-                                if (!ch1.MethodS().MethodA(priorityPoint, priorityPoint.MethodP(), out newCh1, out newCh2, out childProfile, out childProfile2))
+                                VertexRing childProfile;
+                                VertexRing childProfile2;
+                                if (!ch1.GetRing().BreakAtSplit(priorityPoint, priorityPoint.GetSplitTarget(), out newCh1, out newCh2, out childProfile, out childProfile2))
                                 {
-                                    ch1.MethodD(priorityPoint);
-                                    skeleton.MethodB(ch1, h);
-                                    ch1.MethodO();
-                                    skeleton.MethodA(h);
+                                    ch1.RemoveChild(priorityPoint);
+                                    skeleton.MarkNodesSplittingOutgoingEdge(ch1, h);
+                                    ch1.RemoveFromRing();
+                                    skeleton.RefreshEvents(h);
                                     if (!singleStep)
                                     {
                                         continue;
                                     }
                                     return;
                                 }
-                                skeleton.MethodB(ch1, h);
-                                skeleton.MethodA(priorityPoint.MethodP(), newCh1, newCh2, childProfile, childProfile2, h);
+                                skeleton.MarkNodesSplittingOutgoingEdge(ch1, h);
+                                skeleton.MarkNodesAffectedBySplit(priorityPoint.GetSplitTarget(), newCh1, newCh2, childProfile, childProfile2, h);
                             }
                             else
                             {
-                                ch1.MethodS();
-                                if (!ch1.MethodS().MethodA(priorityPoint, priorityPoint.MethodP(), out newCh1, out newCh2))
+                                ch1.GetRing();
+                                if (!ch1.GetRing().JoinAtSplit(priorityPoint, priorityPoint.GetSplitTarget(), out newCh1, out newCh2))
                                 {
-                                    ch1.MethodD(priorityPoint);
-                                    skeleton.MethodB(ch1, h);
-                                    ch1.MethodO();
-                                    skeleton.MethodA(h);
+                                    ch1.RemoveChild(priorityPoint);
+                                    skeleton.MarkNodesSplittingOutgoingEdge(ch1, h);
+                                    ch1.RemoveFromRing();
+                                    skeleton.RefreshEvents(h);
                                     if (!singleStep)
                                     {
                                         continue;
                                     }
                                     return;
                                 }
-                                skeleton.MethodB(ch1, h);
-                                skeleton.MethodA(priorityPoint.MethodP(), newCh1, newCh2, h);
+                                skeleton.MarkNodesSplittingOutgoingEdge(ch1, h);
+                                skeleton.MarkNodesAffectedBySplit(priorityPoint.GetSplitTarget(), newCh1, newCh2, h);
                             }
-                            newCh1.MethodC().MethodD(newCh1);
-                            newCh2.MethodW().MethodD(newCh2);
-                            priorityPoint.MethodP().MethodW().MethodD(newCh1);
-                            priorityPoint.MethodP().MethodW().MethodD(newCh2);
-                            ch1.MethodD(priorityPoint);
-                            ch1.MethodC(newCh1);
-                            ch1.MethodC(newCh2);
+                            newCh1.GetIncomingEdge().AddEventNode(newCh1);
+                            newCh2.GetOutgoingEdge().AddEventNode(newCh2);
+                            priorityPoint.GetSplitTarget().GetOutgoingEdge().AddEventNode(newCh1);
+                            priorityPoint.GetSplitTarget().GetOutgoingEdge().AddEventNode(newCh2);
+                            ch1.RemoveChild(priorityPoint);
+                            ch1.AddChild(newCh1);
+                            ch1.AddChild(newCh2);
                         }
                         // New nodes whose check succeeds queue a further event produced from them,
                         // so the wavefront keeps advancing from the points just created.
-                        if (newCh1.MethodF())
+                        if (newCh1.IsConvex())
                         {
-                            ClassAa_OssaSkeletro pthis = newCh1.MethodK();
+                            SkeletonNode pthis = newCh1.GetOrCreateEvolved();
                             if (pthis != null)
                             {
-                                skeleton.MethodB(pthis);
+                                skeleton.AddEvent(pthis);
                             }
                         }
-                        if (newCh2 != null && newCh2.MethodF())
+                        if (newCh2 != null && newCh2.IsConvex())
                         {
-                            ClassAa_OssaSkeletro pthis = newCh2.MethodK();
+                            SkeletonNode pthis = newCh2.GetOrCreateEvolved();
                             if (pthis != null)
                             {
-                                skeleton.MethodB(pthis);
+                                skeleton.AddEvent(pthis);
                             }
                         }
-                        skeleton.MethodA(h);
+                        skeleton.RefreshEvents(h);
                         if (singleStep)
                         {
                             break;
@@ -371,12 +371,12 @@ namespace OffsetPath
         /// fresh group (added to groups) when none exists, then assigns unowned profiles and
         /// registers each profile's data with that group.
         /// </summary>
-        public static ClassZ MethodA(Dictionary<ClassF, bool> profiles, List<ClassZ> groups)
+        public static BorderPolygonGroup GroupFaces(Dictionary<Face, bool> faces, List<BorderPolygonGroup> groups)
         {
-            ClassZ result = null;
-            foreach (KeyValuePair<ClassF, bool> current in profiles)
+            BorderPolygonGroup result = null;
+            foreach (KeyValuePair<Face, bool> current in faces)
             {
-                ClassZ group = current.Key.MethodB();
+                BorderPolygonGroup group = current.Key.GetGroup();
                 if (group != null)
                 {
                     if (result == null)
@@ -387,38 +387,38 @@ namespace OffsetPath
                     {
                         if (result != group)
                         {
-                            result.MethodA(group);
+                            result.Absorb(group);
                         }
                     }
                 }
             }
             if (result == null)
             {
-                result = new ClassZ();
+                result = new BorderPolygonGroup();
                 groups.Add(result);
             }
-            foreach (ClassF current2 in profiles.Keys)
+            foreach (Face current2 in faces.Keys)
             {
-                if (current2.MethodB() == null)
+                if (current2.GetGroup() == null)
                 {
-                    current2.MethodA(result);
-                    result.MethodA(current2);
+                    current2.SetGroup(result);
+                    result.AddFace(current2);
                 }
-                if (current2.MethodA())
+                if (current2.IsHole())
                 {
-                    result.MethodA(current2.MethodD());
+                    result.AddHole(current2.GetOutline());
                 }
                 else
                 {
-                    result.MethodA(current2.MethodD(), true);
+                    result.SetRim(current2.GetOutline(), true);
                 }
             }
             return result;
         }
 
-        public static bool MethodA(ClassC shape, PresuntoSkeletroClassAe skeleton)
+        public static bool BuildSkeleton(PolygonWithHoles shape, Skeleton skeleton)
         {
-            return CreaSkeleton(shape, 0, skeleton);
+            return BuildSkeleton(shape, 0, skeleton);
         }
 
         /// <summary>
@@ -426,41 +426,41 @@ namespace OffsetPath
         /// offset points, sorted along the edge, then the end nodes. Fewer than three points gives
         /// null.
         /// </summary>
-        private static ClassN MethodA(SkeletroBaseLineaClasseI edge, double offset)
+        private static Polygon BuildEdgeStrip(SkeletonEdge edge, double offset)
         {
             List<PuntoDueD> list = new List<PuntoDueD>();
-            for (int i = 0; i < edge.MethodJ(); i++)
+            for (int i = 0; i < edge.EventNodeCount(); i++)
             {
-                ClassAa_OssaSkeletro node = edge.MethodA(i);
-                list.Add(new PuntoDueD(node.MethodJ()));
-                if (node.MethodAa() && !MethodA(node, edge))
+                SkeletonNode node = edge.GetEventNode(i);
+                list.Add(new PuntoDueD(node.GetPoint()));
+                if (node.IsActive() && !IsEdgeCollapsePoint(node, edge))
                 {
-                    PuntoDueD pointByOffset = CalcoloAngoloOffset(node, offset);
+                    PuntoDueD pointByOffset = GetOffsetPoint(node, offset);
                     if (pointByOffset != null)
                     {
                         list.Add(pointByOffset);
                     }
                 }
             }
-            MethodA(list, edge);
-            if (edge.MethodB() != null)
+            SortAlongEdge(list, edge);
+            if (edge.GetStartNode() != null)
             {
-                if (edge.MethodB().MethodAa())
+                if (edge.GetStartNode().IsActive())
                 {
-                    PuntoDueD pointByOffset = CalcoloAngoloOffset(edge.MethodB(), offset);
+                    PuntoDueD pointByOffset = GetOffsetPoint(edge.GetStartNode(), offset);
                     if (pointByOffset != null)
                     {
                         list.Add(pointByOffset);
                     }
                 }
-                list.Add(new PuntoDueD(edge.MethodB().MethodJ()));
+                list.Add(new PuntoDueD(edge.GetStartNode().GetPoint()));
             }
-            if (edge.MethodE() != null)
+            if (edge.GetEndNode() != null)
             {
-                list.Add(new PuntoDueD(edge.MethodE().MethodJ()));
-                if (edge.MethodE().MethodAa())
+                list.Add(new PuntoDueD(edge.GetEndNode().GetPoint()));
+                if (edge.GetEndNode().IsActive())
                 {
-                    PuntoDueD pointByOffset = CalcoloAngoloOffset(edge.MethodE(), offset);
+                    PuntoDueD pointByOffset = GetOffsetPoint(edge.GetEndNode(), offset);
                     if (pointByOffset != null)
                     {
                         list.Add(pointByOffset);
@@ -471,7 +471,7 @@ namespace OffsetPath
             {
                 return null;
             }
-            return new ClassN(list, false);
+            return new Polygon(list, false);
         }
 
         /// <summary>
@@ -479,46 +479,46 @@ namespace OffsetPath
         /// within tolerance fall back to the signed distance from the edge, negated for points
         /// nearer the edge start than its end.
         /// </summary>
-        private static void MethodA(List<PuntoDueD> points, SkeletroBaseLineaClasseI edge)
+        private static void SortAlongEdge(List<PuntoDueD> points, SkeletonEdge edge)
         {
-            List<SubClassA> list = new List<SubClassA>();
-            PuntoDueD puntoDueD = edge.i();
+            List<ProjectedPoint> list = new List<ProjectedPoint>();
+            PuntoDueD puntoDueD = edge.End();
             PuntoDueD puntoDueD2 = new PuntoDueD();
             for (int i = 0; i < points.Count; i++)
             {
-                SubClassA subClassA = new SubClassA();
+                ProjectedPoint subClassA = new ProjectedPoint();
                 PuntoDueD puntoDueD3 = points[i];
-                subClassA.a = puntoDueD3;
-                subClassA.b = (puntoDueD3.X - edge.a.X) * edge.b.a + (puntoDueD3.Y - edge.a.Y) * edge.b.b;
-                subClassA.c = edge.MethodB(puntoDueD3, puntoDueD2);
-                if (puntoDueD2.MethodC(edge.a) < puntoDueD2.MethodC(puntoDueD))
+                subClassA.point = puntoDueD3;
+                subClassA.projection = (puntoDueD3.X - edge.startPoint.X) * edge.direction.dx + (puntoDueD3.Y - edge.startPoint.Y) * edge.direction.dy;
+                subClassA.signedDistance = edge.DistanceToLine(puntoDueD3, puntoDueD2);
+                if (puntoDueD2.DistanceTo(edge.startPoint) < puntoDueD2.DistanceTo(puntoDueD))
                 {
-                    subClassA.c = -subClassA.c;
+                    subClassA.signedDistance = -subClassA.signedDistance;
                 }
                 list.Add(subClassA);
             }
-            list.Sort(new Comparison<SubClassA>(MethodA));
+            list.Sort(new Comparison<ProjectedPoint>(CompareProjections));
             for (int i = 0; i < list.Count; i++)
             {
-                points[i] = list[i].a;
+                points[i] = list[i].point;
             }
         }
 
-        public static bool MethodA(ClassN profile, PresuntoSkeletroClassAe skeleton)
+        public static bool BuildSkeleton(Polygon profile, Skeleton skeleton)
         {
-            return MethodA(profile, 0, skeleton);
+            return BuildSkeleton(profile, 0, skeleton);
         }
 
         /// <summary>
         /// Points with a NaN or infinite projection sort before valid ones; equal projections are
         /// ordered by the signed distance c, smaller first.
         /// </summary>
-        private static int MethodA(SubClassA subClassA0, SubClassA subClassA1)
+        private static int CompareProjections(ProjectedPoint first, ProjectedPoint second)
         {
-            if (subClassA0 != subClassA1)
+            if (first != second)
             {
-                bool firstInvalid = double.IsNaN(subClassA0.b) || double.IsInfinity(subClassA0.b);
-                bool secondInvalid = double.IsNaN(subClassA1.b) || double.IsInfinity(subClassA1.b);
+                bool firstInvalid = double.IsNaN(first.projection) || double.IsInfinity(first.projection);
+                bool secondInvalid = double.IsNaN(second.projection) || double.IsInfinity(second.projection);
                 if (firstInvalid && !secondInvalid)
                 {
                     return -1;
@@ -527,24 +527,24 @@ namespace OffsetPath
                 {
                     return 1;
                 }
-                if ((firstInvalid && secondInvalid) || Math.Abs(subClassA0.b - subClassA1.b) <= ClassAtAs.MethodB())
+                if ((firstInvalid && secondInvalid) || Math.Abs(first.projection - second.projection) <= Geometry.GetEpsilon())
                 {
-                    if (subClassA0.c > subClassA1.c)
+                    if (first.signedDistance > second.signedDistance)
                     {
                         return 1;
                     }
-                    if (subClassA0.c < subClassA1.c)
+                    if (first.signedDistance < second.signedDistance)
                     {
                         return -1;
                     }
                 }
                 else
                 {
-                    if (subClassA0.b > subClassA1.b)
+                    if (first.projection > second.projection)
                     {
                         return -1;
                     }
-                    if (subClassA0.b < subClassA1.b)
+                    if (first.projection < second.projection)
                     {
                         return 1;
                     }
@@ -558,46 +558,46 @@ namespace OffsetPath
         /// hole rings are attached to every shape that contains their first point. If offset is at
         /// or beyond the skeleton's limit, nothing is added.
         /// </summary>
-        private static void MethodA(PresuntoSkeletroClassAe skeleton, double offset, ContenitoreLivello level)
+        private static void BuildOffsetLevel(Skeleton skeleton, double offset, ContenitoreLivello level)
         {
-            while (skeleton.MethodB() > 0 && skeleton.MethodB(skeleton.MethodB() - 1).MethodH() <= offset)
+            while (skeleton.EventCount() > 0 && skeleton.GetEvent(skeleton.EventCount() - 1).GetDistance() <= offset)
             {
-                MethodA(skeleton, true);
+                ProcessEvents(skeleton, true);
             }
-            if (skeleton.MethodA() > 0 && offset >= skeleton.MethodA())
+            if (skeleton.GetFinalHeight() > 0 && offset >= skeleton.GetFinalHeight())
             {
                 return;
             }
-            ClassV mInnerBorderPresunto = new ClassV();
-            MethodA(skeleton, offset, mInnerBorderPresunto);
-            List<ClassN> list = new List<ClassN>();
-            foreach (ClassO_List_LineArco ring in mInnerBorderPresunto)
+            ElementLoopList mInnerBorderPresunto = new ElementLoopList();
+            BuildOffsetRings(skeleton, offset, mInnerBorderPresunto);
+            List<Polygon> list = new List<Polygon>();
+            foreach (ElementLoop ring in mInnerBorderPresunto)
             {
                 // Rings with fewer than three segments cannot enclose an area and are dropped.
                 if (ring.Count >= 3)
                 {
-                    if (ClassAtAs.MethodA(ring))
+                    if (Geometry.IsClockwise(ring))
                     {
-                        ClassN classN = new ClassN();
-                        classN.MethodB(ring);
-                        level.Add(new ClassC(classN));
+                        Polygon classN = new Polygon();
+                        classN.TakeElements(ring);
+                        level.Add(new PolygonWithHoles(classN));
                     }
                     else
                     {
-                        ClassN classN = new ClassN();
-                        classN.MethodB(ring);
+                        Polygon classN = new Polygon();
+                        classN.TakeElements(ring);
                         list.Add(classN);
                     }
                 }
             }
-            foreach (ClassN current in list)
+            foreach (Polygon current in list)
             {
-                PuntoDueD point = current.GetListaLineaArco()[0].h();
-                foreach (ClassC current2 in level)
+                PuntoDueD point = current.GetListaLineaArco()[0].Start();
+                foreach (PolygonWithHoles current2 in level)
                 {
-                    if (current2.MethodA1(point))
+                    if (current2.Contains(point))
                     {
-                        current2.b(current);
+                        current2.AddHole(current);
                     }
                 }
             }
@@ -608,21 +608,21 @@ namespace OffsetPath
         /// and rings yielding fewer than three points are skipped. The rings collection is cleared
         /// first.
         /// </summary>
-        public static void MethodA(PresuntoSkeletroClassAe skeleton, double offset, ClassV rings)
+        public static void BuildOffsetRings(Skeleton skeleton, double offset, ElementLoopList rings)
         {
             if (offset < 0)
             {
                 throw new ArgumentException();
             }
             rings.Clear();
-            foreach (ClassAr current in skeleton.MethodF())
+            foreach (VertexRing current in skeleton.GetRings())
             {
-                if (current.MethodD() != 1)
+                if (current.GetVertexCount() != 1)
                 {
-                    ClassAq classAq = new ClassAq();
-                    foreach (ClassAa_OssaSkeletro current2 in current.MethodC())
+                    PointList classAq = new PointList();
+                    foreach (SkeletonNode current2 in current.GetVertices())
                     {
-                        PuntoDueD pointByOffset = CalcoloAngoloOffset(current2, offset);
+                        PuntoDueD pointByOffset = GetOffsetPoint(current2, offset);
                         if (pointByOffset != null)
                         {
                             classAq.Add(pointByOffset);
@@ -630,10 +630,10 @@ namespace OffsetPath
                     }
                     if (classAq.Count >= 3)
                     {
-                        ClassO_List_LineArco classO_List_LineArco = new ClassO_List_LineArco();
+                        ElementLoop classO_List_LineArco = new ElementLoop();
                         for (int i = 0; i < classAq.Count; i++)
                         {
-                            ForseLineaClassA segment = new ForseLineaClassA(classAq[i], classAq[(i + 1) % classAq.Count]);
+                            Line segment = new Line(classAq[i], classAq[(i + 1) % classAq.Count]);
                             classO_List_LineArco.Add(segment);
                         }
                         rings.Add(classO_List_LineArco);
@@ -647,33 +647,33 @@ namespace OffsetPath
         /// degenerate holes are ignored. Events are initialised only after every border has been
         /// loaded.
         /// </summary>
-        public static bool CreaSkeleton(ClassC shape, double angle, PresuntoSkeletroClassAe skeleton)
+        public static bool BuildSkeleton(PolygonWithHoles shape, double angle, Skeleton skeleton)
         {
             AggiustaAngolo(ref angle);
-            skeleton.MethodI();
-            if (!Smussa(shape.a(), false, angle, skeleton))
+            skeleton.Clear();
+            if (!Smussa(shape.GetOuterPolygon(), false, angle, skeleton))
             {
                 return false;
             }
             for (int i = 0; i < shape.holesCount(); i++)
             {
-                Smussa(shape.b(i), true, angle, skeleton);
+                Smussa(shape.GetHolePolygon(i), true, angle, skeleton);
             }
-            skeleton.MethodC();
-            skeleton.MethodA(shape.a().z());
-            skeleton.MethodE().h(ClassAtAs.MethodC());
-            skeleton.MethodG();
+            skeleton.UpdateHasHoles();
+            skeleton.SetBounds(shape.GetOuterPolygon().GetBounds());
+            skeleton.GetBounds().Inflate(Geometry.GetMinimumLength());
+            skeleton.QueueInitialEvents();
             return true;
         }
 
-        public static bool MethodA(ClassC shape, double offset, Dictionary<ForseLineaClassA, IList<ClassN>> result)
+        public static bool ElaborateBrokenBorder(PolygonWithHoles shape, double offset, Dictionary<Line, IList<Polygon>> result)
         {
             return ElaborateBrokenBorder(shape, offset, 0, false, result);
         }
 
-        public static bool MethodA(ClassC shape, double offset, ContenitoreLivello result)
+        public static bool ElaborateInnerBorder(PolygonWithHoles shape, double offset, ContenitoreLivello result)
         {
-            return MethodA(shape, offset, 0, false, result);
+            return ElaborateInnerBorder(shape, offset, 0, false, result);
         }
 
         /// <summary>
@@ -681,151 +681,151 @@ namespace OffsetPath
         /// tolerance, the intersection of the edges is used, or their midpoint when the edges have
         /// no intersection.
         /// </summary>
-        private static void MethodA(SkeletroBaseLineaClasseI previous, SkeletroBaseLineaClasseI current, List<ClassAa_OssaSkeletro> nodes)
+        private static void AddCornerNode(SkeletonEdge previous, SkeletonEdge current, List<SkeletonNode> nodes)
         {
-            var mAngleStart = current.a.AngleStart;
-            PuntoDueD puntoDueD = previous.i();
-            if (Math.Abs(puntoDueD.X - current.a.X) > ClassAtAs.MethodB() || Math.Abs(puntoDueD.Y - current.a.Y) > ClassAtAs.MethodB())
+            var mAngleStart = current.startPoint.AngleStart;
+            PuntoDueD puntoDueD = previous.End();
+            if (Math.Abs(puntoDueD.X - current.startPoint.X) > Geometry.GetEpsilon() || Math.Abs(puntoDueD.Y - current.startPoint.Y) > Geometry.GetEpsilon())
             {
-                PuntoDueD puntoDueD2 = ClassAtAs.MethodB(previous, current);
+                PuntoDueD puntoDueD2 = Geometry.LineIntersection(previous, current);
                 if (puntoDueD2 == null)
                 {
-                    puntoDueD = new PuntoDueD((puntoDueD.X + current.a.X) / 2, (puntoDueD.Y + current.a.Y) / 2, mAngleStart);
+                    puntoDueD = new PuntoDueD((puntoDueD.X + current.startPoint.X) / 2, (puntoDueD.Y + current.startPoint.Y) / 2, mAngleStart);
                 }
                 else
                 {
                     puntoDueD = puntoDueD2;
                 }
             }
-            ClassAa_OssaSkeletro classAa_OssaSkeletro = new ClassAa_OssaSkeletro(puntoDueD, previous, current);
+            SkeletonNode classAa_OssaSkeletro = new SkeletonNode(puntoDueD, previous, current);
             nodes.Add(classAa_OssaSkeletro);
         }
 
-        private static void MethodA(SkeletroBaseLineaClasseI edge, double offset, Dictionary<ForseLineaClassA, IList<ClassN>> result)
+        private static void AddEdgeStrip(SkeletonEdge edge, double offset, Dictionary<Line, IList<Polygon>> result)
         {
-            if (edge.n() != null)
+            if (edge.GetSourceLine() != null)
             {
-                ClassN classN = MethodA(edge, offset);
+                Polygon classN = BuildEdgeStrip(edge, offset);
                 if (classN != null)
                 {
-                    IList<ClassN> list = null;
-                    result.TryGetValue(edge.n(), out list);
+                    IList<Polygon> list = null;
+                    result.TryGetValue(edge.GetSourceLine(), out list);
                     if (list == null)
                     {
-                        list = new List<ClassN>();
-                        result[edge.n()] = list;
+                        list = new List<Polygon>();
+                        result[edge.GetSourceLine()] = list;
                     }
                     list.Add(classN);
                 }
             }
         }
 
-        public static bool MethodA(ClassN profile, double angle, PresuntoSkeletroClassAe skeleton)
+        public static bool BuildSkeleton(Polygon profile, double angle, Skeleton skeleton)
         {
             AggiustaAngolo(ref angle);
-            skeleton.MethodI();
+            skeleton.Clear();
             if (!Smussa(profile, false, angle, skeleton))
             {
                 return false;
             }
-            skeleton.MethodC();
-            skeleton.MethodA(profile.z());
-            skeleton.MethodE().h(ClassAtAs.MethodC());
-            skeleton.MethodG();
+            skeleton.UpdateHasHoles();
+            skeleton.SetBounds(profile.GetBounds());
+            skeleton.GetBounds().Inflate(Geometry.GetMinimumLength());
+            skeleton.QueueInitialEvents();
             return true;
         }
 
-        public static bool MethodA(ClassN profile, double offset, Dictionary<ForseLineaClassA, IList<ClassN>> result)
+        public static bool ElaborateBrokenBorder(Polygon profile, double offset, Dictionary<Line, IList<Polygon>> result)
         {
-            return MethodA(profile, offset, 0, result);
+            return ElaborateBrokenBorder(profile, offset, 0, result);
         }
 
-        public static bool MethodA(ClassN profile, double offset, ContenitoreLivello result)
+        public static bool ElaborateInnerBorder(Polygon profile, double offset, ContenitoreLivello result)
         {
-            return MethodA(profile, offset, 0, result);
+            return ElaborateInnerBorder(profile, offset, 0, result);
         }
 
-        private static void CalcoloBrokenBorder(PresuntoSkeletroClassAe skeleton, double offset, Dictionary<ForseLineaClassA, IList<ClassN>> result, bool applyFilter)
+        private static void CalcoloBrokenBorder(Skeleton skeleton, double offset, Dictionary<Line, IList<Polygon>> result, bool applyFilter)
         {
-            while (skeleton.MethodB() > 0 && skeleton.MethodB(skeleton.MethodB() - 1).MethodH() <= offset)
+            while (skeleton.EventCount() > 0 && skeleton.GetEvent(skeleton.EventCount() - 1).GetDistance() <= offset)
             {
-                MethodA(skeleton, true);
+                ProcessEvents(skeleton, true);
             }
-            for (int num = 0; num < skeleton.MethodD(); num++)
+            for (int num = 0; num < skeleton.FaceCount(); num++)
             {
-                ClassF profile = skeleton.MethodA(num);
-                if (profile.MethodA() || !applyFilter)
+                Face profile = skeleton.GetFace(num);
+                if (profile.IsHole() || !applyFilter)
                 {
-                    foreach (SkeletroBaseLineaClasseI current in profile.MethodC())
+                    foreach (SkeletonEdge current in profile.GetEdges())
                     {
-                        MethodA(current, offset, result);
+                        AddEdgeStrip(current, offset, result);
                     }
                 }
             }
         }
 
-        private static void CalcoloInnerBorder(PresuntoSkeletroClassAe skeleton, double offset, ContenitoreLivello result, bool applyFilter)
+        private static void CalcoloInnerBorder(Skeleton skeleton, double offset, ContenitoreLivello result, bool applyFilter)
         {
-            while (skeleton.MethodB() > 0 && skeleton.MethodB(skeleton.MethodB() - 1).MethodH() <= offset)
+            while (skeleton.EventCount() > 0 && skeleton.GetEvent(skeleton.EventCount() - 1).GetDistance() <= offset)
             {
-                MethodA(skeleton, true);
+                ProcessEvents(skeleton, true);
             }
             // Clears each profile's group before regrouping, so groups from an earlier call are
             // not merged into this result.
-            for (int num = 0; num < skeleton.MethodD(); num++)
+            for (int num = 0; num < skeleton.FaceCount(); num++)
             {
-                skeleton.MethodA(num).MethodA(null);
+                skeleton.GetFace(num).SetGroup(null);
             }
-            List<ClassZ> list = new List<ClassZ>();
-            foreach (ClassAr current in skeleton.MethodF())
+            List<BorderPolygonGroup> list = new List<BorderPolygonGroup>();
+            foreach (VertexRing current in skeleton.GetRings())
             {
-                ClassAq classAq = new ClassAq();
-                Dictionary<ClassF, bool> dictionary = new Dictionary<ClassF, bool>();
-                foreach (ClassAa_OssaSkeletro current2 in current.MethodC())
+                PointList classAq = new PointList();
+                Dictionary<Face, bool> dictionary = new Dictionary<Face, bool>();
+                foreach (SkeletonNode current2 in current.GetVertices())
                 {
-                    MethodA(current2, dictionary);
-                    PuntoDueD pointByOffset = CalcoloAngoloOffset(current2, offset);
+                    CollectFaces(current2, dictionary);
+                    PuntoDueD pointByOffset = GetOffsetPoint(current2, offset);
                     if (pointByOffset != null)
                     {
                         classAq.Add(pointByOffset);
                     }
                 }
-                ClassZ classZ = MethodA(dictionary, list);
+                BorderPolygonGroup classZ = GroupFaces(dictionary, list);
                 if (classAq.Count >= 3)
                 {
-                    ClassO_List_LineArco classO_List_LineArco = new ClassO_List_LineArco();
+                    ElementLoop classO_List_LineArco = new ElementLoop();
                     for (int i = 0; i < classAq.Count; i++)
                     {
-                        ForseLineaClassA segment = new ForseLineaClassA(classAq[i], classAq[(i + 1) % classAq.Count]);
+                        Line segment = new Line(classAq[i], classAq[(i + 1) % classAq.Count]);
                         classO_List_LineArco.Add(segment);
                     }
                     // Hole rings become holes of their group and outer rings become its rim; each
                     // group is then turned into one shape with its holes.
-                    bool isHoleRing = ClassAtAs.MethodA(classO_List_LineArco);
-                    ClassN classN = new ClassN();
-                    classN.MethodA(classO_List_LineArco);
+                    bool isHoleRing = Geometry.IsClockwise(classO_List_LineArco);
+                    Polygon classN = new Polygon();
+                    classN.CopyFrom(classO_List_LineArco);
                     if (isHoleRing)
                     {
-                        classZ.MethodA(classN);
+                        classZ.AddHole(classN);
                     }
                     else
                     {
-                        classZ.MethodA(classN, false);
+                        classZ.SetRim(classN, false);
                     }
                 }
             }
             for (int j = 0; j < list.Count; j++)
             {
-                ClassZ classZ = list[j];
-                if (!classZ.MethodD())
+                BorderPolygonGroup classZ = list[j];
+                if (!classZ.IsMerged())
                 {
                     // Groups failing the first check are skipped, and with applyFilter groups
                     // passing the second check are also dropped.
-                    if (classZ.Method() && applyFilter)
+                    if (classZ.IsRimOuterOutline() && applyFilter)
                     {
                         continue;
                     }
-                    PolygonalShape polygonalShape = MethodA(classZ);
+                    PolygonalShape polygonalShape = ShapeFromGroup(classZ);
                     if (polygonalShape != null)
                     {
                         result.Add(polygonalShape);
@@ -838,13 +838,13 @@ namespace OffsetPath
         /// Level i sits at (i+1)*offset, so with offset 2 the levels are at 2, 4, 6 and so on. A
         /// levelCount of 0 means no limit; generation stops at the first empty level.
         /// </summary>
-        private static void CalcoloOffset(PresuntoSkeletroClassAe skeleton, double offset, int levelCount, IList<ContenitoreLivello> levels)
+        private static void CalcoloOffset(Skeleton skeleton, double offset, int levelCount, IList<ContenitoreLivello> levels)
         {
             int i = 0;
             while (i < levelCount || levelCount == 0)
             {
                 ContenitoreLivello classZE = new ContenitoreLivello();
-                MethodA(skeleton, (double)((i + 1) * offset), classZE);
+                BuildOffsetLevel(skeleton, (double)((i + 1) * offset), classZE);
                 if (classZE.Count == 0)
                 {
                     break;
@@ -854,9 +854,9 @@ namespace OffsetPath
             }
         }
 
-        public static bool MethodA(ClassC shape, double offset, int levelCount, IList<ContenitoreLivello> levels)
+        public static bool ElaborateOffsetLevels(PolygonWithHoles shape, double offset, int levelCount, IList<ContenitoreLivello> levels)
         {
-            return MethodA(shape, offset, levelCount, 0, levels);
+            return ElaborateOffsetLevels(shape, offset, levelCount, 0, levels);
         }
 
         /// <summary>
@@ -864,71 +864,71 @@ namespace OffsetPath
         /// the profile's orientation with isHole. Segments whose direction is near zero length are
         /// skipped.
         /// </summary>
-        private static bool Smussa(ClassN profile, bool isHole, double angolo, PresuntoSkeletroClassAe skeleton)
+        private static bool Smussa(Polygon profile, bool isHole, double angolo, Skeleton skeleton)
         {
             if (profile.GetListaLineaArco().Count < 3)
             {
                 return false;
             }
-            LinkedList<SkeletroBaseLineaClasseI> linkedList = new LinkedList<SkeletroBaseLineaClasseI>();
-            bool isLast = profile.j() == isHole;
+            LinkedList<SkeletonEdge> linkedList = new LinkedList<SkeletonEdge>();
+            bool isLast = profile.IsClockwise() == isHole;
             int startSegment = isLast ? profile.GetListaLineaArco().Count - 1 : 0;
             int endSegment = isLast ? 0 : profile.GetListaLineaArco().Count - 1;
             int controller = isLast ? -1 : 1;
             for (int i = startSegment; (isLast) ? i >= endSegment : i <= endSegment; i += controller)
             {
-                ForseLineaClassA forseLineaClassA = profile.GetListaLineaArco()[i] as ForseLineaClassA;
-                if (Math.Abs(forseLineaClassA.b.a) > ClassAtAs.MethodB() || Math.Abs(forseLineaClassA.b.b) > ClassAtAs.MethodB())
+                Line forseLineaClassA = profile.GetListaLineaArco()[i] as Line;
+                if (Math.Abs(forseLineaClassA.direction.dx) > Geometry.GetEpsilon() || Math.Abs(forseLineaClassA.direction.dy) > Geometry.GetEpsilon())
                 {
-                    SkeletroBaseLineaClasseI skeletroBaseLineaClasseI = null;
+                    SkeletonEdge skeletroBaseLineaClasseI = null;
                     if (isLast)
                     {
-                        skeletroBaseLineaClasseI = new SkeletroBaseLineaClasseI(forseLineaClassA.i(), forseLineaClassA.a);
+                        skeletroBaseLineaClasseI = new SkeletonEdge(forseLineaClassA.End(), forseLineaClassA.startPoint);
                     }
                     else
                     {
-                        skeletroBaseLineaClasseI = new SkeletroBaseLineaClasseI(forseLineaClassA);
+                        skeletroBaseLineaClasseI = new SkeletonEdge(forseLineaClassA);
                     }
-                    skeletroBaseLineaClasseI.MethodA(forseLineaClassA);
+                    skeletroBaseLineaClasseI.SetSourceLine(forseLineaClassA);
                     linkedList.AddLast(skeletroBaseLineaClasseI);
                 }
             }
-            List<ClassAa_OssaSkeletro> list = new List<ClassAa_OssaSkeletro>();
-            for (LinkedListNode<SkeletroBaseLineaClasseI> linkedListNode = linkedList.First; linkedListNode != null; linkedListNode = linkedListNode.Next)
+            List<SkeletonNode> list = new List<SkeletonNode>();
+            for (LinkedListNode<SkeletonEdge> linkedListNode = linkedList.First; linkedListNode != null; linkedListNode = linkedListNode.Next)
             {
-                SkeletroBaseLineaClasseI value = linkedListNode.Value;
-                LinkedListNode<SkeletroBaseLineaClasseI> previousNode = linkedListNode.Previous;
+                SkeletonEdge value = linkedListNode.Value;
+                LinkedListNode<SkeletonEdge> previousNode = linkedListNode.Previous;
                 if (previousNode == null)
                 {
                     previousNode = linkedList.Last;
                 }
-                SkeletroBaseLineaClasseI value2 = previousNode.Value;
+                SkeletonEdge value2 = previousNode.Value;
                 // A corner sharper than the chamfer angle is cut by a short extra edge. The cut
-                // length is a twelfth of the shorter adjacent edge, capped by the ClassAtAs limit:
+                // length is a twelfth of the shorter adjacent edge, capped by the Geometry limit:
                 // edges of 24 and 36 give 2 before the cap.
-                if (angolo > ClassAtAs.MethodB())
+                if (angolo > Geometry.GetEpsilon())
                 {
-                    double num = value2.b.c(value.b);
+                    double num = value2.direction.ClockwiseAngleTo(value.direction);
                     if (num > Math.PI)
                     {
                         num -= Math.PI;
                         if (num < angolo)
                         {
-                            double g = value.g();
-                            double g2 = value2.g();
+                            double g = value.Length();
+                            double g2 = value2.Length();
                             double num2 = Math.Min(g, g2) / 12.0;
-                            num2 = Math.Min(num2, ClassAtAs.MethodC());
-                            ClassAtPuntoIncrementale classAtPuntoIncrementale = new ClassAtPuntoIncrementale(value.b);
-                            classAtPuntoIncrementale.MethodA();
-                            classAtPuntoIncrementale.d(num2);
-                            value.a.p(classAtPuntoIncrementale);
-                            value.b.a -= classAtPuntoIncrementale.a;
-                            value.b.b -= classAtPuntoIncrementale.b;
-                            (value2 as ForseLineaClassA).MethodA((double)(g2 - num2));
-                            SkeletroBaseLineaClasseI skeletroBaseLineaClasseI = new SkeletroBaseLineaClasseI(value2.i(), value.a);
-                            skeletroBaseLineaClasseI.MethodA(value.n());
-                            MethodA(value2, skeletroBaseLineaClasseI, list);
-                            MethodA(skeletroBaseLineaClasseI, value, list);
+                            num2 = Math.Min(num2, Geometry.GetMinimumLength());
+                            Vector classAtPuntoIncrementale = new Vector(value.direction);
+                            classAtPuntoIncrementale.Normalize();
+                            classAtPuntoIncrementale.Scale(num2);
+                            value.startPoint.Translate(classAtPuntoIncrementale);
+                            value.direction.dx -= classAtPuntoIncrementale.dx;
+                            value.direction.dy -= classAtPuntoIncrementale.dy;
+                            (value2 as Line).SetLength((double)(g2 - num2));
+                            SkeletonEdge skeletroBaseLineaClasseI = new SkeletonEdge(value2.End(), value.startPoint);
+                            skeletroBaseLineaClasseI.SetSourceLine(value.GetSourceLine());
+                            AddCornerNode(value2, skeletroBaseLineaClasseI, list);
+                            AddCornerNode(skeletroBaseLineaClasseI, value, list);
                             // The chamfer edge goes in before the current node, and continue skips
                             // the default corner, because both corners around the chamfer were
                             // already created.
@@ -937,34 +937,34 @@ namespace OffsetPath
                         }
                     }
                 }
-                MethodA(value2, value, list);
+                AddCornerNode(value2, value, list);
             }
             // Links every edge to its neighbours in both directions, wrapping from the first edge
             // to the last, so the loop is closed before the profile is registered.
-            for (LinkedListNode<SkeletroBaseLineaClasseI> linkedListNode2 = linkedList.First; linkedListNode2 != null; linkedListNode2 = linkedListNode2.Next)
+            for (LinkedListNode<SkeletonEdge> linkedListNode2 = linkedList.First; linkedListNode2 != null; linkedListNode2 = linkedListNode2.Next)
             {
-                LinkedListNode<SkeletroBaseLineaClasseI> previousNode = linkedListNode2.Previous;
+                LinkedListNode<SkeletonEdge> previousNode = linkedListNode2.Previous;
                 if (previousNode == null)
                 {
                     previousNode = linkedList.Last;
                 }
-                previousNode.Value.MethodA(linkedListNode2.Value);
-                linkedListNode2.Value.MethodB(previousNode.Value);
+                previousNode.Value.SetNextEdge(linkedListNode2.Value);
+                linkedListNode2.Value.SetPreviousEdge(previousNode.Value);
             }
-            skeleton.MethodA(new ClassF(profile, linkedList, isHole));
+            skeleton.AddFace(new Face(profile, linkedList, isHole));
             for (int i = 0; i < list.Count; i++)
             {
-                ClassAa_OssaSkeletro classAa_OssaSkeletro = list[i];
-                classAa_OssaSkeletro.MethodW().MethodE(classAa_OssaSkeletro);
-                classAa_OssaSkeletro.MethodC().MethodA(classAa_OssaSkeletro);
+                SkeletonNode classAa_OssaSkeletro = list[i];
+                classAa_OssaSkeletro.GetOutgoingEdge().SetStartNode(classAa_OssaSkeletro);
+                classAa_OssaSkeletro.GetIncomingEdge().SetEndNode(classAa_OssaSkeletro);
             }
-            ClassAr classAr = new ClassAr(list, isHole);
-            classAr.MethodA();
-            skeleton.MethodA(classAr);
+            VertexRing classAr = new VertexRing(list, isHole);
+            classAr.ResolveParallelConvexity();
+            skeleton.AddRing(classAr);
             return true;
         }
 
-        public static bool MethodA(ClassN profile, double offset, double angle, Dictionary<ForseLineaClassA, IList<ClassN>> result)
+        public static bool ElaborateBrokenBorder(Polygon profile, double offset, double angle, Dictionary<Line, IList<Polygon>> result)
         {
             if (profile == null || result == null)
             {
@@ -974,8 +974,8 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!MethodA(profile, angle, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(profile, angle, classAe))
             {
                 return false;
             }
@@ -983,7 +983,7 @@ namespace OffsetPath
             return true;
         }
 
-        public static bool MethodA(ClassN profile, double offset, double angle, ContenitoreLivello result)
+        public static bool ElaborateInnerBorder(Polygon profile, double offset, double angle, ContenitoreLivello result)
         {
             if (profile == null || result == null)
             {
@@ -993,8 +993,8 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!MethodA(profile, angle, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(profile, angle, classAe))
             {
                 return false;
             }
@@ -1002,9 +1002,9 @@ namespace OffsetPath
             return true;
         }
 
-        public static bool MethodA(ClassN profile, double offset, int levelCount, IList<ContenitoreLivello> levels)
+        public static bool ElaborateOffsetLevels(Polygon profile, double offset, int levelCount, IList<ContenitoreLivello> levels)
         {
-            return MethodA(profile, offset, levelCount, 0, levels);
+            return ElaborateOffsetLevels(profile, offset, levelCount, 0, levels);
         }
 
         /// <summary>
@@ -1012,46 +1012,46 @@ namespace OffsetPath
         /// children's rings closes, the other child is attached to the priority point so it is
         /// still linked.
         /// </summary>
-        private static void MethodA(ClassAa_OssaSkeletro first, ClassAa_OssaSkeletro second, ClassAa_OssaSkeletro priorityPoint, out bool firstOvercame, out bool secondOvercame)
+        private static void CollapseSmallRings(SkeletonNode first, SkeletonNode second, SkeletonNode priorityPoint, out bool firstCollapsed, out bool secondCollapsed)
         {
-            firstOvercame = false;
-            secondOvercame = false;
+            firstCollapsed = false;
+            secondCollapsed = false;
             if (first == null || priorityPoint == null)
             {
                 throw new ArgumentNullException();
             }
-            ClassAr classAr = first.MethodS();
-            ClassAr classAr2 = (second == null) ? null : second.MethodS();
-            if (classAr.MethodD() <= 3 && classAr.MethodD() > 1)
+            VertexRing classAr = first.GetRing();
+            VertexRing classAr2 = (second == null) ? null : second.GetRing();
+            if (classAr.GetVertexCount() <= 3 && classAr.GetVertexCount() > 1)
             {
-                firstOvercame = true;
-                classAr.MethodA(priorityPoint);
+                firstCollapsed = true;
+                classAr.CollapseTo(priorityPoint);
                 if (classAr2 == classAr)
                 {
-                    secondOvercame = true;
+                    secondCollapsed = true;
                     return;
                 }
             }
             if (second != null)
             {
-                if (classAr2.MethodD() <= 3 && classAr2.MethodD() > 1)
+                if (classAr2.GetVertexCount() <= 3 && classAr2.GetVertexCount() > 1)
                 {
-                    secondOvercame = true;
-                    classAr2.MethodA(priorityPoint);
+                    secondCollapsed = true;
+                    classAr2.CollapseTo(priorityPoint);
                 }
-                if (firstOvercame && !secondOvercame)
+                if (firstCollapsed && !secondCollapsed)
                 {
-                    second.MethodD(priorityPoint);
+                    second.RemoveChild(priorityPoint);
                     return;
                 }
-                if (!firstOvercame && secondOvercame)
+                if (!firstCollapsed && secondCollapsed)
                 {
-                    first.MethodD(priorityPoint);
+                    first.RemoveChild(priorityPoint);
                 }
             }
         }
 
-        public static bool MethodA(ClassC shape, double offset, double angle, bool applyFilter, ContenitoreLivello result)
+        public static bool ElaborateInnerBorder(PolygonWithHoles shape, double offset, double angle, bool applyFilter, ContenitoreLivello result)
         {
             if (shape == null || result == null)
             {
@@ -1061,8 +1061,8 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!CreaSkeleton(shape, angle, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(shape, angle, classAe))
             {
                 return false;
             }
@@ -1070,9 +1070,9 @@ namespace OffsetPath
             return true;
         }
 
-        public static bool ElaborateBrokenBorder(ClassC profilo, double offsetDistanceAbsolute, double angleChamfer, bool applyFilter, Dictionary<ForseLineaClassA, IList<ClassN>> dictionaryRslt)
+        public static bool ElaborateBrokenBorder(PolygonWithHoles shape, double offsetDistanceAbsolute, double angleChamfer, bool applyFilter, Dictionary<Line, IList<Polygon>> result)
         {
-            if (profilo == null || dictionaryRslt == null)
+            if (shape == null || result == null)
             {
                 throw new ArgumentNullException();
             }
@@ -1080,16 +1080,16 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!CreaSkeleton(profilo, angleChamfer, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(shape, angleChamfer, classAe))
             {
                 return false;
             }
-            CalcoloBrokenBorder(classAe, offsetDistanceAbsolute, dictionaryRslt, applyFilter);
+            CalcoloBrokenBorder(classAe, offsetDistanceAbsolute, result, applyFilter);
             return true;
         }
 
-        public static bool MethodA(ClassC shape, double offset, int levelCount, double angleToChamfer, IList<ContenitoreLivello> levels)
+        public static bool ElaborateOffsetLevels(PolygonWithHoles shape, double offset, int levelCount, double angleToChamfer, IList<ContenitoreLivello> levels)
         {
             if (shape == null || levels == null)
             {
@@ -1100,8 +1100,8 @@ namespace OffsetPath
                 throw new ArgumentException();
             }
             levels.Clear();
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!CreaSkeleton(shape, angleToChamfer, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(shape, angleToChamfer, classAe))
             {
                 return false;
             }
@@ -1109,12 +1109,12 @@ namespace OffsetPath
             return true;
         }
 
-        public static bool MethodA(ClassN profile, double offset, ContenitoreLivello offsetResult, Dictionary<ForseLineaClassA, IList<ClassN>> brokenBorderResult, ContenitoreLivello innerBorderResult)
+        public static bool ElaborateAll(Polygon profile, double offset, ContenitoreLivello offsetResult, Dictionary<Line, IList<Polygon>> brokenBorderResult, ContenitoreLivello innerBorderResult)
         {
-            return MethodA(profile, offset, 0, offsetResult, brokenBorderResult, innerBorderResult);
+            return ElaborateAll(profile, offset, 0, offsetResult, brokenBorderResult, innerBorderResult);
         }
 
-        public static bool MethodA(ClassN profile, double offset, int levelCount, double angleToChamfer, IList<ContenitoreLivello> levels)
+        public static bool ElaborateOffsetLevels(Polygon profile, double offset, int levelCount, double angleToChamfer, IList<ContenitoreLivello> levels)
         {
             if (profile == null || levels == null)
             {
@@ -1125,8 +1125,8 @@ namespace OffsetPath
                 throw new ArgumentException("delfat offset size should be large than 0.0");
             }
             levels.Clear();
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!MethodA(profile, angleToChamfer, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(profile, angleToChamfer, classAe))
             {
                 return false;
             }
@@ -1134,12 +1134,12 @@ namespace OffsetPath
             return true;
         }
 
-        public static bool MethodA(ClassC shape, double offset, bool applyFilter, ContenitoreLivello offsetResult, Dictionary<ForseLineaClassA, IList<ClassN>> brokenBorderResult, ContenitoreLivello innerBorderResult)
+        public static bool ElaborateAll(PolygonWithHoles shape, double offset, bool applyFilter, ContenitoreLivello offsetResult, Dictionary<Line, IList<Polygon>> brokenBorderResult, ContenitoreLivello innerBorderResult)
         {
-            return MethodA(shape, offset, 0, applyFilter, offsetResult, brokenBorderResult, innerBorderResult);
+            return ElaborateAll(shape, offset, 0, applyFilter, offsetResult, brokenBorderResult, innerBorderResult);
         }
 
-        public static bool MethodA(ClassN profile, double offset, double angle, ContenitoreLivello offsetResult, Dictionary<ForseLineaClassA, IList<ClassN>> brokenBorderResult, ContenitoreLivello innerBorderResult)
+        public static bool ElaborateAll(Polygon profile, double offset, double angle, ContenitoreLivello offsetResult, Dictionary<Line, IList<Polygon>> brokenBorderResult, ContenitoreLivello innerBorderResult)
         {
             if (profile == null || (offsetResult == null && brokenBorderResult == null && innerBorderResult == null))
             {
@@ -1149,8 +1149,8 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetAll offset size should be large than 0.0");
             }
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!MethodA(profile, angle, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(profile, angle, classAe))
             {
                 return false;
             }
@@ -1158,7 +1158,7 @@ namespace OffsetPath
             // offset first, so the later passes find no events left below that height.
             if (offsetResult != null)
             {
-                MethodA(classAe, offset, offsetResult);
+                BuildOffsetLevel(classAe, offset, offsetResult);
             }
             if (brokenBorderResult != null)
             {
@@ -1171,7 +1171,7 @@ namespace OffsetPath
             return true;
         }
 
-        public static bool MethodA(ClassC shape, double offset, double angle, bool applyFilter, ContenitoreLivello offsetResult, Dictionary<ForseLineaClassA, IList<ClassN>> brokenBorderResult, ContenitoreLivello innerBorderResult)
+        public static bool ElaborateAll(PolygonWithHoles shape, double offset, double angle, bool applyFilter, ContenitoreLivello offsetResult, Dictionary<Line, IList<Polygon>> brokenBorderResult, ContenitoreLivello innerBorderResult)
         {
             if (shape == null || (offsetResult == null && brokenBorderResult == null && innerBorderResult == null))
             {
@@ -1181,14 +1181,14 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetAll offset size should be large than 0.0");
             }
-            PresuntoSkeletroClassAe classAe = new PresuntoSkeletroClassAe();
-            if (!CreaSkeleton(shape, angle, classAe))
+            Skeleton classAe = new Skeleton();
+            if (!BuildSkeleton(shape, angle, classAe))
             {
                 return false;
             }
             if (offsetResult != null)
             {
-                MethodA(classAe, offset, offsetResult);
+                BuildOffsetLevel(classAe, offset, offsetResult);
             }
             if (brokenBorderResult != null)
             {
@@ -1201,23 +1201,23 @@ namespace OffsetPath
             return true;
         }
 
-        private class SubClassA
+        private class ProjectedPoint
         {
-            public PuntoDueD a;
+            public PuntoDueD point;
 
-            public double b;
+            public double projection;
 
-            public double c;
+            public double signedDistance;
         }
 
         // Form2 passes sizes with a sign (its defaults are negative); the entry points take the
         // magnitude and throw below zero.
-        public static bool Elaborate(ClassC shape, double offset, double angle, ContenitoreLivello result)
+        public static bool Elaborate(PolygonWithHoles shape, double offset, double angle, ContenitoreLivello result)
         {
-            return MethodA(shape, Math.Abs(offset), angle, false, result);
+            return ElaborateInnerBorder(shape, Math.Abs(offset), angle, false, result);
         }
 
-        public static bool Elaborate(ClassC shape, double offset, double angle, Dictionary<ForseLineaClassA, IList<ClassN>> result)
+        public static bool Elaborate(PolygonWithHoles shape, double offset, double angle, Dictionary<Line, IList<Polygon>> result)
         {
             return ElaborateBrokenBorder(shape, Math.Abs(offset), angle, false, result);
         }
@@ -1225,9 +1225,9 @@ namespace OffsetPath
         /// <summary>
         /// No offset level lies at distance 0, so a zero distance gives none.
         /// </summary>
-        public static bool Elaborate(ClassC shape, double offset, int times, double angle, IList<ContenitoreLivello> levels)
+        public static bool Elaborate(PolygonWithHoles shape, double offset, int times, double angle, IList<ContenitoreLivello> levels)
         {
-            return offset != 0 && MethodA(shape, Math.Abs(offset), times, angle, levels);
+            return offset != 0 && ElaborateOffsetLevels(shape, Math.Abs(offset), times, angle, levels);
         }
     }
 }

@@ -9,13 +9,13 @@ namespace OffsetPath
     /// index-aligned with the elements) and of the whole profile (z()). After the element list is
     /// rebuilt, ab() refreshes the element bounds; after any edit, y() refreshes the overall ones.
     /// </summary>
-    public class OffsetProfilo2D : ClassAk
+    public class OffsetProfilo2D : GeometricElement
     {
-        public ClassO_List_LineArco ap = new ClassO_List_LineArco();
+        public ElementLoop elements = new ElementLoop();
 
-        public ClassAb am = new ClassAb();
+        public Box overallBounds = new Box();
 
-        private readonly List<ClassAb> bounds = new List<ClassAb>();
+        private readonly List<Box> elementBounds = new List<Box>();
 
         public OffsetProfilo2D()
         {
@@ -23,22 +23,22 @@ namespace OffsetPath
 
         public OffsetProfilo2D(OffsetProfilo2D other)
         {
-            MethodA(other);
+            CopyFrom(other);
         }
 
-        public ClassO_List_LineArco GetListaLineaArco()
+        public ElementLoop GetListaLineaArco()
         {
-            return ap;
+            return elements;
         }
 
         /// <summary>
         /// Removes every element.
         /// </summary>
-        public void e()
+        public void Clear()
         {
-            ap.Clear();
-            ab();
-            y();
+            elements.Clear();
+            UpdateElementBounds();
+            UpdateBounds();
         }
 
         /// <summary>
@@ -46,106 +46,106 @@ namespace OffsetPath
         /// from its old end with its direction negated; an arc swaps its ends, so its sense and the
         /// side of its centre flip.
         /// </summary>
-        public void aa()
+        public void Reverse()
         {
-            ap.Reverse();
-            foreach (ClasseBaseLineaArcoClassAf element in ap)
+            elements.Reverse();
+            foreach (PathElement element in elements)
             {
-                if (element is ForseLineaClassA line)
+                if (element is Line line)
                 {
-                    PuntoDueD start = new PuntoDueD(line.i());
-                    line.b.d();
-                    line.a = start;
+                    PuntoDueD start = new PuntoDueD(line.End());
+                    line.direction.Negate();
+                    line.startPoint = start;
                 }
-                else if (element is ForseArco2ClassQ arc)
+                else if (element is Arc arc)
                 {
-                    arc.MethodA(new PuntoDueD(arc.i()), new PuntoDueD(arc.h()), arc.d, !arc.c, !arc.b);
+                    arc.Set(new PuntoDueD(arc.End()), new PuntoDueD(arc.Start()), arc.radius, !arc.centreOnRight, !arc.counterClockwise);
                 }
             }
-            bounds.Reverse();
+            elementBounds.Reverse();
         }
 
         /// <summary>
         /// Rebuilds the element bounds w(), one box per element.
         /// </summary>
-        public void ab()
+        public void UpdateElementBounds()
         {
-            bounds.Clear();
-            foreach (ClasseBaseLineaArcoClassAf element in ap)
+            elementBounds.Clear();
+            foreach (PathElement element in elements)
             {
-                ClassAb box = new ClassAb();
-                element.f(box);
-                bounds.Add(box);
+                Box box = new Box();
+                element.GetBounds(box);
+                elementBounds.Add(box);
             }
         }
 
         /// <summary>
         /// Recomputes the overall bounds z() from the elements.
         /// </summary>
-        public void y()
+        public void UpdateBounds()
         {
-            f(am);
+            GetBounds(overallBounds);
         }
 
         /// <summary>
         /// True when two elements that are not neighbours meet.
         /// </summary>
-        public bool u()
+        public bool HasSelfIntersections()
         {
             List<PuntoDueD> intersections = new List<PuntoDueD>();
-            ap.MethodA(intersections, new List<int>(), new List<int>());
+            elements.FindSelfIntersections(intersections, new List<int>(), new List<int>());
             return intersections.Count > 0;
         }
 
-        public List<ClassAb> w()
+        public List<Box> GetElementBounds()
         {
-            return bounds;
+            return elementBounds;
         }
 
-        public ClassAb z()
+        public Box GetBounds()
         {
-            return am;
+            return overallBounds;
         }
 
         /// <summary>
         /// Replaces the elements with copies of those of other.
         /// </summary>
-        public void MethodA(OffsetProfilo2D other)
+        public void CopyFrom(OffsetProfilo2D other)
         {
-            SetElements(other.ap.ConvertAll(element => element.MethodA()));
+            SetElements(other.elements.ConvertAll(element => element.Clone()));
         }
 
         /// <summary>
         /// Replaces the elements with copies of those of the loop.
         /// </summary>
-        public void MethodA(ClassO_List_LineArco segments)
+        public void CopyFrom(ElementLoop loop)
         {
-            SetElements(segments.ConvertAll(element => element.MethodA()));
+            SetElements(loop.ConvertAll(element => element.Clone()));
         }
 
         /// <summary>
         /// Replaces the elements with those of the loop themselves, not copies.
         /// </summary>
-        public void MethodB(ClassO_List_LineArco segments)
+        public void TakeElements(ElementLoop loop)
         {
-            SetElements(new List<ClasseBaseLineaArcoClassAf>(segments));
+            SetElements(new List<PathElement>(loop));
         }
 
         /// <summary>
         /// True when the element crosses an element of the profile. Meeting points at the ends of
-        /// the element, within ClassAtAs.MethodA(), do not count, so an element that only joins
+        /// the element, within Geometry.MethodA(), do not count, so an element that only joins
         /// the outline at its ends does not cross it.
         /// </summary>
-        public bool MethodB(ClasseBaseLineaArcoClassAf element)
+        public bool IsCrossedBy(PathElement element)
         {
-            double tolerance = ClassAtAs.MethodA();
-            PuntoDueD start = element.h();
-            PuntoDueD end = element.i();
-            foreach (ClasseBaseLineaArcoClassAf own in ap)
+            double tolerance = Geometry.GetTolerance();
+            PuntoDueD start = element.Start();
+            PuntoDueD end = element.End();
+            foreach (PathElement own in elements)
             {
                 List<PuntoDueD> points = new List<PuntoDueD>();
-                if (element.MethodB(own, points) &&
-                    points.Exists(point => point.MethodC(start) > tolerance && point.MethodC(end) > tolerance))
+                if (element.Intersect(own, points) &&
+                    points.Exists(point => point.DistanceTo(start) > tolerance && point.DistanceTo(end) > tolerance))
                 {
                     return true;
                 }
@@ -156,22 +156,22 @@ namespace OffsetPath
         /// <summary>
         /// True when an element of other crosses this outline.
         /// </summary>
-        public bool MethodC(OffsetProfilo2D other)
+        public bool IsCrossedBy(OffsetProfilo2D other)
         {
-            return other.ap.Exists(MethodB);
+            return other.elements.Exists(IsCrossedBy);
         }
 
         /// <summary>
         /// True when the point lies inside the outline, taken as the polygon through the element
         /// ends (arcs as their chords); ray casting, so points on the outline may go either way.
         /// </summary>
-        public bool d(PuntoDueD point)
+        public bool Contains(PuntoDueD point)
         {
             bool inside = false;
-            foreach (ClasseBaseLineaArcoClassAf element in ap)
+            foreach (PathElement element in elements)
             {
-                PuntoDueD start = element.h();
-                PuntoDueD end = element.i();
+                PuntoDueD start = element.Start();
+                PuntoDueD end = element.End();
                 if ((start.Y > point.Y) != (end.Y > point.Y) &&
                     point.X < start.X + (point.Y - start.Y) * (end.X - start.X) / (end.Y - start.Y))
                 {
@@ -184,122 +184,122 @@ namespace OffsetPath
         /// <summary>
         /// Union with other.
         /// </summary>
-        public void MethodA(OffsetProfilo2D other, List<PolygonalShape> result, ClassAg options)
+        public void Union(OffsetProfilo2D other, List<PolygonalShape> result, Settings options)
         {
-            new PolygonalShape(this).MethodA1(new PolygonalShape(other), result, false, false, options);
+            new PolygonalShape(this).BooleanOperation(new PolygonalShape(other), result, false, false, options);
         }
 
         /// <summary>
         /// Intersection with other.
         /// </summary>
-        public void MethodB(OffsetProfilo2D other, List<PolygonalShape> result, ClassAg options)
+        public void Intersect(OffsetProfilo2D other, List<PolygonalShape> result, Settings options)
         {
-            new PolygonalShape(this).MethodA1(new PolygonalShape(other), result, true, true, options);
+            new PolygonalShape(this).BooleanOperation(new PolygonalShape(other), result, true, true, options);
         }
 
         /// <summary>
         /// This profile minus other.
         /// </summary>
-        public void MethodC(OffsetProfilo2D other, List<PolygonalShape> result, ClassAg options)
+        public void Subtract(OffsetProfilo2D other, List<PolygonalShape> result, Settings options)
         {
-            new PolygonalShape(this).MethodA1(new PolygonalShape(other), result, false, true, options);
+            new PolygonalShape(this).BooleanOperation(new PolygonalShape(other), result, false, true, options);
         }
 
         /// <summary>
         /// Distance from the point to the nearest element; double.MaxValue for an empty profile.
         /// </summary>
-        public override double MethodC(PuntoDueD point)
+        public override double DistanceTo(PuntoDueD point)
         {
-            return ap.Count == 0 ? double.MaxValue : ap.Min(element => element.MethodC(point));
+            return elements.Count == 0 ? double.MaxValue : elements.Min(element => element.DistanceTo(point));
         }
 
         /// <summary>
         /// Sets box to the bounds of all elements; an empty profile gives an empty box.
         /// </summary>
-        public override void f(ClassAb box)
+        public override void GetBounds(Box box)
         {
-            box.g(new ClassAb());
-            foreach (ClasseBaseLineaArcoClassAf element in ap)
+            box.CopyFrom(new Box());
+            foreach (PathElement element in elements)
             {
-                ClassAb elementBox = new ClassAb();
-                element.f(elementBox);
-                box.d(elementBox);
+                Box elementBox = new Box();
+                element.GetBounds(elementBox);
+                box.Include(elementBox);
             }
         }
 
-        public override void k(ForseLineaClassA line, ClassAj range)
+        public override void ProjectOntoLine(Line line, Interval range)
         {
-            Project(range, (element, elementRange) => element.k(line, elementRange));
+            Project(range, (element, elementRange) => element.ProjectOntoLine(line, elementRange));
         }
 
-        public override void l(ClassAtPuntoIncrementale axis, ClassAj range)
+        public override void ProjectOntoAxis(Vector axis, Interval range)
         {
-            Project(range, (element, elementRange) => element.l(axis, elementRange));
+            Project(range, (element, elementRange) => element.ProjectOntoAxis(axis, elementRange));
         }
 
-        public override void n(ClassAg grid)
+        public override void SnapToGrid(Settings grid)
         {
-            Transform(element => element.n(grid));
+            Transform(element => element.SnapToGrid(grid));
         }
 
-        public override void o(double factor, PuntoDueD origin)
+        public override void Scale(double factor, PuntoDueD origin)
         {
-            Transform(element => element.o(factor, origin));
+            Transform(element => element.Scale(factor, origin));
         }
 
-        public override void p(ClassAtPuntoIncrementale offset)
+        public override void Translate(Vector offset)
         {
-            Transform(element => element.p(offset));
+            Transform(element => element.Translate(offset));
         }
 
         /// <summary>
         /// Mirrors across the axis, then reverses the profile so that it keeps its winding.
         /// </summary>
-        public override void q(ForseLineaClassA axis)
+        public override void Mirror(Line axis)
         {
-            Transform(element => element.q(axis));
-            aa();
+            Transform(element => element.Mirror(axis));
+            Reverse();
         }
 
-        public override void r(PuntoDueD centre)
+        public override void ReflectThrough(PuntoDueD centre)
         {
-            Transform(element => element.r(centre));
+            Transform(element => element.ReflectThrough(centre));
         }
 
-        public override void GetStartPoint(double angle, PuntoDueD origin)
+        public override void Rotate(double angle, PuntoDueD origin)
         {
-            Transform(element => element.GetStartPoint(angle, origin));
+            Transform(element => element.Rotate(angle, origin));
         }
 
-        private void SetElements(List<ClasseBaseLineaArcoClassAf> elements)
+        private void SetElements(List<PathElement> newElements)
         {
-            ap.Clear();
-            ap.AddRange(elements);
-            ab();
-            y();
+            elements.Clear();
+            elements.AddRange(newElements);
+            UpdateElementBounds();
+            UpdateBounds();
         }
 
         /// <summary>
         /// Sets range to the union of the element ranges; an empty profile leaves it unchanged.
         /// </summary>
-        private void Project(ClassAj range, Action<ClasseBaseLineaArcoClassAf, ClassAj> project)
+        private void Project(Interval range, Action<PathElement, Interval> project)
         {
-            for (int index = 0; index < ap.Count; index++)
+            for (int index = 0; index < elements.Count; index++)
             {
-                ClassAj elementRange = index == 0 ? range : new ClassAj();
-                project(ap[index], elementRange);
+                Interval elementRange = index == 0 ? range : new Interval();
+                project(elements[index], elementRange);
                 if (index > 0)
                 {
-                    range.MethodB(elementRange);
+                    range.Include(elementRange);
                 }
             }
         }
 
-        private void Transform(Action<ClasseBaseLineaArcoClassAf> transform)
+        private void Transform(Action<PathElement> transform)
         {
-            ap.ForEach(transform);
-            ab();
-            y();
+            elements.ForEach(transform);
+            UpdateElementBounds();
+            UpdateBounds();
         }
     }
 }

@@ -13,19 +13,19 @@ namespace OffsetPath
   public class PanelCustom : Panel
   {
     private List<PolygonalShape> _polys = new List<PolygonalShape>();
-    private List<Point> bufferPntInputed = new List<Point>();
+    private List<Point> _inputPoints = new List<Point>();
     private bool _panning;
     private Point _cursorPnt = new Point();
     private Point _panStartPnt = new Point();
     private bool _rectangleMode;
-    public List<ContenitoreLivello> g = new List<ContenitoreLivello>();
-    public ClassV h = new ClassV();
-    public ContenitoreLivello i = new ContenitoreLivello();
-    public PresuntoSkeletroClassAe j = new PresuntoSkeletroClassAe();
-    public ClassAa_OssaSkeletro k;
-    public ClassAa_OssaSkeletro l;
-    public int m;
-    private Matrix trasformationMatrix = new Matrix();
+    public List<ContenitoreLivello> offsetLevels = new List<ContenitoreLivello>();
+    public ElementLoopList elementLoops = new ElementLoopList();
+    public ContenitoreLivello borderShapes = new ContenitoreLivello();
+    public Skeleton skeleton = new Skeleton();
+    public SkeletonNode selectedBoneEnd;
+    public SkeletonNode selectedBoneStart;
+    public int elapsedMilliseconds;
+    private Matrix _screenToWorld = new Matrix();
     private int _gridStep = 10;
     private Pen _gridPen = new Pen(Color.FromArgb(50, 100, 100, 100), 0.0f);
     private Pen _axisPen = new Pen(Color.FromArgb(byte.MaxValue, 0, 0, 0), 0.0f);
@@ -55,40 +55,40 @@ namespace OffsetPath
       this.DoubleBuffered = true;
     }
 
-    public void MethodA()
+    public void ClearAll()
     {
       this._polys.Clear();
-      this.j.MethodI();
-      this.h.Clear();
-      this.g.Clear();
-      this.i.Clear();
-      this.k = null;
-      this.l = null;
-      this.m = 0;
-      this.trasformationMatrix.Reset();
-      this.trasformationMatrix.Translate(-(float) ((double) this.Size.Width / 2.0), (float) ((double) this.Size.Height / 2.0));
-      this.trasformationMatrix.Scale(1f, -1f);
+      this.skeleton.Clear();
+      this.elementLoops.Clear();
+      this.offsetLevels.Clear();
+      this.borderShapes.Clear();
+      this.selectedBoneEnd = null;
+      this.selectedBoneStart = null;
+      this.elapsedMilliseconds = 0;
+      this._screenToWorld.Reset();
+      this._screenToWorld.Translate(-(float) ((double) this.Size.Width / 2.0), (float) ((double) this.Size.Height / 2.0));
+      this._screenToWorld.Scale(1f, -1f);
       this.Invalidate();
     }
 
-    protected static Region MethodA(PolygonalShape shape)
+    protected static Region ToRegion(PolygonalShape shape)
     {
-      Region region = PanelCustom.MethodA(shape.GetExternPolygon());
+      Region region = PanelCustom.ToRegion(shape.GetExternPolygon());
       for (int index = 0; index < shape.holesCount(); ++index)
       {
-        Region holeRegion = PanelCustom.MethodA(shape.GetHolesProfileAt(index));
+        Region holeRegion = PanelCustom.ToRegion(shape.GetHolesProfileAt(index));
         region.Exclude(holeRegion);
       }
       return region;
     }
 
-    protected static Region MethodA(OffsetProfilo2D profile)
+    protected static Region ToRegion(OffsetProfilo2D profile)
     {
       GraphicsPath graphicsPath = new GraphicsPath();
       PointF[] points = new PointF[profile.GetListaLineaArco().Count];
       for (int index = 0; index < profile.GetListaLineaArco().Count; ++index)
       {
-        PuntoDueD puntoDueD = profile.GetListaLineaArco()[index].h();
+        PuntoDueD puntoDueD = profile.GetListaLineaArco()[index].Start();
         points[index].X = (float) puntoDueD.X;
         points[index].Y = (float) puntoDueD.Y;
       }
@@ -98,28 +98,28 @@ namespace OffsetPath
 
     protected void SnapPntToGrid(ref Point pnt)
     {
-      if (!this.IsGrigiaAbilited())
+      if (!this.IsGrigliaAbilitata())
         return;
-      pnt.X = (int) ((double) pnt.X / (double) this.GetLastInputedProfile() + (pnt.X > 0 ? 0.5 : -0.5)) * this.GetLastInputedProfile();
-      pnt.Y = (int) ((double) pnt.Y / (double) this.GetLastInputedProfile() + (pnt.Y > 0 ? 0.5 : -0.5)) * this.GetLastInputedProfile();
+      pnt.X = (int) ((double) pnt.X / (double) this.GetGridStep() + (pnt.X > 0 ? 0.5 : -0.5)) * this.GetGridStep();
+      pnt.Y = (int) ((double) pnt.Y / (double) this.GetGridStep() + (pnt.Y > 0 ? 0.5 : -0.5)) * this.GetGridStep();
     }
 
-    public void MethodA(bool A_0)
+    public void SetRectangleMode(bool enabled)
     {
-      if (this._rectangleMode == A_0)
+      if (this._rectangleMode == enabled)
         return;
-      this.bufferPntInputed.Clear();
-      this._rectangleMode = A_0;
+      this._inputPoints.Clear();
+      this._rectangleMode = enabled;
     }
 
     private void SelectBoneAt(Point pnt)
     {
-      this.l = null;
-      this.k = null;
+      this.selectedBoneStart = null;
+      this.selectedBoneEnd = null;
       PuntoDueD target = new PuntoDueD((double) pnt.X, (double) pnt.Y, false);
-      foreach (ClassAr skeleton in this.j.MethodF())
+      foreach (VertexRing skeleton in this.skeleton.GetRings())
       {
-        foreach (ClassAa_OssaSkeletro bone in skeleton.MethodC())
+        foreach (SkeletonNode bone in skeleton.GetVertices())
         {
           if (this.FindBoneNear(bone, target, true) || this.FindBoneNear(bone, target, false))
             return;
@@ -127,36 +127,36 @@ namespace OffsetPath
       }
     }
 
-    public void MethodA(int A_0)
+    public void RemovePolygonAt(int index)
     {
-      this._polys.RemoveAt(A_0);
+      this._polys.RemoveAt(index);
       this.Invalidate();
     }
 
-    public void MethodA(string A_0)
+    public void SavePolyFile(string path)
     {
-      using (FileStream fileStream = new FileStream(A_0, FileMode.Create))
+      using (FileStream fileStream = new FileStream(path, FileMode.Create))
         new BinaryFormatter().Serialize(fileStream, this._polys);
     }
 
-    protected void MethodA(PaintEventArgs paintArgs)
+    protected void DrawGridAndCursor(PaintEventArgs paintArgs)
     {
-      if (!this.IsGrigiaAbilited())
+      if (!this.IsGrigliaAbilitata())
         return;
       Rectangle clientRectangle = this.ClientRectangle;
       Point[] corners = new Point[2]{ clientRectangle.Location, new Point(clientRectangle.Left + clientRectangle.Width, clientRectangle.Top + clientRectangle.Height) };
-      this.trasformationMatrix.TransformPoints(corners);
+      this._screenToWorld.TransformPoints(corners);
       Rectangle rectangle = new Rectangle(corners[0], new Size(0, 0));
       Rectangle view = Rectangle.Union(rectangle, new Rectangle(corners[1], new Size(0, 0)));
-      if (this.GetLastInputedProfile() > 0)
+      if (this.GetGridStep() > 0)
       {
-        for (int column = view.Left / this.GetLastInputedProfile() - 1; column <= view.Right / this.GetLastInputedProfile() + 1; ++column)
-          paintArgs.Graphics.DrawLine(this._gridPen, new Point(this.GetLastInputedProfile() * column, view.Top - this.GetLastInputedProfile()), new Point(this.GetLastInputedProfile() * column, view.Bottom + this.GetLastInputedProfile()));
-        for (int row = view.Top / this.GetLastInputedProfile() - 1; row <= view.Bottom / this.GetLastInputedProfile() + 1; ++row)
-          paintArgs.Graphics.DrawLine(this._gridPen, new Point(view.Left - this.GetLastInputedProfile(), row * this.GetLastInputedProfile()), new Point(view.Right + this.GetLastInputedProfile(), row * this.GetLastInputedProfile()));
+        for (int column = view.Left / this.GetGridStep() - 1; column <= view.Right / this.GetGridStep() + 1; ++column)
+          paintArgs.Graphics.DrawLine(this._gridPen, new Point(this.GetGridStep() * column, view.Top - this.GetGridStep()), new Point(this.GetGridStep() * column, view.Bottom + this.GetGridStep()));
+        for (int row = view.Top / this.GetGridStep() - 1; row <= view.Bottom / this.GetGridStep() + 1; ++row)
+          paintArgs.Graphics.DrawLine(this._gridPen, new Point(view.Left - this.GetGridStep(), row * this.GetGridStep()), new Point(view.Right + this.GetGridStep(), row * this.GetGridStep()));
       }
-      paintArgs.Graphics.DrawLine(this._axisPen, new Point(view.Left - this.GetLastInputedProfile(), 0), new Point(view.Right + this.GetLastInputedProfile(), 0));
-      paintArgs.Graphics.DrawLine(this._axisPen, new Point(0, view.Top - this.GetLastInputedProfile()), new Point(0, view.Bottom + this.GetLastInputedProfile()));
+      paintArgs.Graphics.DrawLine(this._axisPen, new Point(view.Left - this.GetGridStep(), 0), new Point(view.Right + this.GetGridStep(), 0));
+      paintArgs.Graphics.DrawLine(this._axisPen, new Point(0, view.Top - this.GetGridStep()), new Point(0, view.Bottom + this.GetGridStep()));
       Point[] cursorPoints = new Point[1]{ this._cursorPnt };
       Matrix transform = paintArgs.Graphics.Transform;
       transform.TransformPoints(cursorPoints);
@@ -172,7 +172,7 @@ namespace OffsetPath
     {
       for (int index = 0; index < profile.GetListaLineaArco().Count; ++index)
       {
-        PuntoDueD puntoDueD = profile.GetListaLineaArco()[index].h();
+        PuntoDueD puntoDueD = profile.GetListaLineaArco()[index].Start();
         string str = puntoDueD.X.ToString("G", CultureInfo.InvariantCulture) + "," + puntoDueD.Y.ToString("G", CultureInfo.InvariantCulture);
         writer.WriteLine(str);
       }
@@ -211,25 +211,25 @@ namespace OffsetPath
       }
     }
 
-    public void MethodA(object A_0, MouseEventArgs A_1)
+    public void ZoomOnWheel(object sender, MouseEventArgs e)
     {
-      base.OnMouseWheel(A_1);
-      float factor = A_1.Delta <= 0 ? 0.9f : 1.111111f;
-      this.trasformationMatrix.Scale(factor, factor);
+      base.OnMouseWheel(e);
+      float factor = e.Delta <= 0 ? 0.9f : 1.111111f;
+      this._screenToWorld.Scale(factor, factor);
       this.Invalidate();
     }
 
-    private bool FindBoneNear(ClassAa_OssaSkeletro bone, PuntoDueD target, bool forward)
+    private bool FindBoneNear(SkeletonNode bone, PuntoDueD target, bool forward)
     {
       if (forward)
       {
-        foreach (ClassAa_OssaSkeletro child in bone.MethodL())
+        foreach (SkeletonNode child in bone.GetChildren())
         {
-          ForseLineaClassA forseLineaClassA = new ForseLineaClassA(bone.MethodJ(), child.MethodJ());
-          if (forseLineaClassA.MethodC(target) < 6.0)
+          Line forseLineaClassA = new Line(bone.GetPoint(), child.GetPoint());
+          if (forseLineaClassA.DistanceTo(target) < 6.0)
           {
-            this.l = bone;
-            this.k = child;
+            this.selectedBoneStart = bone;
+            this.selectedBoneEnd = child;
             return true;
           }
           if (this.FindBoneNear(child, target, forward))
@@ -237,13 +237,13 @@ namespace OffsetPath
         }
         return false;
       }
-      foreach (ClassAa_OssaSkeletro parent in bone.methodY())
+      foreach (SkeletonNode parent in bone.GetParents())
       {
-        ForseLineaClassA forseLineaClassA = new ForseLineaClassA(parent.MethodJ(), bone.MethodJ());
-        if (forseLineaClassA.MethodC(target) < 6.0)
+        Line forseLineaClassA = new Line(parent.GetPoint(), bone.GetPoint());
+        if (forseLineaClassA.DistanceTo(target) < 6.0)
         {
-          this.l = parent;
-          this.k = bone;
+          this.selectedBoneStart = parent;
+          this.selectedBoneEnd = bone;
           return true;
         }
         if (this.FindBoneNear(parent, target, forward))
@@ -252,31 +252,31 @@ namespace OffsetPath
       return false;
     }
 
-    private void DrawBones(ClassAa_OssaSkeletro bone, PaintEventArgs paintArgs, GraphicEndClassH graphicEnd, bool forward, int level, float markerSize)
+    private void DrawBones(SkeletonNode bone, PaintEventArgs paintArgs, GraphicEnd graphicEnd, bool forward, int level, float markerSize)
     {
       try
       {
-        using Pen pen1 = new Pen(PanelCustom.MethodC(level + 1, false).Color, 0.0f);
+        using Pen pen1 = new Pen(PanelCustom.GetPen(level + 1, false).Color, 0.0f);
         pen1.EndCap = LineCap.ArrowAnchor;
         Pen pen2 = pen1;
-        using Pen pen3 = new Pen(PanelCustom.MethodC(level + 1, false).Color, 0.0f);
+        using Pen pen3 = new Pen(PanelCustom.GetPen(level + 1, false).Color, 0.0f);
         pen3.EndCap = LineCap.ArrowAnchor;
         Pen pen4 = pen3;
         if (forward)
         {
-          foreach (ClassAa_OssaSkeletro child in bone.MethodL())
+          foreach (SkeletonNode child in bone.GetChildren())
           {
-            bone.MethodAa();
-            paintArgs.Graphics.DrawLine(!bone.MethodAa() ? pen2 : pen4, (float) child.MethodJ().X, (float) child.MethodJ().Y, (float) bone.MethodJ().X, (float) bone.MethodJ().Y);
+            bone.IsActive();
+            paintArgs.Graphics.DrawLine(!bone.IsActive() ? pen2 : pen4, (float) child.GetPoint().X, (float) child.GetPoint().Y, (float) bone.GetPoint().X, (float) bone.GetPoint().Y);
             this.DrawBones(child, paintArgs, graphicEnd, forward, level, markerSize);
           }
         }
         else
         {
-          foreach (ClassAa_OssaSkeletro parent in bone.methodY())
+          foreach (SkeletonNode parent in bone.GetParents())
           {
-            bone.MethodAa();
-            paintArgs.Graphics.DrawLine(!bone.MethodAa() ? pen2 : pen4, (float) parent.MethodJ().X, (float) parent.MethodJ().Y, (float) bone.MethodJ().X, (float) bone.MethodJ().Y);
+            bone.IsActive();
+            paintArgs.Graphics.DrawLine(!bone.IsActive() ? pen2 : pen4, (float) parent.GetPoint().X, (float) parent.GetPoint().Y, (float) bone.GetPoint().X, (float) bone.GetPoint().Y);
             this.DrawBones(parent, paintArgs, graphicEnd, forward, level, markerSize);
           }
         }
@@ -286,14 +286,14 @@ namespace OffsetPath
       }
     }
 
-    public int GetLastInputedProfile()
+    public int GetGridStep()
     {
       return this._gridStep;
     }
 
-    public void GetLastInputedProfile(PolygonalShape A_0)
+    public void RemovePolygon(PolygonalShape shape)
     {
-      if (!this._polys.Remove(A_0))
+      if (!this._polys.Remove(shape))
         return;
       this.Invalidate();
     }
@@ -304,22 +304,22 @@ namespace OffsetPath
       this.Invalidate();
     }
 
-    public PolygonalShape GetLastInputedProfile(int A_0)
+    public PolygonalShape GetPolygonAt(int index)
     {
-      return this._polys[A_0];
+      return this._polys[index];
     }
 
-    public void GetLastInputedProfile(string A_0)
+    public void LoadPolyFile(string path)
     {
       try
       {
-        using (FileStream fileStream = new FileStream(A_0, FileMode.Open))
+        using (FileStream fileStream = new FileStream(path, FileMode.Open))
         {
           this._polys = new BinaryFormatter() { Binder = new PolyFileBinder() }.Deserialize(fileStream) as List<PolygonalShape> ?? new List<PolygonalShape>();
           if (this._polys.Count == 1)
           {
             PolygonalShape polygonalShape = this._polys[0];
-            polygonalShape.MethodA1(new ClassAb());
+            polygonalShape.GetBounds(new Box());
           }
           this.Invalidate();
         }
@@ -332,30 +332,30 @@ namespace OffsetPath
       }
     }
 
-    public static Brush GetLastInputedProfile(int A_0, bool A_1 = false)
+    public static Brush GetBrush(int paletteIndex, bool light = false)
     {
-      int index = A_0 % 5;
-      return !A_1 ? PanelCustom._brushes[index] : PanelCustom._lightBrushes[index];
+      int index = paletteIndex % 5;
+      return !light ? PanelCustom._brushes[index] : PanelCustom._lightBrushes[index];
     }
 
-    public bool IsGrigiaAbilited()
+    public bool IsGrigliaAbilitata()
     {
       return this._grigliaAbilitata;
     }
 
-    public void PlotPolygon(PolygonalShape A_0)
+    public void PlotPolygon(PolygonalShape shape)
     {
-      if (this._polys.Contains(A_0))
+      if (this._polys.Contains(shape))
         return;
-      this._polys.Add(A_0);
+      this._polys.Add(shape);
       this.Invalidate();
     }
 
-    public void MethodC(string A_0)
+    public void ExportText(string path)
     {
       if (this._polys.Count == 0)
         return;
-      using (StreamWriter streamWriter = new StreamWriter(A_0))
+      using (StreamWriter streamWriter = new StreamWriter(path))
       {
         PolygonalShape polygonalShape = this._polys[this._polys.Count - 1];
         streamWriter.WriteLine("rim");
@@ -368,27 +368,27 @@ namespace OffsetPath
       }
     }
 
-    public static Pen MethodC(int A_0, bool A_1 = false)
+    public static Pen GetPen(int paletteIndex, bool light = false)
     {
-      int index = A_0 % 5;
-      return !A_1 ? PanelCustom._pens[index] : PanelCustom._lightPens[index];
+      int index = paletteIndex % 5;
+      return !light ? PanelCustom._pens[index] : PanelCustom._lightPens[index];
     }
 
-    public bool ContainsPoly()
+    public bool IsRectangleMode()
     {
       if (this._polys.Count == 0)
         this._rectangleMode = false;
       return this._rectangleMode;
     }
 
-    public void MethodD(string A_0)
+    public void ImportText(string path)
     {
-      if (!File.Exists(A_0))
+      if (!File.Exists(path))
         return;
       List<PuntoDueD> rim = new List<PuntoDueD>();
       List<List<PuntoDueD>> holes = new List<List<PuntoDueD>>();
       char[] separators = new char[1]{ ',' };
-      using (StreamReader streamReader = File.OpenText(A_0))
+      using (StreamReader streamReader = File.OpenText(path))
       {
         if (string.Compare(streamReader.ReadLine(), "rim", true) != 0)
         {
@@ -453,38 +453,38 @@ namespace OffsetPath
         {
           if (profilePoints.Count >= 3)
           {
-            ClassO_List_LineArco lineArcs = new ClassO_List_LineArco();
+            ElementLoop lineArcs = new ElementLoop();
             for (int index = 0; index < profilePoints.Count; ++index)
-              lineArcs.Add((ClasseBaseLineaArcoClassAf) new ForseLineaClassA(profilePoints[index], profilePoints[(index + 1) % profilePoints.Count]));
+              lineArcs.Add((PathElement) new Line(profilePoints[index], profilePoints[(index + 1) % profilePoints.Count]));
             List<PuntoDueD> intersections = new List<PuntoDueD>();
             List<int> firstIndices = new List<int>();
             List<int> secondIndices = new List<int>();
-            lineArcs.MethodA(intersections, firstIndices, secondIndices);
+            lineArcs.FindSelfIntersections(intersections, firstIndices, secondIndices);
             intersectionCount += intersections.Count;
           }
         }
         bool eliminateIntersections = false;
         if (intersectionCount > 0 && MessageBox.Show(intersectionCount.ToString() + " self-intersection detected, this demo does not deal with self-intersection, you need to do it yourself.\r\n\r\nDo you want to simply eliminate self-intersection now?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
           eliminateIntersections = true;
-        ClassN rimProfile = new ClassN();
-        rimProfile.MathodA1(rim, eliminateIntersections);
-        ClassC shape = new ClassC(rimProfile);
+        Polygon rimProfile = new Polygon();
+        rimProfile.BuildFromPoints(rim, eliminateIntersections);
+        PolygonWithHoles shape = new PolygonWithHoles(rimProfile);
         for (int index = 0; index < holes.Count; ++index)
         {
           if (holes[index].Count >= 3)
           {
-            ClassN holeProfile = new ClassN();
-            holeProfile.MathodA1(holes[index], eliminateIntersections);
-            shape.b(holeProfile);
+            Polygon holeProfile = new Polygon();
+            holeProfile.BuildFromPoints(holes[index], eliminateIntersections);
+            shape.AddHole(holeProfile);
           }
         }
-        this.MethodA();
+        this.ClearAll();
         this._polys.Add((PolygonalShape) shape);
         this.Invalidate();
       }
     }
 
-    public int MethodE()
+    public int GetPolygonCount()
     {
       return this._polys.Count;
     }
@@ -500,7 +500,7 @@ namespace OffsetPath
           {
             new Point(e.X, e.Y)
           };
-          this.trasformationMatrix.TransformPoints(pointArray);
+          this._screenToWorld.TransformPoints(pointArray);
           this.SelectBoneAt(pointArray[0]);
           this.Invalidate();
         }
@@ -510,44 +510,44 @@ namespace OffsetPath
           {
             new Point(e.X, e.Y)
           };
-          this.trasformationMatrix.TransformPoints(points);
-          if (this.ContainsPoly() && this.bufferPntInputed.Count > 0)
+          this._screenToWorld.TransformPoints(points);
+          if (this.IsRectangleMode() && this._inputPoints.Count > 0)
           {
             Point point1 = points[0];
             this.SnapPntToGrid(ref point1);
-            Point point2 = this.bufferPntInputed[0];
-            Point point3 = this.bufferPntInputed[0];
+            Point point2 = this._inputPoints[0];
+            Point point3 = this._inputPoints[0];
             PuntoDueD puntoDueD1 = new PuntoDueD((double) point2.X, (double) point3.Y, false);
             PuntoDueD puntoDueD2 = new PuntoDueD((double) point1.X, (double) point1.Y, false);
-            ClassAb classAb = new ClassAb(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
+            Box classAb = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
             PolygonalShape polygonalShape = this._polys[this._polys.Count - 1];
             List<PuntoDueD> puntoDueDList = new List<PuntoDueD>();
-            puntoDueDList.Add(new PuntoDueD(classAb.GetEndPnt()));
-            puntoDueDList.Add(new PuntoDueD(classAb.o(), classAb.f(), false));
-            puntoDueDList.Add(new PuntoDueD(classAb.GetStartPoint()));
-            puntoDueDList.Add(new PuntoDueD(classAb.e(), classAb.k(), false));
-            ClassN classN = new ClassN(puntoDueDList, false);
-            ClassC classC = new ClassC(classN);
+            puntoDueDList.Add(new PuntoDueD(classAb.GetTopLeft()));
+            puntoDueDList.Add(new PuntoDueD(classAb.MaxX(), classAb.MaxY(), false));
+            puntoDueDList.Add(new PuntoDueD(classAb.GetBottomRight()));
+            puntoDueDList.Add(new PuntoDueD(classAb.MinX(), classAb.MinY(), false));
+            Polygon classN = new Polygon(puntoDueDList, false);
+            PolygonWithHoles classC = new PolygonWithHoles(classN);
             List<PolygonalShape> results = new List<PolygonalShape>();
-            ClassAg classAg = new ClassAg();
-            classAg.c = ClassAg.EnumA.a;
-            ClassAg options = classAg;
+            Settings classAg = new Settings();
+            classAg.mode = Settings.Mode.a;
+            Settings options = classAg;
             if (ModifierKeys == Keys.Shift)
-              classC.MethodA1(polygonalShape, results, options);
+              classC.Union(polygonalShape, results, options);
             else
-              polygonalShape.c((PolygonalShape) classC, results, options);
+              polygonalShape.Subtract((PolygonalShape) classC, results, options);
             this._polys.AddRange(results);
-            this.MethodA(false);
-            this.bufferPntInputed.Clear();
+            this.SetRectangleMode(false);
+            this._inputPoints.Clear();
             this.Invalidate();
           }
           else
           {
-            if (ModifierKeys == Keys.Shift && this.bufferPntInputed.Count > 0)
-              points[0] = this.GetOrthoPoint(points[0], this.bufferPntInputed[this.bufferPntInputed.Count - 1]);
+            if (ModifierKeys == Keys.Shift && this._inputPoints.Count > 0)
+              points[0] = this.GetOrthoPoint(points[0], this._inputPoints[this._inputPoints.Count - 1]);
             Point pnt = points[0];
             this.SnapPntToGrid(ref pnt);
-            this.bufferPntInputed.Add(pnt);
+            this._inputPoints.Add(pnt);
             this.Invalidate();
           }
         }
@@ -556,25 +556,25 @@ namespace OffsetPath
       {
         if (e.Button != MouseButtons.Right)
           return;
-        if (this.bufferPntInputed.Count < 3)
+        if (this._inputPoints.Count < 3)
         {
-          this.bufferPntInputed.Clear();
+          this._inputPoints.Clear();
           this.Invalidate();
         }
         else
         {
           List<PuntoDueD> profilePoints = new List<PuntoDueD>();
-          foreach (Point point in this.bufferPntInputed)
+          foreach (Point point in this._inputPoints)
             profilePoints.Add(new PuntoDueD((double) point.X, (double) point.Y, false));
-          this.bufferPntInputed.Clear();
-          ClassN profile = new ClassN();
-          profile.MathodA1(profilePoints, true);
+          this._inputPoints.Clear();
+          Polygon profile = new Polygon();
+          profile.BuildFromPoints(profilePoints, true);
           if (this._polys.Count > 0)
           {
             PolygonalShape polygonalShape = this._polys[this._polys.Count - 1];
-            if (polygonalShape.c((OffsetProfilo2D) profile))
+            if (polygonalShape.FitsAsHole((OffsetProfilo2D) profile))
             {
-              polygonalShape.MethodA1((OffsetProfilo2D) profile);
+              polygonalShape.AddHole((OffsetProfilo2D) profile);
               this.Invalidate();
               return;
             }
@@ -587,7 +587,7 @@ namespace OffsetPath
     protected override void OnMouseDown(MouseEventArgs e)
     {
       base.OnMouseDown(e);
-      if (e.Button != MouseButtons.Right || this.bufferPntInputed.Count != 0)
+      if (e.Button != MouseButtons.Right || this._inputPoints.Count != 0)
         return;
       this._panning = true;
       this._panStartPnt.X = e.X;
@@ -599,21 +599,21 @@ namespace OffsetPath
     {
       if (this._panning)
       {
-        this.trasformationMatrix.Translate((float) (this._panStartPnt.X - e.X), (float) (this._panStartPnt.Y - e.Y));
+        this._screenToWorld.Translate((float) (this._panStartPnt.X - e.X), (float) (this._panStartPnt.Y - e.Y));
         this._panStartPnt.X = e.X;
         this._panStartPnt.Y = e.Y;
         this.Invalidate();
       }
       else
       {
-        if (this.bufferPntInputed.Count <= 0 && !this.ContainsPoly() && !this.IsGrigiaAbilited())
+        if (this._inputPoints.Count <= 0 && !this.IsRectangleMode() && !this.IsGrigliaAbilitata())
           return;
         Point[] pointArray = new Point[1]{ new Point(e.X, e.Y) };
-        this.trasformationMatrix.TransformPoints(pointArray);
+        this._screenToWorld.TransformPoints(pointArray);
         this._cursorPnt.X = pointArray[0].X;
         this._cursorPnt.Y = pointArray[0].Y;
-        if (!this.ContainsPoly() && ModifierKeys == Keys.Shift && this.bufferPntInputed.Count > 0)
-          this._cursorPnt = this.GetOrthoPoint(this._cursorPnt, this.bufferPntInputed[this.bufferPntInputed.Count - 1]);
+        if (!this.IsRectangleMode() && ModifierKeys == Keys.Shift && this._inputPoints.Count > 0)
+          this._cursorPnt = this.GetOrthoPoint(this._cursorPnt, this._inputPoints[this._inputPoints.Count - 1]);
         this.SnapPntToGrid(ref this._cursorPnt);
         this.Invalidate();
       }
@@ -632,52 +632,52 @@ namespace OffsetPath
       {
         e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
         Matrix matrix = new Matrix();
-        matrix.Multiply(this.trasformationMatrix);
+        matrix.Multiply(this._screenToWorld);
         matrix.Invert();
         PointF[] pointArray = new PointF[2]
         {
           new PointF(0.0f, 0.0f),
           new PointF(4f, 4f)
         };
-        this.trasformationMatrix.TransformPoints(pointArray);
+        this._screenToWorld.TransformPoints(pointArray);
         float markerSize = Math.Abs(pointArray[1].X - pointArray[0].X);
         e.Graphics.Transform = matrix;
-        this.MethodA(e);
-        GraphicEndClassH graphicEndClassH = new GraphicEndClassH();
+        this.DrawGridAndCursor(e);
+        GraphicEnd graphicEndClassH = new GraphicEnd();
         int level = 0;
-        foreach (ClassAr skeleton in this.j.MethodF())
+        foreach (VertexRing skeleton in this.skeleton.GetRings())
         {
-          foreach (ClassAa_OssaSkeletro bone in skeleton.MethodC())
+          foreach (SkeletonNode bone in skeleton.GetVertices())
           {
             this.DrawBones(bone, e, graphicEndClassH, true, level, markerSize);
             this.DrawBones(bone, e, graphicEndClassH, false, level, markerSize);
           }
           ++level;
         }
-        if (this.bufferPntInputed.Count > 0)
+        if (this._inputPoints.Count > 0)
         {
-          if (this.bufferPntInputed.Count > 1)
-            e.Graphics.DrawLines(PanelCustom.MethodC(0, false), this.bufferPntInputed.ToArray());
-          e.Graphics.DrawLine(PanelCustom.MethodC(2, false), this.bufferPntInputed[this.bufferPntInputed.Count - 1], this._cursorPnt);
-          Point point1 = this.bufferPntInputed[0];
-          Point point2 = this.bufferPntInputed[0];
+          if (this._inputPoints.Count > 1)
+            e.Graphics.DrawLines(PanelCustom.GetPen(0, false), this._inputPoints.ToArray());
+          e.Graphics.DrawLine(PanelCustom.GetPen(2, false), this._inputPoints[this._inputPoints.Count - 1], this._cursorPnt);
+          Point point1 = this._inputPoints[0];
+          Point point2 = this._inputPoints[0];
           RectangleF rect = new RectangleF((float) point1.X, (float) point2.Y, markerSize / 2f, markerSize / 2f);
           rect.Offset(-markerSize / 4f, -markerSize / 4f);
-          e.Graphics.DrawEllipse(PanelCustom.MethodC(0, false), rect);
+          e.Graphics.DrawEllipse(PanelCustom.GetPen(0, false), rect);
         }
-        if (this.h.Count > 0)
+        if (this.elementLoops.Count > 0)
         {
           Pen pen1 = new Pen(Color.Black, 0.0f);
-          foreach (ClassO_List_LineArco classOListLineArco in this.h)
+          foreach (ElementLoop classOListLineArco in this.elementLoops)
           {
-            foreach (ClasseBaseLineaArcoClassAf classBaseAf in classOListLineArco)
+            foreach (PathElement classBaseAf in classOListLineArco)
             {
               try
               {
-                if (classBaseAf is ForseLineaClassA)
-                  graphicEndClassH.DisegnaLinea(classBaseAf as ForseLineaClassA, e.Graphics, pen1);
+                if (classBaseAf is Line)
+                  graphicEndClassH.DisegnaLinea(classBaseAf as Line, e.Graphics, pen1);
                 else
-                  graphicEndClassH.DisegnaArco(classBaseAf as ForseArco2ClassQ, e.Graphics, pen1);
+                  graphicEndClassH.DisegnaArco(classBaseAf as Arc, e.Graphics, pen1);
               }
               catch (Exception ex)
               {
@@ -685,24 +685,24 @@ namespace OffsetPath
             }
           }
         }
-        for (int levelIndex = 0; levelIndex < this.g.Count; ++levelIndex)
+        for (int levelIndex = 0; levelIndex < this.offsetLevels.Count; ++levelIndex)
         {
-          ContenitoreLivello contenitoreLivello = this.g[levelIndex];
+          ContenitoreLivello contenitoreLivello = this.offsetLevels[levelIndex];
           for (int shapeIndex = 0; shapeIndex < contenitoreLivello.Count; ++shapeIndex)
           {
             PolygonalShape polygonalShape = contenitoreLivello[shapeIndex];
-            graphicEndClassH.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.MethodC(levelIndex, true));
+            graphicEndClassH.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.GetPen(levelIndex, true));
           }
         }
-        for (int shapeIndex = 0; shapeIndex < this.i.Count; ++shapeIndex)
+        for (int shapeIndex = 0; shapeIndex < this.borderShapes.Count; ++shapeIndex)
         {
-          PolygonalShape shape = this.i[shapeIndex];
-          e.Graphics.FillRegion(PanelCustom.GetLastInputedProfile(shapeIndex, true), PanelCustom.MethodA(shape));
-          graphicEndClassH.DisegnaPolygonoAncheConIsole(shape, e.Graphics, PanelCustom.MethodC(shapeIndex, true));
+          PolygonalShape shape = this.borderShapes[shapeIndex];
+          e.Graphics.FillRegion(PanelCustom.GetBrush(shapeIndex, true), PanelCustom.ToRegion(shape));
+          graphicEndClassH.DisegnaPolygonoAncheConIsole(shape, e.Graphics, PanelCustom.GetPen(shapeIndex, true));
         }
-        if (this.k != null && this.l != null)
+        if (this.selectedBoneEnd != null && this.selectedBoneStart != null)
         {
-          ForseLineaClassA forseLineaClassA = new ForseLineaClassA(this.l.MethodJ(), this.k.MethodJ());
+          Line forseLineaClassA = new Line(this.selectedBoneStart.GetPoint(), this.selectedBoneEnd.GetPoint());
           Pen pen1 = new Pen(Color.Gray, 0.0f);
           pen1.EndCap = LineCap.ArrowAnchor;
           Pen pen2 = pen1;
@@ -711,62 +711,62 @@ namespace OffsetPath
         for (int polyIndex = 0; polyIndex < this._polys.Count; ++polyIndex)
         {
           PolygonalShape polygonalShape = this._polys[polyIndex];
-          graphicEndClassH.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.MethodC(this._polys.Count - 1 - polyIndex, false));
+          graphicEndClassH.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.GetPen(this._polys.Count - 1 - polyIndex, false));
         }
-        if (this.ContainsPoly() && this.bufferPntInputed.Count > 0)
+        if (this.IsRectangleMode() && this._inputPoints.Count > 0)
         {
-          Point point1 = this.bufferPntInputed[0];
-          Point point2 = this.bufferPntInputed[0];
+          Point point1 = this._inputPoints[0];
+          Point point2 = this._inputPoints[0];
           PuntoDueD puntoDueD1 = new PuntoDueD((double) point1.X, (double) point2.Y, false);
           PuntoDueD puntoDueD2 = new PuntoDueD((double) this._cursorPnt.X, (double) this._cursorPnt.Y, false);
-          ClassAb classAb = new ClassAb(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
+          Box classAb = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
           List<PuntoDueD> rectanglePoints = new List<PuntoDueD>();
-          rectanglePoints.Add(new PuntoDueD(classAb.GetEndPnt()));
-          rectanglePoints.Add(new PuntoDueD(classAb.o(), classAb.f(), false));
-          rectanglePoints.Add(new PuntoDueD(classAb.GetStartPoint()));
-          rectanglePoints.Add(new PuntoDueD(classAb.e(), classAb.k(), false));
-          ClassN rectangleProfile = new ClassN(rectanglePoints, false);
-          graphicEndClassH.DisegnaProfilo(rectangleProfile, e.Graphics, PanelCustom.MethodC(1, false));
+          rectanglePoints.Add(new PuntoDueD(classAb.GetTopLeft()));
+          rectanglePoints.Add(new PuntoDueD(classAb.MaxX(), classAb.MaxY(), false));
+          rectanglePoints.Add(new PuntoDueD(classAb.GetBottomRight()));
+          rectanglePoints.Add(new PuntoDueD(classAb.MinX(), classAb.MinY(), false));
+          Polygon rectangleProfile = new Polygon(rectanglePoints, false);
+          graphicEndClassH.DisegnaProfilo(rectangleProfile, e.Graphics, PanelCustom.GetPen(1, false));
         }
-        if (this.j.MethodB() > 0)
+        if (this.skeleton.EventCount() > 0)
         {
-          ClassAa_OssaSkeletro lastBone = this.j.MethodB(this.j.MethodB() - 1);
+          SkeletonNode lastBone = this.skeleton.GetEvent(this.skeleton.EventCount() - 1);
           Pen pen1 = new Pen(Color.DarkRed, 0.0f);
           pen1.EndCap = LineCap.ArrowAnchor;
           Pen pen2 = pen1;
-          graphicEndClassH.DisegnaLinea(lastBone.MethodC(), e.Graphics, pen2);
+          graphicEndClassH.DisegnaLinea(lastBone.GetIncomingEdge(), e.Graphics, pen2);
           Pen pen3 = new Pen(Color.Green, 0.0f);
           pen3.EndCap = LineCap.ArrowAnchor;
           Pen pen4 = pen3;
-          if (lastBone.MethodM() == 1)
+          if (lastBone.GetParentCount() == 1)
           {
-            graphicEndClassH.DisegnaLinea(lastBone.MethodA(0).MethodW(), e.Graphics, pen4);
+            graphicEndClassH.DisegnaLinea(lastBone.GetParent(0).GetOutgoingEdge(), e.Graphics, pen4);
           }
           else
           {
-            if (lastBone.MethodM() > 1)
+            if (lastBone.GetParentCount() > 1)
             {
-              ClassAa_OssaSkeletro ossaSkeletro1 = lastBone.MethodA(0);
-              ClassAa_OssaSkeletro ossaSkeletro2 = lastBone.MethodA(1);
-              if (object.ReferenceEquals(ossaSkeletro1.MethodW(), ossaSkeletro2.MethodC()))
-                graphicEndClassH.DisegnaLinea(ossaSkeletro1.MethodW(), e.Graphics, pen4);
+              SkeletonNode ossaSkeletro1 = lastBone.GetParent(0);
+              SkeletonNode ossaSkeletro2 = lastBone.GetParent(1);
+              if (object.ReferenceEquals(ossaSkeletro1.GetOutgoingEdge(), ossaSkeletro2.GetIncomingEdge()))
+                graphicEndClassH.DisegnaLinea(ossaSkeletro1.GetOutgoingEdge(), e.Graphics, pen4);
               else
-                graphicEndClassH.DisegnaLinea(ossaSkeletro2.MethodW(), e.Graphics, pen4);
+                graphicEndClassH.DisegnaLinea(ossaSkeletro2.GetOutgoingEdge(), e.Graphics, pen4);
             }
           }
           Pen pen5 = new Pen(Color.Blue, 0.0f);
           pen5.EndCap = LineCap.ArrowAnchor;
           Pen pen6 = pen5;
-          graphicEndClassH.DisegnaLinea(lastBone.MethodW(), e.Graphics, pen6);
-          if (lastBone.MethodP() != null)
-            graphicEndClassH.DisegnaLinea(lastBone.MethodP().MethodW(), e.Graphics, new Pen(Color.Purple, 0.0f));
+          graphicEndClassH.DisegnaLinea(lastBone.GetOutgoingEdge(), e.Graphics, pen6);
+          if (lastBone.GetSplitTarget() != null)
+            graphicEndClassH.DisegnaLinea(lastBone.GetSplitTarget().GetOutgoingEdge(), e.Graphics, new Pen(Color.Purple, 0.0f));
           Pen pen7 = new Pen(Color.Navy, 0.0f);
           pen7.EndCap = LineCap.ArrowAnchor;
           Pen pen8 = pen7;
-          graphicEndClassH.DisegnaLinea(lastBone.GetLineaImp(), e.Graphics, pen8);
+          graphicEndClassH.DisegnaLinea(lastBone.GetBisector(), e.Graphics, pen8);
         }
         e.Graphics.Transform = new Matrix();
-        e.Graphics.DrawString("Operation time span: " + this.m + " millisecond.", Control.DefaultFont, Brushes.DarkGray, 0.0f, 0.0f);
+        e.Graphics.DrawString("Operation time span: " + this.elapsedMilliseconds + " millisecond.", Control.DefaultFont, Brushes.DarkGray, 0.0f, 0.0f);
       }
       catch (Exception ex)
       {
@@ -776,9 +776,9 @@ namespace OffsetPath
     protected override void OnSizeChanged(EventArgs e)
     {
       base.OnSizeChanged(e);
-      this.trasformationMatrix.Reset();
-      this.trasformationMatrix.Translate(-(float) ((double) this.Size.Width / 2.0), (float) ((double) this.Size.Height / 2.0));
-      this.trasformationMatrix.Scale(1f, -1f);
+      this._screenToWorld.Reset();
+      this._screenToWorld.Translate(-(float) ((double) this.Size.Width / 2.0), (float) ((double) this.Size.Height / 2.0));
+      this._screenToWorld.Scale(1f, -1f);
       this.Invalidate();
     }
 

@@ -8,7 +8,7 @@ namespace OffsetPath
     /// <summary>
     /// Shape: an outer profile with holes inside it. Boolean operations take each outline as the
     /// polygon through its element ends (arcs as chords) and return shapes whose outlines are
-    /// clockwise ClassN profiles.
+    /// clockwise Polygon profiles.
     /// </summary>
     public class PolygonalShape
     {
@@ -23,9 +23,9 @@ namespace OffsetPath
         /// <summary>
         /// Shape with the given outer profile itself (not a copy) and no holes.
         /// </summary>
-        public PolygonalShape(OffsetProfilo2D extern0)
+        public PolygonalShape(OffsetProfilo2D externProfile)
         {
-            ExternProfile = extern0;
+            ExternProfile = externProfile;
         }
 
         public int holesCount()
@@ -46,9 +46,9 @@ namespace OffsetPath
         /// <summary>
         /// Union with other.
         /// </summary>
-        public void MethodA1(PolygonalShape other, List<PolygonalShape> result, ClassAg options)
+        public void Union(PolygonalShape other, List<PolygonalShape> result, Settings options)
         {
-            MethodA1(other, result, false, false, options);
+            BooleanOperation(other, result, false, false, options);
         }
 
         /// <summary>
@@ -57,13 +57,13 @@ namespace OffsetPath
         /// (false, true) this minus other, (true, false) other minus this. Coordinates are rounded
         /// to the decimals of the options' tolerance (6 without options).
         /// </summary>
-        public void MethodA1(PolygonalShape other, List<PolygonalShape> result, bool keepThisInsideOther, bool keepOtherInsideThis, ClassAg options)
+        public void BooleanOperation(PolygonalShape other, List<PolygonalShape> result, bool keepThisInsideOther, bool keepOtherInsideThis, Settings options)
         {
             ClipType operation = keepThisInsideOther != keepOtherInsideThis ? ClipType.Difference
                 : keepThisInsideOther ? ClipType.Intersection : ClipType.Union;
             bool otherFirst = keepThisInsideOther && !keepOtherInsideThis;
             int precision = options == null ? 6
-                : Math.Max(0, Math.Min(8, (int)Math.Ceiling(-Math.Log10(options.MethodB()))));
+                : Math.Max(0, Math.Min(8, (int)Math.Ceiling(-Math.Log10(options.GetTolerance()))));
             PolyTreeD tree = new PolyTreeD();
             Clipper.BooleanOp(operation, (otherFirst ? other : this).Paths(), (otherFirst ? this : other).Paths(),
                 tree, FillRule.EvenOdd, precision);
@@ -73,13 +73,13 @@ namespace OffsetPath
         /// <summary>
         /// Rotates the outline and the holes by angle about centre.
         /// </summary>
-        public void MethodA1(double angle, PuntoDueD centre)
+        public void Rotate(double angle, PuntoDueD centre)
         {
-            ExternProfile.GetStartPoint(angle, centre);
-            PolygonHoles.ForEach(hole => hole.GetStartPoint(angle, centre));
+            ExternProfile.Rotate(angle, centre);
+            PolygonHoles.ForEach(hole => hole.Rotate(angle, centre));
         }
 
-        public void MethodA1(OffsetProfilo2D hole)
+        public void AddHole(OffsetProfilo2D hole)
         {
             PolygonHoles.Add(hole);
         }
@@ -87,58 +87,58 @@ namespace OffsetPath
         /// <summary>
         /// True when the point is inside the outline and in no hole.
         /// </summary>
-        public bool MethodA1(PuntoDueD point)
+        public bool Contains(PuntoDueD point)
         {
-            return ExternProfile.d(point) && !PolygonHoles.Exists(hole => hole.d(point));
+            return ExternProfile.Contains(point) && !PolygonHoles.Exists(hole => hole.Contains(point));
         }
 
         /// <summary>
         /// Sets box to the bounds of the shape, which are those of its outline.
         /// </summary>
-        public void MethodA1(ClassAb box)
+        public void GetBounds(Box box)
         {
-            ExternProfile.f(box);
+            ExternProfile.GetBounds(box);
         }
 
         /// <summary>
         /// Intersection with other.
         /// </summary>
-        public void MethodB1(PolygonalShape other, List<PolygonalShape> result, ClassAg options)
+        public void Intersect(PolygonalShape other, List<PolygonalShape> result, Settings options)
         {
-            MethodA1(other, result, true, true, options);
+            BooleanOperation(other, result, true, true, options);
         }
 
         /// <summary>
         /// Scales the outline and the holes by factor about centre.
         /// </summary>
-        public void MethodB1(double factor, PuntoDueD centre)
+        public void Scale(double factor, PuntoDueD centre)
         {
-            ExternProfile.o(factor, centre);
-            PolygonHoles.ForEach(hole => hole.o(factor, centre));
+            ExternProfile.Scale(factor, centre);
+            PolygonHoles.ForEach(hole => hole.Scale(factor, centre));
         }
 
         /// <summary>
         /// This shape minus other.
         /// </summary>
-        public void c(PolygonalShape other, List<PolygonalShape> result, ClassAg options)
+        public void Subtract(PolygonalShape other, List<PolygonalShape> result, Settings options)
         {
-            MethodA1(other, result, false, true, options);
+            BooleanOperation(other, result, false, true, options);
         }
 
         /// <summary>
         /// True when the profile lies inside the shape, so that it can become a new hole: it starts
         /// inside the outline and outside every hole, crosses neither, and encloses no hole.
         /// </summary>
-        public bool c(OffsetProfilo2D profile)
+        public bool FitsAsHole(OffsetProfilo2D profile)
         {
             if (profile.GetListaLineaArco().Count == 0)
             {
                 return false;
             }
-            PuntoDueD start = profile.GetListaLineaArco()[0].h();
-            return ExternProfile.d(start) && !ExternProfile.MethodC(profile) && PolygonHoles.TrueForAll(hole =>
-                !hole.d(start) && !hole.MethodC(profile) &&
-                (hole.GetListaLineaArco().Count == 0 || !profile.d(hole.GetListaLineaArco()[0].h())));
+            PuntoDueD start = profile.GetListaLineaArco()[0].Start();
+            return ExternProfile.Contains(start) && !ExternProfile.IsCrossedBy(profile) && PolygonHoles.TrueForAll(hole =>
+                !hole.Contains(start) && !hole.IsCrossedBy(profile) &&
+                (hole.GetListaLineaArco().Count == 0 || !profile.Contains(hole.GetListaLineaArco()[0].Start())));
         }
 
         private PathsD Paths()
@@ -150,7 +150,7 @@ namespace OffsetPath
 
         private static PathD Path(OffsetProfilo2D profile)
         {
-            return new PathD(profile.GetListaLineaArco().Select(element => new PointD(element.h().X, element.h().Y)));
+            return new PathD(profile.GetListaLineaArco().Select(element => new PointD(element.Start().X, element.Start().Y)));
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace OffsetPath
                 result.Add(shape);
                 foreach (PolyPathD hole in outer)
                 {
-                    shape.MethodA1(Profile(hole.Polygon));
+                    shape.AddHole(Profile(hole.Polygon));
                     AddShapes(hole, result);
                 }
             }
@@ -173,7 +173,7 @@ namespace OffsetPath
 
         private static OffsetProfilo2D Profile(PathD path)
         {
-            return new ClassN(path.Select(point => new PuntoDueD(point.x, point.y)).ToList(), false);
+            return new Polygon(path.Select(point => new PuntoDueD(point.x, point.y)).ToList(), false);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace OffsetPath
     /// 2D point with an AngleStart flag. The copy constructor and e() carry the flag; results built
     /// from coordinates alone start with it false.
     /// </summary>
-    public class PuntoDueD : ClassAk
+    public class PuntoDueD : GeometricElement
     {
         public double X = 0.0;
 
@@ -16,10 +16,10 @@ namespace OffsetPath
         {
         }
 
-        public PuntoDueD(ClassAtPuntoIncrementale vector)
+        public PuntoDueD(Vector vector)
         {
-            X = vector.a;
-            Y = vector.b;
+            X = vector.dx;
+            Y = vector.dy;
         }
 
         public PuntoDueD(PuntoDueD other)
@@ -34,18 +34,18 @@ namespace OffsetPath
         /// widens to 0.100000001490116… and is stored as 0.10000000149. The plain assignments above
         /// are overwritten.
         /// </summary>
-        public PuntoDueD(float x0, float y, bool angleStart = false)
+        public PuntoDueD(float x, float y, bool angleStart = false)
         {
-            X = x0;
+            X = x;
             Y = y;
-            X = System.Math.Round(x0, 11);
+            X = System.Math.Round(x, 11);
             Y = System.Math.Round(y, 11);
             AngleStart = angleStart;
         }
 
-        public PuntoDueD(double x0, double y, bool angleStart = false)
+        public PuntoDueD(double x, double y, bool angleStart = false)
         {
-            X = x0;
+            X = x;
             Y = y;
             AngleStart = angleStart;
         }
@@ -55,23 +55,23 @@ namespace OffsetPath
         /// divided by the squared length of line.b, so a zero direction vector gives a non-finite
         /// result.
         /// </summary>
-        public void MethodA(ForseLineaClassA line)
+        public void ProjectOntoLine(Line line)
         {
-            var offset = new ClassAtPuntoIncrementale(line.a, this);
-            var factor = offset.MethodB(line.b) / (line.b.a * line.b.a + line.b.b * line.b.b);
-            var projection = new ClassAtPuntoIncrementale(line.b);
-            projection.a = projection.a * factor;
-            projection.b = projection.b * factor;
-            MethodA(line.a.X + projection.a, line.a.Y + projection.b);
+            var offset = new Vector(line.startPoint, this);
+            var factor = offset.Dot(line.direction) / (line.direction.dx * line.direction.dx + line.direction.dy * line.direction.dy);
+            var projection = new Vector(line.direction);
+            projection.dx = projection.dx * factor;
+            projection.dy = projection.dy * factor;
+            Set(line.startPoint.X + projection.dx, line.startPoint.Y + projection.dy);
         }
 
-        public double MethodA(ClassAtPuntoIncrementale vector)
+        public double ScalarProjection(Vector vector)
         {
-            var position = new ClassAtPuntoIncrementale(X, Y);
-            return position.MethodB(vector) / vector.c();
+            var position = new Vector(X, Y);
+            return position.Dot(vector) / vector.Length();
         }
 
-        public void MethodA(double factor)
+        public void Scale(double factor)
         {
             X *= factor;
             Y *= factor;
@@ -80,12 +80,12 @@ namespace OffsetPath
         /// <summary>
         /// Midpoint: (0,0) and (4,2) give (2,1).
         /// </summary>
-        public PuntoDueD MethodA(PuntoDueD other)
+        public PuntoDueD Midpoint(PuntoDueD other)
         {
             return new PuntoDueD((X + other.X) / 2.0, (Y + other.Y) / 2.0);
         }
 
-        public void MethodA(double x, double y)
+        public void Set(double x, double y)
         {
             X = x;
             Y = y;
@@ -95,7 +95,7 @@ namespace OffsetPath
         /// Returns the difference first − second; MethodB below returns the sum. Neither keeps
         /// AngleStart.
         /// </summary>
-        public static PuntoDueD MethodA(PuntoDueD first, PuntoDueD second)
+        public static PuntoDueD Subtract(PuntoDueD first, PuntoDueD second)
         {
             return new PuntoDueD(first.X - second.X, first.Y - second.Y);
         }
@@ -105,16 +105,16 @@ namespace OffsetPath
         /// false; past the end it returns false with beyondEnd true. On success result is
         /// overwritten and beyondEnd is left as it was. Both end points count as on the segment.
         /// </summary>
-        public bool MethodA(ForseLineaClassA line, PuntoDueD result, ref bool beyondEnd)
+        public bool ProjectOntoSegment(Line line, PuntoDueD result, ref bool beyondEnd)
         {
-            var offset = new ClassAtPuntoIncrementale(X - line.a.X, Y - line.a.Y);
-            var distance = offset.MethodB(line.b);
+            var offset = new Vector(X - line.startPoint.X, Y - line.startPoint.Y);
+            var distance = offset.Dot(line.direction);
             if (distance < 0.0)
             {
                 beyondEnd = false;
                 return false;
             }
-            var length = line.b.c();
+            var length = line.direction.Length();
             distance /= length;
             if (distance > length)
             {
@@ -122,51 +122,51 @@ namespace OffsetPath
                 return false;
             }
             var ratio = distance / length;
-            var step = new ClassAtPuntoIncrementale(line.b);
-            step.d(ratio);
-            result.MethodA(line.a.X + step.a, line.a.Y + step.b);
+            var step = new Vector(line.direction);
+            step.Scale(ratio);
+            result.Set(line.startPoint.X + step.dx, line.startPoint.Y + step.dy);
             return true;
         }
 
-        public void MethodB()
+        public void NegateX()
         {
             X = -X;
         }
 
-        public double MethodB(ForseLineaClassA line)
+        public double ScalarProjection(Line line)
         {
-            var offset = new ClassAtPuntoIncrementale(line.a, this);
-            return offset.MethodB(line.b) / line.b.c();
+            var offset = new Vector(line.startPoint, this);
+            return offset.Dot(line.direction) / line.direction.Length();
         }
 
-        public PuntoDueD MethodB(ClassAtPuntoIncrementale vector)
+        public PuntoDueD Plus(Vector vector)
         {
-            return new PuntoDueD(X + vector.a, Y + vector.b);
+            return new PuntoDueD(X + vector.dx, Y + vector.dy);
         }
 
-        public void MethodB(double divisor)
+        public void Divide(double divisor)
         {
             X /= divisor;
             Y /= divisor;
         }
 
         /// <summary>
-        /// Compares each coordinate relative to this point's value against ClassK.e, so
+        /// Compares each coordinate relative to this point's value against Constants.e, so
         /// a.MethodB(b) and b.MethodB(a) can differ. A zero coordinate matches only an exact zero:
         /// 0 against 1e-20 is unequal.
         /// </summary>
-        public bool MethodB(PuntoDueD other)
+        public bool NearlyEquals(PuntoDueD other)
         {
-            bool sameX = X == 0.0 ? other.X == 0.0 : System.Math.Abs((other.X - X) / X) < ClassK.e;
-            return sameX && (Y == 0.0 ? other.Y == 0.0 : System.Math.Abs((other.Y - Y) / Y) < ClassK.e);
+            bool sameX = X == 0.0 ? other.X == 0.0 : System.Math.Abs((other.X - X) / X) < Constants.epsilon;
+            return sameX && (Y == 0.0 ? other.Y == 0.0 : System.Math.Abs((other.Y - Y) / Y) < Constants.epsilon);
         }
 
-        public static PuntoDueD MethodB(PuntoDueD first, PuntoDueD second)
+        public static PuntoDueD Add(PuntoDueD first, PuntoDueD second)
         {
             return new PuntoDueD(first.X + second.X, first.Y + second.Y);
         }
 
-        public void c()
+        public void NegateY()
         {
             Y = -Y;
         }
@@ -174,28 +174,28 @@ namespace OffsetPath
         /// <summary>
         /// Euclidean distance: (0,0) to (3,4) is 5.
         /// </summary>
-        public override double MethodC(PuntoDueD other)
+        public override double DistanceTo(PuntoDueD other)
         {
             var deltaX = X - other.X;
             var deltaY = Y - other.Y;
             return System.Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
         }
 
-        public ClassAtPuntoIncrementale d(PuntoDueD other)
+        public Vector VectorTo(PuntoDueD other)
         {
-            return new ClassAtPuntoIncrementale(other.X - X, other.Y - Y);
+            return new Vector(other.X - X, other.Y - Y);
         }
 
-        public void e(PuntoDueD other)
+        public void CopyFrom(PuntoDueD other)
         {
             X = other.X;
             Y = other.Y;
             AngleStart = other.AngleStart;
         }
 
-        public override void f(ClassAb box)
+        public override void GetBounds(Box box)
         {
-            box.MethodB(this);
+            box.Include(this);
         }
 
         ~PuntoDueD() { }
@@ -203,16 +203,16 @@ namespace OffsetPath
         /// <summary>
         /// A point spans a zero-width range with both ends equal.
         /// </summary>
-        public override void k(ForseLineaClassA line, ClassAj range)
+        public override void ProjectOntoLine(Line line, Interval range)
         {
-            range.a = MethodB(line);
-            range.b = range.a;
+            range.min = ScalarProjection(line);
+            range.max = range.min;
         }
 
-        public override void l(ClassAtPuntoIncrementale vector, ClassAj range)
+        public override void ProjectOntoAxis(Vector vector, Interval range)
         {
-            range.a = MethodA(vector);
-            range.b = range.a;
+            range.min = ScalarProjection(vector);
+            range.max = range.min;
         }
 
         /// <summary>
@@ -220,74 +220,74 @@ namespace OffsetPath
         /// away from zero. With step 0.5, 0.25 becomes 0.5 and -1.3 becomes -1.5. A zero step makes
         /// the coordinates NaN.
         /// </summary>
-        public override void n(ClassAg grid)
+        public override void SnapToGrid(Settings grid)
         {
-            var stepsX = System.Math.Abs(X / grid.MethodB()) + 0.5;
+            var stepsX = System.Math.Abs(X / grid.GetTolerance()) + 0.5;
             stepsX = System.Math.Floor(stepsX);
             if (X < 0.0)
             {
-                X = -stepsX * grid.MethodB();
+                X = -stepsX * grid.GetTolerance();
             }
             else
             {
-                X = stepsX * grid.MethodB();
+                X = stepsX * grid.GetTolerance();
             }
-            var stepsY = System.Math.Abs(Y / grid.MethodB()) + 0.5;
+            var stepsY = System.Math.Abs(Y / grid.GetTolerance()) + 0.5;
             stepsY = System.Math.Floor(stepsY);
             if (Y < 0.0)
             {
-                Y = -stepsY * grid.MethodB();
+                Y = -stepsY * grid.GetTolerance();
                 return;
             }
-            Y = stepsY * grid.MethodB();
+            Y = stepsY * grid.GetTolerance();
         }
 
-        public override void o(double factor, PuntoDueD origin)
+        public override void Scale(double factor, PuntoDueD origin)
         {
-            var offset = new ClassAtPuntoIncrementale(origin, this);
-            offset.d(factor);
-            X = origin.X + offset.a;
-            Y = origin.Y + offset.b;
+            var offset = new Vector(origin, this);
+            offset.Scale(factor);
+            X = origin.X + offset.dx;
+            Y = origin.Y + offset.dy;
         }
 
-        public override void p(ClassAtPuntoIncrementale vector)
+        public override void Translate(Vector vector)
         {
-            X += vector.a;
-            Y += vector.b;
+            X += vector.dx;
+            Y += vector.dy;
         }
 
         /// <summary>
         /// Same arithmetic as the bounded projection but with no range check, so the foot may lie
         /// beyond either end. r is then applied with that foot as its centre.
         /// </summary>
-        public override void q(ForseLineaClassA line)
+        public override void Mirror(Line line)
         {
-            var offset = new ClassAtPuntoIncrementale(line.a, this);
-            var length = line.b.c();
-            var distance = offset.MethodB(line.b) / length;
+            var offset = new Vector(line.startPoint, this);
+            var length = line.direction.Length();
+            var distance = offset.Dot(line.direction) / length;
             var ratio = distance / length;
-            var step = new ClassAtPuntoIncrementale(line.b);
-            step.d(ratio);
-            var foot = new PuntoDueD(line.a.MethodB(step));
-            r(foot);
+            var step = new Vector(line.direction);
+            step.Scale(ratio);
+            var foot = new PuntoDueD(line.startPoint.Plus(step));
+            ReflectThrough(foot);
         }
 
         /// <summary>
         /// AngleStart is copied from a point built from coordinates alone, so r and q always leave
         /// it false.
         /// </summary>
-        public override void r(PuntoDueD center)
+        public override void ReflectThrough(PuntoDueD center)
         {
-            var offset = new ClassAtPuntoIncrementale(this, center);
-            e(center.MethodB(offset));
+            var offset = new Vector(this, center);
+            CopyFrom(center.Plus(offset));
         }
 
-        public override void GetStartPoint(double factor, PuntoDueD origin)
+        public override void Rotate(double factor, PuntoDueD origin)
         {
-            var offset = new ClassAtPuntoIncrementale(origin, this);
-            offset.MethodB(factor);
-            X = origin.X + offset.a;
-            Y = origin.Y + offset.b;
+            var offset = new Vector(origin, this);
+            offset.RotateClockwise(factor);
+            X = origin.X + offset.dx;
+            Y = origin.Y + offset.dy;
         }
     }
 }

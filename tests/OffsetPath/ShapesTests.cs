@@ -10,32 +10,32 @@ namespace OffsetPath.Tests
         [Fact]
         public void ShapeWithHoleContainsRingPointsOnlyAndAcceptsDrawnHolesInsideIt()
         {
-            var shape = new PolygonalShape(new ClassN(Square(0, 0, 100), false));
-            var hole = new ClassN();
-            hole.MathodA1(Square(30, 30, 40), true);
+            var shape = new PolygonalShape(new Polygon(Square(0, 0, 100), false));
+            var hole = new Polygon();
+            hole.BuildFromPoints(Square(30, 30, 40), true);
 
-            Assert.True(shape.c(hole));
-            shape.MethodA1(hole);
+            Assert.True(shape.FitsAsHole(hole));
+            shape.AddHole(hole);
 
-            Assert.True(shape.MethodA1(new PuntoDueD(10.0, 10.0)));
-            Assert.True(shape.MethodA1(new PuntoDueD(85.0, 50.0)));
-            Assert.False(shape.MethodA1(new PuntoDueD(50.0, 50.0)));
-            Assert.False(shape.MethodA1(new PuntoDueD(150.0, 50.0)));
-            Assert.False(shape.MethodA1(new PuntoDueD(-5.0, 50.0)));
+            Assert.True(shape.Contains(new PuntoDueD(10.0, 10.0)));
+            Assert.True(shape.Contains(new PuntoDueD(85.0, 50.0)));
+            Assert.False(shape.Contains(new PuntoDueD(50.0, 50.0)));
+            Assert.False(shape.Contains(new PuntoDueD(150.0, 50.0)));
+            Assert.False(shape.Contains(new PuntoDueD(-5.0, 50.0)));
 
-            var crossingOutline = new ClassN();
-            crossingOutline.MathodA1(Square(80, 80, 40), true);
-            var insideHole = new ClassN();
-            insideHole.MathodA1(Square(40, 40, 10), true);
-            var aroundHole = new ClassN();
-            aroundHole.MathodA1(Square(20, 20, 60), true);
-            var elsewhereInRing = new ClassN();
-            elsewhereInRing.MathodA1(Square(5, 5, 10), true);
+            var crossingOutline = new Polygon();
+            crossingOutline.BuildFromPoints(Square(80, 80, 40), true);
+            var insideHole = new Polygon();
+            insideHole.BuildFromPoints(Square(40, 40, 10), true);
+            var aroundHole = new Polygon();
+            aroundHole.BuildFromPoints(Square(20, 20, 60), true);
+            var elsewhereInRing = new Polygon();
+            elsewhereInRing.BuildFromPoints(Square(5, 5, 10), true);
 
-            Assert.False(shape.c(crossingOutline));
-            Assert.False(shape.c(insideHole));
-            Assert.False(shape.c(aroundHole));
-            Assert.True(shape.c(elsewhereInRing));
+            Assert.False(shape.FitsAsHole(crossingOutline));
+            Assert.False(shape.FitsAsHole(insideHole));
+            Assert.False(shape.FitsAsHole(aroundHole));
+            Assert.True(shape.FitsAsHole(elsewhereInRing));
         }
 
         [Fact]
@@ -45,7 +45,7 @@ namespace OffsetPath.Tests
             var points = new List<PuntoDueD>();
             var first = new List<int>();
             var second = new List<int>();
-            bowTie.MethodA(points, first, second);
+            bowTie.FindSelfIntersections(points, first, second);
 
             Assert.Single(points);
             Assert.Equal(5.0, points[0].X, 9);
@@ -57,45 +57,45 @@ namespace OffsetPath.Tests
             points.Clear();
             first.Clear();
             second.Clear();
-            square.MethodA(points, first, second);
+            square.FindSelfIntersections(points, first, second);
             Assert.Empty(points);
             Assert.Empty(first);
             Assert.Empty(second);
 
             var crossed = new OffsetProfilo2D();
-            crossed.MethodB(bowTie);
+            crossed.TakeElements(bowTie);
             var plain = new OffsetProfilo2D();
-            plain.MethodB(square);
-            Assert.True(crossed.u());
-            Assert.False(plain.u());
+            plain.TakeElements(square);
+            Assert.True(crossed.HasSelfIntersections());
+            Assert.False(plain.HasSelfIntersections());
         }
 
         [Fact]
         public void OutlineCopiedFromAProfileKeepsItsArcAsAChord()
         {
             var loop = Loop(new PuntoDueD(0.0, 0.0), new PuntoDueD(0.0, 100.0), new PuntoDueD(100.0, 100.0));
-            loop[2] = new ForseArco2ClassQ(new PuntoDueD(100.0, 100.0), new PuntoDueD(0.0, 0.0), 100.0, false, false);
+            loop[2] = new Arc(new PuntoDueD(100.0, 100.0), new PuntoDueD(0.0, 0.0), 100.0, false, false);
             var profile = new OffsetProfilo2D();
-            profile.MethodB(loop);
-            var outline = new ClassN();
-            outline.MathodA1(profile);
+            profile.TakeElements(loop);
+            var outline = new Polygon();
+            outline.CopyWithArcsAsChords(profile);
 
             Assert.Equal(3, outline.GetListaLineaArco().Count);
-            Assert.All(outline.GetListaLineaArco(), element => Assert.IsType<ForseLineaClassA>(element));
+            Assert.All(outline.GetListaLineaArco(), element => Assert.IsType<Line>(element));
         }
 
         [Fact]
         public void ConvexHullKeepsOnlyTheCornersInClockwiseOrder()
         {
-            var source = new ClassAq
+            var source = new PointList
             {
                 new PuntoDueD(6.0, -2.0), new PuntoDueD(3.0, 3.0), new PuntoDueD(2.0, 8.0),
                 new PuntoDueD(1.0, 4.0), new PuntoDueD(12.0, 3.0), new PuntoDueD(6.0, 5.0),
                 new PuntoDueD(10.5, 6.5), new PuntoDueD(0.0, 0.0), new PuntoDueD(9.0, 10.0),
                 new PuntoDueD(9.0, 10.0), new PuntoDueD(8.0, 1.0),
             };
-            var hull = new ClassAq();
-            hull.b(source);
+            var hull = new PointList();
+            hull.SetToConvexHull(source);
 
             var expected = new[] { (0.0, 0.0), (2.0, 8.0), (9.0, 10.0), (12.0, 3.0), (6.0, -2.0) };
             Assert.Equal(expected.Length, hull.Count);
@@ -111,16 +111,16 @@ namespace OffsetPath.Tests
         [Fact]
         public void BooleanOperationsOfOverlappingSquaresGiveTheExpectedAreas()
         {
-            var options = new ClassAg();
-            var first = new PolygonalShape(new ClassN(Square(0, 0, 10), false));
-            var second = new PolygonalShape(new ClassN(Square(5, 5, 10), false));
+            var options = new Settings();
+            var first = new PolygonalShape(new Polygon(Square(0, 0, 10), false));
+            var second = new PolygonalShape(new Polygon(Square(5, 5, 10), false));
 
             var union = new List<PolygonalShape>();
-            first.MethodA1(second, union, options);
+            first.Union(second, union, options);
             var intersection = new List<PolygonalShape>();
-            first.MethodB1(second, intersection, options);
+            first.Intersect(second, intersection, options);
             var difference = new List<PolygonalShape>();
-            first.c(second, difference, options);
+            first.Subtract(second, difference, options);
 
             Assert.Equal(175.0, Area(union), 6);
             Assert.Equal(25.0, Area(intersection), 6);
@@ -129,31 +129,31 @@ namespace OffsetPath.Tests
             Assert.Single(intersection);
             Assert.Single(difference);
 
-            var big = new PolygonalShape(new ClassN(Square(0, 0, 20), false));
-            var small = new PolygonalShape(new ClassN(Square(5, 5, 4), false));
+            var big = new PolygonalShape(new Polygon(Square(0, 0, 20), false));
+            var small = new PolygonalShape(new Polygon(Square(5, 5, 4), false));
             var frame = new List<PolygonalShape>();
-            big.c(small, frame, options);
+            big.Subtract(small, frame, options);
 
             PolygonalShape ring = Assert.Single(frame);
             Assert.Equal(1, ring.holesCount());
             Assert.Equal(384.0, Area(frame), 6);
-            Assert.False(ring.MethodA1(new PuntoDueD(7.0, 7.0)));
-            Assert.True(ring.MethodA1(new PuntoDueD(2.0, 2.0)));
+            Assert.False(ring.Contains(new PuntoDueD(7.0, 7.0)));
+            Assert.True(ring.Contains(new PuntoDueD(2.0, 2.0)));
         }
 
         [Fact]
         public void RandomPolygonRunsThroughEveryPointClockwiseWithoutCrossing()
         {
             const int count = 300;
-            var bounds = new ClassAb(-263.0, -341.0, 263.0, 341.0);
-            var polygon = new ClassN();
+            var bounds = new Box(-263.0, -341.0, 263.0, 341.0);
+            var polygon = new Polygon();
 
-            Assert.True(polygon.MathodA1(bounds, count, count));
+            Assert.True(polygon.CreateRandom(bounds, count, count));
 
-            ClassO_List_LineArco loop = polygon.GetListaLineaArco();
+            ElementLoop loop = polygon.GetListaLineaArco();
             Assert.Equal(count, loop.Count);
             var points = new List<PuntoDueD>();
-            loop.MethodA(points, new List<int>(), new List<int>());
+            loop.FindSelfIntersections(points, new List<int>(), new List<int>());
             Assert.Empty(points);
             Assert.True(SignedArea(polygon) < 0, "the outline is not clockwise");
         }
@@ -167,19 +167,19 @@ namespace OffsetPath.Tests
             };
         }
 
-        private static ClassO_List_LineArco Loop(params PuntoDueD[] points)
+        private static ElementLoop Loop(params PuntoDueD[] points)
         {
-            var loop = new ClassO_List_LineArco();
+            var loop = new ElementLoop();
             for (int index = 0; index < points.Length; index++)
             {
-                loop.Add(new ForseLineaClassA(points[index], points[(index + 1) % points.Length]));
+                loop.Add(new Line(points[index], points[(index + 1) % points.Length]));
             }
             return loop;
         }
 
         private static double SignedArea(OffsetProfilo2D profile)
         {
-            var vertices = profile.GetListaLineaArco().Select(element => element.h()).ToList();
+            var vertices = profile.GetListaLineaArco().Select(element => element.Start()).ToList();
             double area = 0;
             for (int index = 0; index < vertices.Count; index++)
             {

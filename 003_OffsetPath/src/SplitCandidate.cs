@@ -1,0 +1,75 @@
+namespace OffsetPath
+{
+	public class SplitCandidate
+	{
+		private SkeletonNode sourceNode;
+		
+		private SkeletonEdge edge;
+		
+		private PuntoDueD point;
+		
+		/// <summary>
+		/// Starts at double.MaxValue so any measured distance is smaller.
+		/// </summary>
+		private double distance = double.MaxValue;
+		
+		private SkeletonNode target;
+		
+		public SkeletonEdge GetEdge() {
+			return edge;
+		}
+		
+		public void SetSourceNode(SkeletonNode sourceNode) {
+            this.sourceNode = sourceNode;
+		}
+		
+		public void SetEdge(SkeletonEdge edge) {
+            this.edge = edge;
+		}
+		
+		public void SetDistance(double distance) {
+			this.distance = distance;
+		}
+		
+		public void SetPoint(PuntoDueD point) {
+			this.point = point;
+		}
+		
+		public SkeletonNode GetTarget() {
+			return target;
+		}
+		
+		/// <summary>
+		/// Clears the previous result first, so a failed search never leaves a stale bone.
+		/// </summary>
+		public void FindTarget() {
+			target = null;
+			// Skips the search when the stored line is one of the lines of the own bone, its
+			// neighbour or their endpoints; foundBone then stays null.
+			if (sourceNode.GetOutgoingEdge() != GetEdge() && sourceNode.GetIncomingEdge() != GetEdge() && sourceNode.GetNext().GetOutgoingEdge() != GetEdge() && sourceNode.GetPrevious().GetIncomingEdge() != GetEdge()) {
+				// Takes the first bone of the line that reports MethodAa true and has the point
+				// outside its own line but inside the line of its Method() neighbour, in list
+				// order.
+				for (int i = 0; i < GetEdge().ActiveNodeCount(); i++) {
+					SkeletonNode classAa_OssaSkeletro = GetEdge().GetActiveNode(i);
+					if (classAa_OssaSkeletro.IsActive() && !Geometry.IsOnRightSide(classAa_OssaSkeletro.GetBisector(), GetPoint(), true) && Geometry.IsOnRightSide(classAa_OssaSkeletro.GetNext().GetBisector(), GetPoint(), true)) {
+						target = classAa_OssaSkeletro;
+						break;
+					}
+				}
+			}
+		}
+		
+		public PuntoDueD GetPoint() {
+			return point;
+		}
+		
+		public SkeletonNode GetSourceNode() {
+			return sourceNode;
+		}
+		
+		public double GetDistance() {
+			return distance;
+		}
+	}
+}

@@ -1,0 +1,422 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace OffsetPath
+{
+	/// <summary>
+	/// Circular list of active vertices. Each vertex stores its own LinkedListNode under NodeKey so
+	/// insert and remove avoid a scan, and its previous/next links mirror list order with the last
+	/// wrapping to the first.
+	/// </summary>
+	public class VertexRing
+	{
+
+		public VertexRing (IEnumerable<SkeletonNode> vertices, bool isHole)
+		{
+			this.isHole = isHole;
+			this.SetVertices(vertices);
+		}
+
+		/// <summary>
+		/// Starts the walk at the first vertex whose flag is clear, so the loop stops after one
+		/// full circle. If every vertex is flagged, all are set again and nothing else changes.
+		/// </summary>
+		public void ResolveParallelConvexity ()
+		{
+			SkeletonNode ossaSkeletro = null;
+			foreach (SkeletonNode ossaSkeletro2 in this.vertexList) {
+				bool flag = !ossaSkeletro2.IsParallel();
+				if (flag) {
+					ossaSkeletro = ossaSkeletro2;
+					break;
+				}
+			}
+			bool flag2 = ossaSkeletro == null;
+			if (flag2) {
+				foreach (SkeletonNode ossaSkeletro3 in this.vertexList) {
+					ossaSkeletro3.SetConvex(true);
+				}
+			} else {
+				SkeletonNode ossaSkeletro4 = ossaSkeletro.GetNext();
+				// A flagged reflex vertex takes the inverse of its predecessor's MethodF; a
+				// non-reflex one copies it.
+				while (ossaSkeletro4 != ossaSkeletro) {
+					bool flag3 = ossaSkeletro4.IsParallel();
+					if (flag3) {
+						bool flag4 = ossaSkeletro4.IsAntiparallel();
+						if (flag4) {
+							ossaSkeletro4.SetConvex(!ossaSkeletro4.GetPrevious().IsConvex());
+						} else {
+							ossaSkeletro4.SetConvex(ossaSkeletro4.GetPrevious().IsConvex());
+						}
+					}
+					ossaSkeletro4 = ossaSkeletro4.GetNext();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Detaches every current vertex from this list before clearing, so a vertex moved into a
+		/// new list never keeps a stale node or owner.
+		/// </summary>
+		private void SetVertices (IEnumerable<SkeletonNode> vertices)
+		{
+			foreach (SkeletonNode ossaSkeletro in this.vertexList) {
+				ossaSkeletro.SetData(VertexRing.NodeKey, null);
+				ossaSkeletro.SetRing((VertexRing)null);
+			}
+			this.vertexList.Clear();
+			foreach (SkeletonNode ossaSkeletro2 in vertices) {
+				LinkedListNode<SkeletonNode> value = this.vertexList.AddLast(ossaSkeletro2);
+				ossaSkeletro2.SetData(VertexRing.NodeKey, value);
+			}
+			bool flag = this.vertexList.Count == 0;
+			if (!flag) {
+				for (LinkedListNode<SkeletonNode> linkedListNode3 = this.vertexList.First; linkedListNode3 != null; linkedListNode3 = linkedListNode3.Next) {
+					SkeletonNode value2 = linkedListNode3.Value;
+					// The first node's predecessor is the last node, closing the ring; one vertex
+					// ends up linked to itself.
+					LinkedListNode<SkeletonNode> linkedListNode4 = linkedListNode3.Previous;
+					bool flag2 = linkedListNode4 == null;
+					if (flag2) {
+						linkedListNode4 = this.vertexList.Last;
+					}
+					SkeletonNode value3 = linkedListNode4.Value;
+					value3.SetNext(value2);
+					value2.SetPrevious(value3);
+					value2.SetRing(this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Collapses at most three vertices into one. Each old vertex is detached and the shared
+		/// edges are told about the replacement, deduplicated so each edge is updated once even
+		/// though neighbours share edges.
+		/// </summary>
+		public void CollapseTo (SkeletonNode vertex)
+		{
+			bool flag = this.GetVertexCount() > 3;
+			if (flag) {
+				throw new InvalidOperationException();
+			}
+			Dictionary<SkeletonEdge, bool> dictionary = new Dictionary<SkeletonEdge, bool>();
+			foreach (SkeletonNode ossaSkeletro in this.vertexList) {
+				ossaSkeletro.SetRing((VertexRing)null);
+				ossaSkeletro.AddChild(vertex);
+				ossaSkeletro.SetData(VertexRing.NodeKey, null);
+				dictionary[ossaSkeletro.GetOutgoingEdge()] = true;
+				dictionary[ossaSkeletro.GetIncomingEdge()] = true;
+			}
+			foreach (KeyValuePair<SkeletonEdge, bool> keyValuePair in dictionary) {
+				keyValuePair.Key.AddEventNode(vertex);
+			}
+			this.vertexList.Clear();
+			LinkedListNode<SkeletonNode> value = this.vertexList.AddLast(vertex);
+			vertex.SetData(VertexRing.NodeKey, value);
+			vertex.SetPrevious(vertex);
+			vertex.SetNext(vertex);
+			vertex.SetRing(this);
+		}
+
+		public void SetOwner (Skeleton owner)
+		{
+			this.owner = owner;
+		}
+
+		public void InsertAfter (SkeletonNode existing, SkeletonNode inserted)
+		{
+			// The inserted vertex must not yet belong to any list and the existing one must belong
+			// to this list.
+			bool flag = existing == null || inserted == null || inserted == existing || inserted.GetRing() != null || existing.GetRing() != this;
+			if (flag) {
+				throw new ArgumentException();
+			}
+			LinkedListNode<SkeletonNode> linkedListNode = existing.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
+			bool flag2 = linkedListNode == null;
+			if (flag2) {
+				throw new ArgumentException();
+			}
+			LinkedListNode<SkeletonNode> value = this.vertexList.AddAfter(linkedListNode, inserted);
+			inserted.SetData(VertexRing.NodeKey, value);
+			// Captures the old successor before relinking, since MethodA(inserted) overwrites it.
+			SkeletonNode ossaSkeletro = existing.GetNext();
+			existing.SetNext(inserted);
+			inserted.SetNext(ossaSkeletro);
+			ossaSkeletro.SetPrevious(inserted);
+			inserted.SetPrevious(existing);
+			inserted.SetRing(this);
+		}
+
+		/// <summary>
+		/// Handles a split whose target vertex lies in another list: the two lists are joined into
+		/// this one and the other is removed from the owner. When splitVertex is null it returns
+		/// false with both outputs null, though the null check above already throws first.
+		/// </summary>
+		public bool JoinAtSplit (SkeletonNode eventVertex, SkeletonNode splitVertex, out SkeletonNode firstNew, out SkeletonNode secondNew)
+		{
+			bool flag = eventVertex == null || splitVertex == null;
+			if (flag) {
+				throw new ArgumentException();
+			}
+			SkeletonNode ossaSkeletro = eventVertex.GetParent(0);
+			bool flag2 = ossaSkeletro.GetRing() != this;
+			if (flag2) {
+				throw new InvalidOperationException();
+			}
+			firstNew = null;
+			secondNew = null;
+			Skeleton presuntoSkeletroClassAe = this.GetOwner();
+			SkeletonNode ossaSkeletro2 = splitVertex;
+			bool flag3 = ossaSkeletro2 == null;
+			bool result;
+			if (flag3) {
+				result = false;
+			} else {
+				VertexRing classAr = ossaSkeletro2.GetRing();
+				// Both new vertices share the event point; the first takes the event's C edge and
+				// the split's W edge, the second takes the split's W edge and the event's W edge.
+				firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), ossaSkeletro2.GetOutgoingEdge(), true);
+				secondNew = new SkeletonNode(eventVertex.GetPoint(), ossaSkeletro2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
+				bool isReflex = eventVertex.IsAntiparallel();
+				if (isReflex) {
+					firstNew.SetDistance(eventVertex.GetDistance());
+				}
+				bool isReflex2 = eventVertex.IsAntiparallel();
+				if (isReflex2) {
+					secondNew.SetDistance(eventVertex.GetDistance());
+				}
+				bool flag4 = !firstNew.IsConvex();
+				if (flag4) {
+					firstNew.SetConvex(true);
+				}
+				bool flag5 = !secondNew.IsConvex();
+				if (flag5) {
+					secondNew.SetConvex(true);
+				}
+				this.MergeWith(ossaSkeletro, firstNew, secondNew, classAr, ossaSkeletro2);
+				presuntoSkeletroClassAe.RemoveRing(classAr);
+				presuntoSkeletroClassAe.UpdateHasHoles();
+				// The replaced event vertex is unlinked only after the new ring is built, because
+				// the walk still follows its links.
+				ossaSkeletro.SetRing((VertexRing)null);
+				ossaSkeletro.SetPrevious((SkeletonNode)null);
+				ossaSkeletro.SetNext((SkeletonNode)null);
+				result = true;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Builds firstNew, the other ring from splitVertex's successor around to splitVertex, then
+		/// secondNew and the rest of this ring. The old vertex is dropped and two are added, so the
+		/// count is sum+1. For example, rings of 4 and 5 give 10.
+		/// </summary>
+		private void MergeWith (SkeletonNode oldVertex, SkeletonNode firstNew, SkeletonNode secondNew, VertexRing other, SkeletonNode splitVertex)
+		{
+			List<SkeletonNode> list = new List<SkeletonNode>
+			{
+				firstNew
+			};
+			SkeletonNode ossaSkeletro = splitVertex.GetNext();
+			while (ossaSkeletro != splitVertex) {
+				list.Add(ossaSkeletro);
+				bool flag = list.Count >= this.GetVertexCount() + other.GetVertexCount();
+				if (flag) {
+					throw new CustomException("Merge LAV encounter infinite loop.");
+				}
+				ossaSkeletro = ossaSkeletro.GetNext();
+			}
+			list.Add(splitVertex);
+			list.Add(secondNew);
+			ossaSkeletro = oldVertex.GetNext();
+			while (ossaSkeletro != oldVertex) {
+				list.Add(ossaSkeletro);
+				bool flag2 = list.Count > this.GetVertexCount() + other.GetVertexCount() + 1;
+				if (flag2) {
+					throw new CustomException("Merge LAV encounter infinite loop.");
+				}
+				ossaSkeletro = ossaSkeletro.GetNext();
+			}
+			bool flag3 = list.Count != this.GetVertexCount() + other.GetVertexCount() + 1;
+			if (flag3) {
+				throw new CustomException("Break LAV error: invalid vertex count.");
+			}
+			// Joining with an open list makes the result open.
+			bool flag4 = !other.IsHole();
+			if (flag4) {
+				this.isHole = false;
+			}
+			this.SetVertices(list);
+		}
+
+		/// <summary>
+		/// Splits one ring into two. The first part runs from splitVertex's successor up to
+		/// oldVertex, plus firstNew. The second part is secondNew, then from oldVertex's successor
+		/// up to splitVertex. oldVertex is dropped and two are added, so the parts total count+1.
+		/// For example, 6 gives 7.
+		/// </summary>
+		private void BreakInto (SkeletonNode oldVertex, SkeletonNode firstNew, SkeletonNode secondNew, SkeletonNode splitVertex, out VertexRing firstPart, out VertexRing secondPart)
+		{
+			firstPart = null;
+			secondPart = null;
+			List<SkeletonNode> list = new List<SkeletonNode>();
+			for (SkeletonNode ossaSkeletro = splitVertex.GetNext(); ossaSkeletro != oldVertex; ossaSkeletro = ossaSkeletro.GetNext()) {
+				list.Add(ossaSkeletro);
+				bool flag = list.Count >= this.GetVertexCount();
+				if (flag) {
+					throw new CustomException("Break LAV encounter infinite loop.");
+				}
+			}
+			list.Add(firstNew);
+			List<SkeletonNode> list2 = new List<SkeletonNode>
+			{
+				secondNew
+			};
+			for (SkeletonNode ossaSkeletro2 = oldVertex.GetNext(); ossaSkeletro2 != splitVertex; ossaSkeletro2 = ossaSkeletro2.GetNext()) {
+				list2.Add(ossaSkeletro2);
+				bool flag2 = list2.Count >= this.GetVertexCount();
+				if (flag2) {
+					throw new CustomException("Break LAV encounter infinite loop.");
+				}
+			}
+			list2.Add(splitVertex);
+			bool flag3 = list.Count + list2.Count != this.GetVertexCount() + 1;
+			if (flag3) {
+				throw new CustomException("Break LAV error: invalid vertex count.");
+			}
+			firstPart = new VertexRing(list, this.IsHole());
+			secondPart = new VertexRing(list2, this.IsHole());
+		}
+
+		public bool BreakAtSplit (SkeletonNode eventVertex, SkeletonNode splitVertex, out SkeletonNode firstNew, out SkeletonNode secondNew, out VertexRing firstPart, out VertexRing secondPart)
+		{
+			bool flag = eventVertex == null || splitVertex == null;
+			if (flag) {
+				throw new ArgumentException();
+			}
+			SkeletonNode ossaSkeletro = eventVertex.GetParent(0);
+			bool flag2 = ossaSkeletro.GetRing() != this;
+			if (flag2) {
+				throw new InvalidOperationException();
+			}
+			firstNew = null;
+			secondNew = null;
+			firstPart = null;
+			secondPart = null;
+			Skeleton presuntoSkeletroClassAe = this.GetOwner();
+			SkeletonNode ossaSkeletro2 = splitVertex;
+			bool flag3 = ossaSkeletro2 == null;
+			if (flag3) {
+				throw new CustomException("Can not find split edge in LAV.");
+			}
+			firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), ossaSkeletro2.GetOutgoingEdge(), true);
+			secondNew = new SkeletonNode(eventVertex.GetPoint(), ossaSkeletro2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
+			bool isReflex = eventVertex.IsAntiparallel();
+			if (isReflex) {
+				firstNew.SetDistance(eventVertex.GetDistance());
+			}
+			bool isReflex2 = eventVertex.IsAntiparallel();
+			if (isReflex2) {
+				secondNew.SetDistance(eventVertex.GetDistance());
+			}
+			bool flag4 = !firstNew.IsConvex();
+			if (flag4) {
+				firstNew.SetConvex(true);
+			}
+			bool flag5 = !secondNew.IsConvex();
+			if (flag5) {
+				secondNew.SetConvex(true);
+			}
+			this.BreakInto(ossaSkeletro, firstNew, secondNew, ossaSkeletro2, out firstPart, out secondPart);
+			// The owner drops this list and registers both parts. The event vertex is unlinked
+			// last because BreakInto walked from it.
+			presuntoSkeletroClassAe.RemoveRing(this);
+			presuntoSkeletroClassAe.AddRing(firstPart);
+			presuntoSkeletroClassAe.AddRing(secondPart);
+			ossaSkeletro.SetRing((VertexRing)null);
+			ossaSkeletro.SetPrevious((SkeletonNode)null);
+			ossaSkeletro.SetNext((SkeletonNode)null);
+			return true;
+		}
+
+		public bool IsHole ()
+		{
+			return this.isHole;
+		}
+
+		/// <summary>
+		/// Splices out a vertex by joining its neighbours directly, then clears all its links
+		/// before MethodV.
+		/// </summary>
+		public void Remove (SkeletonNode vertex)
+		{
+			bool flag = vertex == null || vertex.GetRing() != this;
+			if (flag) {
+				throw new ArgumentException();
+			}
+			LinkedListNode<SkeletonNode> linkedListNode = vertex.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
+			this.vertexList.Remove(linkedListNode);
+			vertex.SetData(VertexRing.NodeKey, null);
+			SkeletonNode ossaSkeletro = vertex.GetPrevious();
+			SkeletonNode ossaSkeletro2 = vertex.GetNext();
+			ossaSkeletro.SetNext(ossaSkeletro2);
+			ossaSkeletro2.SetPrevious(ossaSkeletro);
+			vertex.SetRing((VertexRing)null);
+			vertex.SetPrevious((SkeletonNode)null);
+			vertex.SetNext((SkeletonNode)null);
+			vertex.ClearRingState();
+		}
+
+		public void InsertBefore (SkeletonNode existing, SkeletonNode inserted)
+		{
+			bool flag = existing == null || inserted == null || existing == inserted || inserted.GetRing() != null || existing.GetRing() != this;
+			if (flag) {
+				throw new ArgumentException();
+			}
+			LinkedListNode<SkeletonNode> linkedListNode = existing.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
+			bool flag2 = linkedListNode == null;
+			if (flag2) {
+				throw new ArgumentException();
+			}
+			LinkedListNode<SkeletonNode> value = this.vertexList.AddBefore(linkedListNode, inserted);
+			inserted.SetData(VertexRing.NodeKey, value);
+			// Mirror of the insert-after method: the old predecessor is captured before
+			// existing.MethodB overwrites it.
+			SkeletonNode ossaSkeletro = existing.GetPrevious();
+			existing.SetPrevious(inserted);
+			inserted.SetPrevious(ossaSkeletro);
+			ossaSkeletro.SetNext(inserted);
+			inserted.SetNext(existing);
+			inserted.SetRing(this);
+		}
+
+		public IEnumerable<SkeletonNode> GetVertices ()
+		{
+			return this.vertexList;
+		}
+
+		public int GetVertexCount ()
+		{
+			return this.vertexList.Count;
+		}
+
+		public Skeleton GetOwner ()
+		{
+			return this.owner;
+		}
+
+		/// <summary>
+		/// Shared key under which each vertex stores its list node. It is reset to null whenever
+		/// the vertex leaves a list.
+		/// </summary>
+		private static SkeletonNode.DataKey NodeKey = new SkeletonNode.DataKey();
+
+		private LinkedList<SkeletonNode> vertexList = new LinkedList<SkeletonNode>();
+
+		private Skeleton owner;
+
+		private bool isHole;
+	}
+}
