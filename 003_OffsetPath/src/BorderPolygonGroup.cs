@@ -42,12 +42,12 @@ namespace OffsetPath
 					throw new CustomException("Border polygon group can not be merged.");
 				}
 			}
-			foreach (Polygon classN in other.GetHoles()) {
-				this.AddHole(classN);
+			foreach (Polygon polygon in other.GetHoles()) {
+				this.AddHole(polygon);
 			}
-			foreach (Face classF in other.GetFaces()) {
-				this.AddFace(classF);
-				classF.SetGroup(this);
+			foreach (Face face in other.GetFaces()) {
+				this.AddFace(face);
+				face.SetGroup(this);
 			}
 			other.merged = true;
 		}

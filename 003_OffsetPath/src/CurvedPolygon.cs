@@ -27,18 +27,18 @@ namespace OffsetPath
 
         public bool CreateRandom(Box bounds, int minCount, int maxCount)
         {
-            Polygon classN = new Polygon();
+            Polygon polygon = new Polygon();
             // Returns false before the profile is touched if Polygon rejects the input.
-            if (!classN.CreateRandom(bounds, minCount, maxCount))
+            if (!polygon.CreateRandom(bounds, minCount, maxCount))
             {
                 return false;
             }
-            RandomRange classAm = new RandomRange(0.0, 1.0);
-            this.CopyFrom(classN);
+            RandomRange randomRange = new RandomRange(0.0, 1.0);
+            this.CopyFrom(polygon);
             for (int i = 0; i < elements.Count; i++)
             {
                 PathElement segment = elements[i];
-                bool positive = classAm.NextInt() > 0;
+                bool positive = randomRange.NextInt() > 0;
                 double length = segment.Length();
                 RandomRange range = new RandomRange(length, length * 3.0);
                 Arc arco = new Arc(segment.Start(), segment.End(), range.NextDouble(), positive, !positive);
@@ -174,11 +174,11 @@ namespace OffsetPath
             {
                 if (elements[j] is Arc)
                 {
-                    CircularSegment classAn = new CircularSegment(elements[j] as Arc);
-                    double segmentArea = classAn.SignedArea();
+                    CircularSegment circularSegment = new CircularSegment(elements[j] as Arc);
+                    double segmentArea = circularSegment.SignedArea();
                     totalArea += segmentArea;
                     segmentAreas.Add(segmentArea);
-                    segmentCentroids.Add(classAn.Centroid());
+                    segmentCentroids.Add(circularSegment.Centroid());
                 }
             }
             centroid.Scale(area);
@@ -222,8 +222,8 @@ namespace OffsetPath
                 if (elements[j] is Arc)
                 {
                     Arc arco = elements[j] as Arc;
-                    CircularSegment classAn = new CircularSegment(arco);
-                    area += classAn.SignedArea();
+                    CircularSegment circularSegment = new CircularSegment(arco);
+                    area += circularSegment.SignedArea();
                 }
             }
             return Math.Abs(area);

@@ -40,26 +40,26 @@ namespace OffsetPath
         }
         public static bool CutEndAt(PathElement element, PuntoDueD point)
         {
-            if (element is Line forseLineaClassA)
+            if (element is Line line)
             {
-                forseLineaClassA.SetEnd(point);
+                line.SetEnd(point);
                 return true;
             }
-            if (!(element is Arc forseArco2ClassQ))
+            if (!(element is Arc arc))
             {
                 throw new ArgumentException("linebase");
             }
-            PuntoDueD linestart = forseArco2ClassQ.Centre();
-            Line forseLineaClassA2 = new Line(forseArco2ClassQ.Start(), point);
+            PuntoDueD linestart = arc.Centre();
+            Line line2 = new Line(arc.Start(), point);
             // The arc is rebuilt from the new start to its old end with the same radius and sense;
             // the old centre picks which of the two possible centres is kept.
-            Arc forseArco2ClassQ2 = new Arc(forseLineaClassA2, forseArco2ClassQ.radius, forseLineaClassA2.IsPointOnRight(linestart), forseArco2ClassQ.counterClockwise);
+            Arc arc2 = new Arc(line2, arc.radius, line2.IsPointOnRight(linestart), arc.counterClockwise);
             // If no arc fits the new endpoints the element stays as it was and false is returned.
-            if (!forseArco2ClassQ2.IsValid())
+            if (!arc2.IsValid())
             {
                 return false;
             }
-            forseArco2ClassQ.CopyFrom(forseArco2ClassQ2);
+            arc.CopyFrom(arc2);
             return true;
         }
         public static void CutShapes(ContenitoreLivello shapes, List<OffsetProfilo2D> profiles)
@@ -120,34 +120,34 @@ namespace OffsetPath
         }
         public static bool OffsetElement(PathElement element, bool left, double distance)
         {
-            if (element is Line forseLineaClassA)
+            if (element is Line line)
             {
-                Vector classAtPuntoIncrementale = new Vector(forseLineaClassA.direction);
+                Vector vector = new Vector(line.direction);
                 if (left)
                 {
                     // The direction is turned to the chosen side, scaled to the distance, and the
                     // whole line is shifted by it.
-                    classAtPuntoIncrementale.TurnLeft();
+                    vector.TurnLeft();
                 }
                 else
                 {
-                    classAtPuntoIncrementale.TurnRight();
+                    vector.TurnRight();
                 }
-                classAtPuntoIncrementale.SetLength(distance);
-                forseLineaClassA.Translate(classAtPuntoIncrementale);
+                vector.SetLength(distance);
+                line.Translate(vector);
                 return true;
             }
-            if (!(element is Arc forseArco2ClassQ))
+            if (!(element is Arc arc))
             {
                 throw new ArgumentException("linebase");
             }
-            PuntoDueD puntoDueD = forseArco2ClassQ.Centre();
-            double radius = forseArco2ClassQ.radius;
-            Vector classAtPuntoIncrementale2 = new Vector(puntoDueD, forseArco2ClassQ.Start());
-            Vector classAtPuntoIncrementale3 = new Vector(puntoDueD, forseArco2ClassQ.End());
+            PuntoDueD puntoDueD = arc.Centre();
+            double radius = arc.radius;
+            Vector vector2 = new Vector(puntoDueD, arc.Start());
+            Vector vector3 = new Vector(puntoDueD, arc.End());
             // The radius grows when the offset side is away from the centre for the arc's turning
             // sense, and shrinks otherwise.
-            if (left == !forseArco2ClassQ.counterClockwise)
+            if (left == !arc.counterClockwise)
             {
                 radius += distance;
             }
@@ -161,16 +161,16 @@ namespace OffsetPath
             {
                 return false;
             }
-            classAtPuntoIncrementale2.SetLength(radius);
-            classAtPuntoIncrementale3.SetLength(radius);
+            vector2.SetLength(radius);
+            vector3.SetLength(radius);
             PuntoDueD puntoDueD2 = new PuntoDueD(puntoDueD);
-            puntoDueD2.Translate(classAtPuntoIncrementale2);
+            puntoDueD2.Translate(vector2);
             PuntoDueD puntoDueD3 = new PuntoDueD(puntoDueD);
-            puntoDueD3.Translate(classAtPuntoIncrementale3);
+            puntoDueD3.Translate(vector3);
             // The radius is at least half the chord, otherwise the new endpoints could not lie on
             // any circle of that radius.
             radius = System.Math.Max(radius, puntoDueD2.DistanceTo(puntoDueD3) / 2.0);
-            forseArco2ClassQ.Set(puntoDueD2, puntoDueD3, radius, forseArco2ClassQ.centreOnRight, forseArco2ClassQ.counterClockwise);
+            arc.Set(puntoDueD2, puntoDueD3, radius, arc.centreOnRight, arc.counterClockwise);
             return true;
         }
         public static bool CutShape(PolygonalShape shape, OffsetProfilo2D profile, List<PolygonalShape> result)
@@ -214,7 +214,7 @@ namespace OffsetPath
             double minimumStep = GetMinimumLength() / arc.radius;
             step = System.Math.Max(step, minimumStep);
             List<PuntoDueD> list = new List<PuntoDueD>();
-            Vector classAtPuntoIncrementale = new Vector(startVector);
+            Vector vector = new Vector(startVector);
             double angle = step;
             // Stopping one minimum step short of the sweep keeps the last piece from becoming a
             // sliver at the end point.
@@ -222,14 +222,14 @@ namespace OffsetPath
             {
                 if (arc.counterClockwise)
                 {
-                    classAtPuntoIncrementale.RotateCounterClockwise(step);
+                    vector.RotateCounterClockwise(step);
                 }
                 else
                 {
-                    classAtPuntoIncrementale.RotateClockwise(step);
+                    vector.RotateClockwise(step);
                 }
                 PuntoDueD puntoDueD4 = new PuntoDueD(puntoDueD);
-                puntoDueD4.Translate(classAtPuntoIncrementale);
+                puntoDueD4.Translate(vector);
                 list.Add(puntoDueD4);
                 angle += step;
             }
@@ -294,11 +294,11 @@ namespace OffsetPath
                 }
                 return;
             }
-            ElementLoopList classV = new ElementLoopList();
+            ElementLoopList elementLoopList = new ElementLoopList();
             // Only the first crossing is split; each half is handled again recursively until no
             // crossing remains.
-            Geometry.SplitAtCrossing(profile, list[0], list2[0], list3[0], classV);
-            foreach (ElementLoop item in classV)
+            Geometry.SplitAtCrossing(profile, list[0], list2[0], list3[0], elementLoopList);
+            foreach (ElementLoop item in elementLoopList)
             {
                 Geometry.SplitAndSortByWinding(item, clockwise, matching, others);
             }
@@ -319,8 +319,8 @@ namespace OffsetPath
             // line, otherwise null.
             if (System.Math.Abs(denominator) <= GetEpsilon())
             {
-                Vector classAtPuntoIncrementale = new Vector(firstPoint, secondPoint);
-                if (System.Math.Abs(classAtPuntoIncrementale.Cross(firstDirection)) <= GetEpsilon())
+                Vector vector = new Vector(firstPoint, secondPoint);
+                if (System.Math.Abs(vector.Cross(firstDirection)) <= GetEpsilon())
                 {
                     // Opposite directions on one line meet halfway: points (0,0) and (4,0) give
                     // (2,0).
@@ -330,7 +330,7 @@ namespace OffsetPath
                     }
                     // Same direction on one line: the point that lies further along the first
                     // direction is returned.
-                    if (classAtPuntoIncrementale.Dot(firstDirection) > 0.0)
+                    if (vector.Dot(firstDirection) > 0.0)
                     {
                         return new PuntoDueD(secondPoint);
                     }
@@ -366,7 +366,7 @@ namespace OffsetPath
                 throw new ArgumentException();
             }
             result.Clear();
-            ElementLoop classO_List_LineArco = new ElementLoop();
+            ElementLoop elementLoop = new ElementLoop();
             // Walks the loop from the second index back round to the first, so the piece closes at
             // the crossing point; the second element is cut to start at the point and the first to
             // end there.
@@ -378,26 +378,26 @@ namespace OffsetPath
                 }
                 if (i == secondIndex)
                 {
-                    PathElement classeBaseLineaArcoClassAf = profile[secondIndex].Clone();
-                    Geometry.CutStartAt(classeBaseLineaArcoClassAf, point);
-                    classO_List_LineArco.Add(classeBaseLineaArcoClassAf);
+                    PathElement pathElement = profile[secondIndex].Clone();
+                    Geometry.CutStartAt(pathElement, point);
+                    elementLoop.Add(pathElement);
                     continue;
                 }
                 if (i == firstIndex)
                 {
-                    PathElement classeBaseLineaArcoClassAf2 = profile[firstIndex].Clone();
-                    Geometry.CutEndAt(classeBaseLineaArcoClassAf2, point);
-                    classO_List_LineArco.Add(classeBaseLineaArcoClassAf2);
+                    PathElement pathElement2 = profile[firstIndex].Clone();
+                    Geometry.CutEndAt(pathElement2, point);
+                    elementLoop.Add(pathElement2);
                     break;
                 }
-                classO_List_LineArco.Add(profile[i]);
+                elementLoop.Add(profile[i]);
             }
             // A piece with fewer than three elements encloses no area and is dropped.
-            if (classO_List_LineArco.Count >= 3)
+            if (elementLoop.Count >= 3)
             {
-                result.Add(classO_List_LineArco);
+                result.Add(elementLoop);
             }
-            ElementLoop classO_List_LineArco2 = new ElementLoop();
+            ElementLoop elementLoop2 = new ElementLoop();
             // Same walk the other way round, from the first index to the second, giving the other
             // half of the loop.
             for (int i = firstIndex; true; i++)
@@ -408,23 +408,23 @@ namespace OffsetPath
                 }
                 if (i == firstIndex)
                 {
-                    PathElement classeBaseLineaArcoClassAf3 = profile[firstIndex].Clone();
-                    Geometry.CutStartAt(classeBaseLineaArcoClassAf3, point);
-                    classO_List_LineArco2.Add(classeBaseLineaArcoClassAf3);
+                    PathElement pathElement3 = profile[firstIndex].Clone();
+                    Geometry.CutStartAt(pathElement3, point);
+                    elementLoop2.Add(pathElement3);
                     continue;
                 }
                 if (i == secondIndex)
                 {
-                    PathElement classeBaseLineaArcoClassAf4 = profile[secondIndex].Clone();
-                    Geometry.CutEndAt(classeBaseLineaArcoClassAf4, point);
-                    classO_List_LineArco2.Add(classeBaseLineaArcoClassAf4);
+                    PathElement pathElement4 = profile[secondIndex].Clone();
+                    Geometry.CutEndAt(pathElement4, point);
+                    elementLoop2.Add(pathElement4);
                     break;
                 }
-                classO_List_LineArco2.Add(profile[i]);
+                elementLoop2.Add(profile[i]);
             }
-            if (classO_List_LineArco2.Count >= 3)
+            if (elementLoop2.Count >= 3)
             {
-                result.Add(classO_List_LineArco2);
+                result.Add(elementLoop2);
             }
         }
         public static double GetEpsilon()
@@ -447,9 +447,9 @@ namespace OffsetPath
             // added for every arc.
             for (int i = 0; i < profile.Count; i++)
             {
-                if (profile[i] is Arc forseArco2ClassQ)
+                if (profile[i] is Arc arc)
                 {
-                    CircularSegment disegnatore = new CircularSegment(forseArco2ClassQ);
+                    CircularSegment disegnatore = new CircularSegment(arc);
                     area += disegnatore.SignedArea();
                 }
             }
@@ -469,23 +469,23 @@ namespace OffsetPath
         }
         public static bool CutStartAt(PathElement element, PuntoDueD point)
         {
-            if (element is Line forseLineaClassA)
+            if (element is Line line)
             {
-                forseLineaClassA.SetStart(point);
+                line.SetStart(point);
                 return true;
             }
-            if (!(element is Arc forseArco2ClassQ))
+            if (!(element is Arc arc))
             {
                 throw new ArgumentException("linebase");
             }
-            PuntoDueD linestart = forseArco2ClassQ.Centre();
-            Line forseLineaClassA2 = new Line(point, forseArco2ClassQ.End());
-            Arc forseArco2ClassQ2 = new Arc(forseLineaClassA2, forseArco2ClassQ.radius, forseLineaClassA2.IsPointOnRight(linestart), forseArco2ClassQ.counterClockwise);
-            if (!forseArco2ClassQ2.IsValid())
+            PuntoDueD linestart = arc.Centre();
+            Line line2 = new Line(point, arc.End());
+            Arc arc2 = new Arc(line2, arc.radius, line2.IsPointOnRight(linestart), arc.counterClockwise);
+            if (!arc2.IsValid())
             {
                 return false;
             }
-            forseArco2ClassQ.CopyFrom(forseArco2ClassQ2);
+            arc.CopyFrom(arc2);
             return true;
         }
         public static double GetMinimumLength()

@@ -486,16 +486,16 @@ namespace OffsetPath
             PuntoDueD puntoDueD2 = new PuntoDueD();
             for (int i = 0; i < points.Count; i++)
             {
-                ProjectedPoint subClassA = new ProjectedPoint();
+                ProjectedPoint projectedPoint = new ProjectedPoint();
                 PuntoDueD puntoDueD3 = points[i];
-                subClassA.point = puntoDueD3;
-                subClassA.projection = (puntoDueD3.X - edge.startPoint.X) * edge.direction.dx + (puntoDueD3.Y - edge.startPoint.Y) * edge.direction.dy;
-                subClassA.signedDistance = edge.DistanceToLine(puntoDueD3, puntoDueD2);
+                projectedPoint.point = puntoDueD3;
+                projectedPoint.projection = (puntoDueD3.X - edge.startPoint.X) * edge.direction.dx + (puntoDueD3.Y - edge.startPoint.Y) * edge.direction.dy;
+                projectedPoint.signedDistance = edge.DistanceToLine(puntoDueD3, puntoDueD2);
                 if (puntoDueD2.DistanceTo(edge.startPoint) < puntoDueD2.DistanceTo(puntoDueD))
                 {
-                    subClassA.signedDistance = -subClassA.signedDistance;
+                    projectedPoint.signedDistance = -projectedPoint.signedDistance;
                 }
-                list.Add(subClassA);
+                list.Add(projectedPoint);
             }
             list.Sort(new Comparison<ProjectedPoint>(CompareProjections));
             for (int i = 0; i < list.Count; i++)
@@ -578,15 +578,15 @@ namespace OffsetPath
                 {
                     if (Geometry.IsClockwise(ring))
                     {
-                        Polygon classN = new Polygon();
-                        classN.TakeElements(ring);
-                        level.Add(new PolygonWithHoles(classN));
+                        Polygon polygon = new Polygon();
+                        polygon.TakeElements(ring);
+                        level.Add(new PolygonWithHoles(polygon));
                     }
                     else
                     {
-                        Polygon classN = new Polygon();
-                        classN.TakeElements(ring);
-                        list.Add(classN);
+                        Polygon polygonA = new Polygon();
+                        polygonA.TakeElements(ring);
+                        list.Add(polygonA);
                     }
                 }
             }
@@ -619,24 +619,24 @@ namespace OffsetPath
             {
                 if (current.GetVertexCount() != 1)
                 {
-                    PointList classAq = new PointList();
+                    PointList pointList = new PointList();
                     foreach (SkeletonNode current2 in current.GetVertices())
                     {
                         PuntoDueD pointByOffset = GetOffsetPoint(current2, offset);
                         if (pointByOffset != null)
                         {
-                            classAq.Add(pointByOffset);
+                            pointList.Add(pointByOffset);
                         }
                     }
-                    if (classAq.Count >= 3)
+                    if (pointList.Count >= 3)
                     {
-                        ElementLoop classO_List_LineArco = new ElementLoop();
-                        for (int i = 0; i < classAq.Count; i++)
+                        ElementLoop elementLoop = new ElementLoop();
+                        for (int i = 0; i < pointList.Count; i++)
                         {
-                            Line segment = new Line(classAq[i], classAq[(i + 1) % classAq.Count]);
-                            classO_List_LineArco.Add(segment);
+                            Line segment = new Line(pointList[i], pointList[(i + 1) % pointList.Count]);
+                            elementLoop.Add(segment);
                         }
-                        rings.Add(classO_List_LineArco);
+                        rings.Add(elementLoop);
                     }
                 }
             }
@@ -697,16 +697,16 @@ namespace OffsetPath
                     puntoDueD = puntoDueD2;
                 }
             }
-            SkeletonNode classAa_OssaSkeletro = new SkeletonNode(puntoDueD, previous, current);
-            nodes.Add(classAa_OssaSkeletro);
+            SkeletonNode skeletonNode = new SkeletonNode(puntoDueD, previous, current);
+            nodes.Add(skeletonNode);
         }
 
         private static void AddEdgeStrip(SkeletonEdge edge, double offset, Dictionary<Line, IList<Polygon>> result)
         {
             if (edge.GetSourceLine() != null)
             {
-                Polygon classN = BuildEdgeStrip(edge, offset);
-                if (classN != null)
+                Polygon polygon = BuildEdgeStrip(edge, offset);
+                if (polygon != null)
                 {
                     IList<Polygon> list = null;
                     result.TryGetValue(edge.GetSourceLine(), out list);
@@ -715,7 +715,7 @@ namespace OffsetPath
                         list = new List<Polygon>();
                         result[edge.GetSourceLine()] = list;
                     }
-                    list.Add(classN);
+                    list.Add(polygon);
                 }
             }
         }
@@ -779,7 +779,7 @@ namespace OffsetPath
             List<BorderPolygonGroup> list = new List<BorderPolygonGroup>();
             foreach (VertexRing current in skeleton.GetRings())
             {
-                PointList classAq = new PointList();
+                PointList pointList = new PointList();
                 Dictionary<Face, bool> dictionary = new Dictionary<Face, bool>();
                 foreach (SkeletonNode current2 in current.GetVertices())
                 {
@@ -787,45 +787,45 @@ namespace OffsetPath
                     PuntoDueD pointByOffset = GetOffsetPoint(current2, offset);
                     if (pointByOffset != null)
                     {
-                        classAq.Add(pointByOffset);
+                        pointList.Add(pointByOffset);
                     }
                 }
-                BorderPolygonGroup classZ = GroupFaces(dictionary, list);
-                if (classAq.Count >= 3)
+                BorderPolygonGroup borderPolygonGroup = GroupFaces(dictionary, list);
+                if (pointList.Count >= 3)
                 {
-                    ElementLoop classO_List_LineArco = new ElementLoop();
-                    for (int i = 0; i < classAq.Count; i++)
+                    ElementLoop elementLoop = new ElementLoop();
+                    for (int i = 0; i < pointList.Count; i++)
                     {
-                        Line segment = new Line(classAq[i], classAq[(i + 1) % classAq.Count]);
-                        classO_List_LineArco.Add(segment);
+                        Line segment = new Line(pointList[i], pointList[(i + 1) % pointList.Count]);
+                        elementLoop.Add(segment);
                     }
                     // Hole rings become holes of their group and outer rings become its rim; each
                     // group is then turned into one shape with its holes.
-                    bool isHoleRing = Geometry.IsClockwise(classO_List_LineArco);
-                    Polygon classN = new Polygon();
-                    classN.CopyFrom(classO_List_LineArco);
+                    bool isHoleRing = Geometry.IsClockwise(elementLoop);
+                    Polygon polygon = new Polygon();
+                    polygon.CopyFrom(elementLoop);
                     if (isHoleRing)
                     {
-                        classZ.AddHole(classN);
+                        borderPolygonGroup.AddHole(polygon);
                     }
                     else
                     {
-                        classZ.SetRim(classN, false);
+                        borderPolygonGroup.SetRim(polygon, false);
                     }
                 }
             }
             for (int j = 0; j < list.Count; j++)
             {
-                BorderPolygonGroup classZ = list[j];
-                if (!classZ.IsMerged())
+                BorderPolygonGroup borderPolygonGroupA = list[j];
+                if (!borderPolygonGroupA.IsMerged())
                 {
                     // Groups failing the first check are skipped, and with applyFilter groups
                     // passing the second check are also dropped.
-                    if (classZ.IsRimOuterOutline() && applyFilter)
+                    if (borderPolygonGroupA.IsRimOuterOutline() && applyFilter)
                     {
                         continue;
                     }
-                    PolygonalShape polygonalShape = ShapeFromGroup(classZ);
+                    PolygonalShape polygonalShape = ShapeFromGroup(borderPolygonGroupA);
                     if (polygonalShape != null)
                     {
                         result.Add(polygonalShape);
@@ -843,13 +843,13 @@ namespace OffsetPath
             int i = 0;
             while (i < levelCount || levelCount == 0)
             {
-                ContenitoreLivello classZE = new ContenitoreLivello();
-                BuildOffsetLevel(skeleton, (double)((i + 1) * offset), classZE);
-                if (classZE.Count == 0)
+                ContenitoreLivello contenitoreLivello = new ContenitoreLivello();
+                BuildOffsetLevel(skeleton, (double)((i + 1) * offset), contenitoreLivello);
+                if (contenitoreLivello.Count == 0)
                 {
                     break;
                 }
-                levels.Add(classZE);
+                levels.Add(contenitoreLivello);
                 i++;
             }
         }
@@ -877,20 +877,20 @@ namespace OffsetPath
             int controller = isLast ? -1 : 1;
             for (int i = startSegment; (isLast) ? i >= endSegment : i <= endSegment; i += controller)
             {
-                Line forseLineaClassA = profile.GetListaLineaArco()[i] as Line;
-                if (Math.Abs(forseLineaClassA.direction.dx) > Geometry.GetEpsilon() || Math.Abs(forseLineaClassA.direction.dy) > Geometry.GetEpsilon())
+                Line line = profile.GetListaLineaArco()[i] as Line;
+                if (Math.Abs(line.direction.dx) > Geometry.GetEpsilon() || Math.Abs(line.direction.dy) > Geometry.GetEpsilon())
                 {
-                    SkeletonEdge skeletroBaseLineaClasseI = null;
+                    SkeletonEdge skeletonEdge = null;
                     if (isLast)
                     {
-                        skeletroBaseLineaClasseI = new SkeletonEdge(forseLineaClassA.End(), forseLineaClassA.startPoint);
+                        skeletonEdge = new SkeletonEdge(line.End(), line.startPoint);
                     }
                     else
                     {
-                        skeletroBaseLineaClasseI = new SkeletonEdge(forseLineaClassA);
+                        skeletonEdge = new SkeletonEdge(line);
                     }
-                    skeletroBaseLineaClasseI.SetSourceLine(forseLineaClassA);
-                    linkedList.AddLast(skeletroBaseLineaClasseI);
+                    skeletonEdge.SetSourceLine(line);
+                    linkedList.AddLast(skeletonEdge);
                 }
             }
             List<SkeletonNode> list = new List<SkeletonNode>();
@@ -918,21 +918,21 @@ namespace OffsetPath
                             double g2 = value2.Length();
                             double num2 = Math.Min(g, g2) / 12.0;
                             num2 = Math.Min(num2, Geometry.GetMinimumLength());
-                            Vector classAtPuntoIncrementale = new Vector(value.direction);
-                            classAtPuntoIncrementale.Normalize();
-                            classAtPuntoIncrementale.Scale(num2);
-                            value.startPoint.Translate(classAtPuntoIncrementale);
-                            value.direction.dx -= classAtPuntoIncrementale.dx;
-                            value.direction.dy -= classAtPuntoIncrementale.dy;
+                            Vector vector = new Vector(value.direction);
+                            vector.Normalize();
+                            vector.Scale(num2);
+                            value.startPoint.Translate(vector);
+                            value.direction.dx -= vector.dx;
+                            value.direction.dy -= vector.dy;
                             (value2 as Line).SetLength((double)(g2 - num2));
-                            SkeletonEdge skeletroBaseLineaClasseI = new SkeletonEdge(value2.End(), value.startPoint);
-                            skeletroBaseLineaClasseI.SetSourceLine(value.GetSourceLine());
-                            AddCornerNode(value2, skeletroBaseLineaClasseI, list);
-                            AddCornerNode(skeletroBaseLineaClasseI, value, list);
+                            SkeletonEdge skeletonEdgeA = new SkeletonEdge(value2.End(), value.startPoint);
+                            skeletonEdgeA.SetSourceLine(value.GetSourceLine());
+                            AddCornerNode(value2, skeletonEdgeA, list);
+                            AddCornerNode(skeletonEdgeA, value, list);
                             // The chamfer edge goes in before the current node, and continue skips
                             // the default corner, because both corners around the chamfer were
                             // already created.
-                            linkedList.AddBefore(linkedListNode, skeletroBaseLineaClasseI);
+                            linkedList.AddBefore(linkedListNode, skeletonEdgeA);
                             continue;
                         }
                     }
@@ -954,13 +954,13 @@ namespace OffsetPath
             skeleton.AddFace(new Face(profile, linkedList, isHole));
             for (int i = 0; i < list.Count; i++)
             {
-                SkeletonNode classAa_OssaSkeletro = list[i];
-                classAa_OssaSkeletro.GetOutgoingEdge().SetStartNode(classAa_OssaSkeletro);
-                classAa_OssaSkeletro.GetIncomingEdge().SetEndNode(classAa_OssaSkeletro);
+                SkeletonNode skeletonNode = list[i];
+                skeletonNode.GetOutgoingEdge().SetStartNode(skeletonNode);
+                skeletonNode.GetIncomingEdge().SetEndNode(skeletonNode);
             }
-            VertexRing classAr = new VertexRing(list, isHole);
-            classAr.ResolveParallelConvexity();
-            skeleton.AddRing(classAr);
+            VertexRing vertexRing = new VertexRing(list, isHole);
+            vertexRing.ResolveParallelConvexity();
+            skeleton.AddRing(vertexRing);
             return true;
         }
 
@@ -974,12 +974,12 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(profile, angle, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(profile, angle, skeleton))
             {
                 return false;
             }
-            CalcoloBrokenBorder(classAe, offset, result, false);
+            CalcoloBrokenBorder(skeleton, offset, result, false);
             return true;
         }
 
@@ -993,12 +993,12 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(profile, angle, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(profile, angle, skeleton))
             {
                 return false;
             }
-            CalcoloInnerBorder(classAe, offset, result, false);
+            CalcoloInnerBorder(skeleton, offset, result, false);
             return true;
         }
 
@@ -1020,13 +1020,13 @@ namespace OffsetPath
             {
                 throw new ArgumentNullException();
             }
-            VertexRing classAr = first.GetRing();
-            VertexRing classAr2 = (second == null) ? null : second.GetRing();
-            if (classAr.GetVertexCount() <= 3 && classAr.GetVertexCount() > 1)
+            VertexRing vertexRing = first.GetRing();
+            VertexRing vertexRing2 = (second == null) ? null : second.GetRing();
+            if (vertexRing.GetVertexCount() <= 3 && vertexRing.GetVertexCount() > 1)
             {
                 firstCollapsed = true;
-                classAr.CollapseTo(priorityPoint);
-                if (classAr2 == classAr)
+                vertexRing.CollapseTo(priorityPoint);
+                if (vertexRing2 == vertexRing)
                 {
                     secondCollapsed = true;
                     return;
@@ -1034,10 +1034,10 @@ namespace OffsetPath
             }
             if (second != null)
             {
-                if (classAr2.GetVertexCount() <= 3 && classAr2.GetVertexCount() > 1)
+                if (vertexRing2.GetVertexCount() <= 3 && vertexRing2.GetVertexCount() > 1)
                 {
                     secondCollapsed = true;
-                    classAr2.CollapseTo(priorityPoint);
+                    vertexRing2.CollapseTo(priorityPoint);
                 }
                 if (firstCollapsed && !secondCollapsed)
                 {
@@ -1061,12 +1061,12 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(shape, angle, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(shape, angle, skeleton))
             {
                 return false;
             }
-            CalcoloInnerBorder(classAe, offset, result, applyFilter);
+            CalcoloInnerBorder(skeleton, offset, result, applyFilter);
             return true;
         }
 
@@ -1080,12 +1080,12 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetInnerBorder offset size should be large than 0.0");
             }
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(shape, angleChamfer, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(shape, angleChamfer, skeleton))
             {
                 return false;
             }
-            CalcoloBrokenBorder(classAe, offsetDistanceAbsolute, result, applyFilter);
+            CalcoloBrokenBorder(skeleton, offsetDistanceAbsolute, result, applyFilter);
             return true;
         }
 
@@ -1100,12 +1100,12 @@ namespace OffsetPath
                 throw new ArgumentException();
             }
             levels.Clear();
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(shape, angleToChamfer, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(shape, angleToChamfer, skeleton))
             {
                 return false;
             }
-            CalcoloOffset(classAe, offset, levelCount, levels);
+            CalcoloOffset(skeleton, offset, levelCount, levels);
             return true;
         }
 
@@ -1125,12 +1125,12 @@ namespace OffsetPath
                 throw new ArgumentException("delfat offset size should be large than 0.0");
             }
             levels.Clear();
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(profile, angleToChamfer, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(profile, angleToChamfer, skeleton))
             {
                 return false;
             }
-            CalcoloOffset(classAe, offset, levelCount, levels);
+            CalcoloOffset(skeleton, offset, levelCount, levels);
             return true;
         }
 
@@ -1149,8 +1149,8 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetAll offset size should be large than 0.0");
             }
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(profile, angle, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(profile, angle, skeleton))
             {
                 return false;
             }
@@ -1158,15 +1158,15 @@ namespace OffsetPath
             // offset first, so the later passes find no events left below that height.
             if (offsetResult != null)
             {
-                BuildOffsetLevel(classAe, offset, offsetResult);
+                BuildOffsetLevel(skeleton, offset, offsetResult);
             }
             if (brokenBorderResult != null)
             {
-                CalcoloBrokenBorder(classAe, offset, brokenBorderResult, false);
+                CalcoloBrokenBorder(skeleton, offset, brokenBorderResult, false);
             }
             if (innerBorderResult != null)
             {
-                CalcoloInnerBorder(classAe, offset, innerBorderResult, false);
+                CalcoloInnerBorder(skeleton, offset, innerBorderResult, false);
             }
             return true;
         }
@@ -1181,22 +1181,22 @@ namespace OffsetPath
             {
                 throw new ArgumentException("GetAll offset size should be large than 0.0");
             }
-            Skeleton classAe = new Skeleton();
-            if (!BuildSkeleton(shape, angle, classAe))
+            Skeleton skeleton = new Skeleton();
+            if (!BuildSkeleton(shape, angle, skeleton))
             {
                 return false;
             }
             if (offsetResult != null)
             {
-                BuildOffsetLevel(classAe, offset, offsetResult);
+                BuildOffsetLevel(skeleton, offset, offsetResult);
             }
             if (brokenBorderResult != null)
             {
-                CalcoloBrokenBorder(classAe, offset, brokenBorderResult, applyFilter);
+                CalcoloBrokenBorder(skeleton, offset, brokenBorderResult, applyFilter);
             }
             if (innerBorderResult != null)
             {
-                CalcoloInnerBorder(classAe, offset, innerBorderResult, applyFilter);
+                CalcoloInnerBorder(skeleton, offset, innerBorderResult, applyFilter);
             }
             return true;
         }

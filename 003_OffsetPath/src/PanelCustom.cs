@@ -225,8 +225,8 @@ namespace OffsetPath
       {
         foreach (SkeletonNode child in bone.GetChildren())
         {
-          Line forseLineaClassA = new Line(bone.GetPoint(), child.GetPoint());
-          if (forseLineaClassA.DistanceTo(target) < 6.0)
+          Line line = new Line(bone.GetPoint(), child.GetPoint());
+          if (line.DistanceTo(target) < 6.0)
           {
             this.selectedBoneStart = bone;
             this.selectedBoneEnd = child;
@@ -239,8 +239,8 @@ namespace OffsetPath
       }
       foreach (SkeletonNode parent in bone.GetParents())
       {
-        Line forseLineaClassA = new Line(parent.GetPoint(), bone.GetPoint());
-        if (forseLineaClassA.DistanceTo(target) < 6.0)
+        Line lineA = new Line(parent.GetPoint(), bone.GetPoint());
+        if (lineA.DistanceTo(target) < 6.0)
         {
           this.selectedBoneStart = parent;
           this.selectedBoneEnd = bone;
@@ -519,23 +519,23 @@ namespace OffsetPath
             Point point3 = this._inputPoints[0];
             PuntoDueD puntoDueD1 = new PuntoDueD((double) point2.X, (double) point3.Y, false);
             PuntoDueD puntoDueD2 = new PuntoDueD((double) point1.X, (double) point1.Y, false);
-            Box classAb = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
+            Box box = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
             PolygonalShape polygonalShape = this._polys[this._polys.Count - 1];
             List<PuntoDueD> puntoDueDList = new List<PuntoDueD>();
-            puntoDueDList.Add(new PuntoDueD(classAb.GetTopLeft()));
-            puntoDueDList.Add(new PuntoDueD(classAb.MaxX(), classAb.MaxY(), false));
-            puntoDueDList.Add(new PuntoDueD(classAb.GetBottomRight()));
-            puntoDueDList.Add(new PuntoDueD(classAb.MinX(), classAb.MinY(), false));
-            Polygon classN = new Polygon(puntoDueDList, false);
-            PolygonWithHoles classC = new PolygonWithHoles(classN);
+            puntoDueDList.Add(new PuntoDueD(box.GetTopLeft()));
+            puntoDueDList.Add(new PuntoDueD(box.MaxX(), box.MaxY(), false));
+            puntoDueDList.Add(new PuntoDueD(box.GetBottomRight()));
+            puntoDueDList.Add(new PuntoDueD(box.MinX(), box.MinY(), false));
+            Polygon polygon = new Polygon(puntoDueDList, false);
+            PolygonWithHoles polygonWithHoles = new PolygonWithHoles(polygon);
             List<PolygonalShape> results = new List<PolygonalShape>();
-            Settings classAg = new Settings();
-            classAg.mode = Settings.Mode.a;
-            Settings options = classAg;
+            Settings settings = new Settings();
+            settings.mode = Settings.Mode.a;
+            Settings options = settings;
             if (ModifierKeys == Keys.Shift)
-              classC.Union(polygonalShape, results, options);
+              polygonWithHoles.Union(polygonalShape, results, options);
             else
-              polygonalShape.Subtract((PolygonalShape) classC, results, options);
+              polygonalShape.Subtract((PolygonalShape) polygonWithHoles, results, options);
             this._polys.AddRange(results);
             this.SetRectangleMode(false);
             this._inputPoints.Clear();
@@ -643,14 +643,14 @@ namespace OffsetPath
         float markerSize = Math.Abs(pointArray[1].X - pointArray[0].X);
         e.Graphics.Transform = matrix;
         this.DrawGridAndCursor(e);
-        GraphicEnd graphicEndClassH = new GraphicEnd();
+        GraphicEnd graphicEnd = new GraphicEnd();
         int level = 0;
         foreach (VertexRing skeleton in this.skeleton.GetRings())
         {
           foreach (SkeletonNode bone in skeleton.GetVertices())
           {
-            this.DrawBones(bone, e, graphicEndClassH, true, level, markerSize);
-            this.DrawBones(bone, e, graphicEndClassH, false, level, markerSize);
+            this.DrawBones(bone, e, graphicEnd, true, level, markerSize);
+            this.DrawBones(bone, e, graphicEnd, false, level, markerSize);
           }
           ++level;
         }
@@ -668,16 +668,16 @@ namespace OffsetPath
         if (this.elementLoops.Count > 0)
         {
           Pen pen1 = new Pen(Color.Black, 0.0f);
-          foreach (ElementLoop classOListLineArco in this.elementLoops)
+          foreach (ElementLoop elementLoop in this.elementLoops)
           {
-            foreach (PathElement classBaseAf in classOListLineArco)
+            foreach (PathElement pathElement in elementLoop)
             {
               try
               {
-                if (classBaseAf is Line)
-                  graphicEndClassH.DisegnaLinea(classBaseAf as Line, e.Graphics, pen1);
+                if (pathElement is Line)
+                  graphicEnd.DisegnaLinea(pathElement as Line, e.Graphics, pen1);
                 else
-                  graphicEndClassH.DisegnaArco(classBaseAf as Arc, e.Graphics, pen1);
+                  graphicEnd.DisegnaArco(pathElement as Arc, e.Graphics, pen1);
               }
               catch (Exception ex)
               {
@@ -691,27 +691,27 @@ namespace OffsetPath
           for (int shapeIndex = 0; shapeIndex < contenitoreLivello.Count; ++shapeIndex)
           {
             PolygonalShape polygonalShape = contenitoreLivello[shapeIndex];
-            graphicEndClassH.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.GetPen(levelIndex, true));
+            graphicEnd.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.GetPen(levelIndex, true));
           }
         }
         for (int shapeIndex = 0; shapeIndex < this.borderShapes.Count; ++shapeIndex)
         {
           PolygonalShape shape = this.borderShapes[shapeIndex];
           e.Graphics.FillRegion(PanelCustom.GetBrush(shapeIndex, true), PanelCustom.ToRegion(shape));
-          graphicEndClassH.DisegnaPolygonoAncheConIsole(shape, e.Graphics, PanelCustom.GetPen(shapeIndex, true));
+          graphicEnd.DisegnaPolygonoAncheConIsole(shape, e.Graphics, PanelCustom.GetPen(shapeIndex, true));
         }
         if (this.selectedBoneEnd != null && this.selectedBoneStart != null)
         {
-          Line forseLineaClassA = new Line(this.selectedBoneStart.GetPoint(), this.selectedBoneEnd.GetPoint());
+          Line line = new Line(this.selectedBoneStart.GetPoint(), this.selectedBoneEnd.GetPoint());
           Pen pen1 = new Pen(Color.Gray, 0.0f);
           pen1.EndCap = LineCap.ArrowAnchor;
           Pen pen2 = pen1;
-          graphicEndClassH.DisegnaLinea(forseLineaClassA, e.Graphics, pen2);
+          graphicEnd.DisegnaLinea(line, e.Graphics, pen2);
         }
         for (int polyIndex = 0; polyIndex < this._polys.Count; ++polyIndex)
         {
           PolygonalShape polygonalShape = this._polys[polyIndex];
-          graphicEndClassH.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.GetPen(this._polys.Count - 1 - polyIndex, false));
+          graphicEnd.DisegnaPolygonoAncheConIsole(polygonalShape, e.Graphics, PanelCustom.GetPen(this._polys.Count - 1 - polyIndex, false));
         }
         if (this.IsRectangleMode() && this._inputPoints.Count > 0)
         {
@@ -719,14 +719,14 @@ namespace OffsetPath
           Point point2 = this._inputPoints[0];
           PuntoDueD puntoDueD1 = new PuntoDueD((double) point1.X, (double) point2.Y, false);
           PuntoDueD puntoDueD2 = new PuntoDueD((double) this._cursorPnt.X, (double) this._cursorPnt.Y, false);
-          Box classAb = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
+          Box box = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
           List<PuntoDueD> rectanglePoints = new List<PuntoDueD>();
-          rectanglePoints.Add(new PuntoDueD(classAb.GetTopLeft()));
-          rectanglePoints.Add(new PuntoDueD(classAb.MaxX(), classAb.MaxY(), false));
-          rectanglePoints.Add(new PuntoDueD(classAb.GetBottomRight()));
-          rectanglePoints.Add(new PuntoDueD(classAb.MinX(), classAb.MinY(), false));
+          rectanglePoints.Add(new PuntoDueD(box.GetTopLeft()));
+          rectanglePoints.Add(new PuntoDueD(box.MaxX(), box.MaxY(), false));
+          rectanglePoints.Add(new PuntoDueD(box.GetBottomRight()));
+          rectanglePoints.Add(new PuntoDueD(box.MinX(), box.MinY(), false));
           Polygon rectangleProfile = new Polygon(rectanglePoints, false);
-          graphicEndClassH.DisegnaProfilo(rectangleProfile, e.Graphics, PanelCustom.GetPen(1, false));
+          graphicEnd.DisegnaProfilo(rectangleProfile, e.Graphics, PanelCustom.GetPen(1, false));
         }
         if (this.skeleton.EventCount() > 0)
         {
@@ -734,36 +734,36 @@ namespace OffsetPath
           Pen pen1 = new Pen(Color.DarkRed, 0.0f);
           pen1.EndCap = LineCap.ArrowAnchor;
           Pen pen2 = pen1;
-          graphicEndClassH.DisegnaLinea(lastBone.GetIncomingEdge(), e.Graphics, pen2);
+          graphicEnd.DisegnaLinea(lastBone.GetIncomingEdge(), e.Graphics, pen2);
           Pen pen3 = new Pen(Color.Green, 0.0f);
           pen3.EndCap = LineCap.ArrowAnchor;
           Pen pen4 = pen3;
           if (lastBone.GetParentCount() == 1)
           {
-            graphicEndClassH.DisegnaLinea(lastBone.GetParent(0).GetOutgoingEdge(), e.Graphics, pen4);
+            graphicEnd.DisegnaLinea(lastBone.GetParent(0).GetOutgoingEdge(), e.Graphics, pen4);
           }
           else
           {
             if (lastBone.GetParentCount() > 1)
             {
-              SkeletonNode ossaSkeletro1 = lastBone.GetParent(0);
-              SkeletonNode ossaSkeletro2 = lastBone.GetParent(1);
-              if (object.ReferenceEquals(ossaSkeletro1.GetOutgoingEdge(), ossaSkeletro2.GetIncomingEdge()))
-                graphicEndClassH.DisegnaLinea(ossaSkeletro1.GetOutgoingEdge(), e.Graphics, pen4);
+              SkeletonNode skeletonNode1 = lastBone.GetParent(0);
+              SkeletonNode skeletonNode2 = lastBone.GetParent(1);
+              if (object.ReferenceEquals(skeletonNode1.GetOutgoingEdge(), skeletonNode2.GetIncomingEdge()))
+                graphicEnd.DisegnaLinea(skeletonNode1.GetOutgoingEdge(), e.Graphics, pen4);
               else
-                graphicEndClassH.DisegnaLinea(ossaSkeletro2.GetOutgoingEdge(), e.Graphics, pen4);
+                graphicEnd.DisegnaLinea(skeletonNode2.GetOutgoingEdge(), e.Graphics, pen4);
             }
           }
           Pen pen5 = new Pen(Color.Blue, 0.0f);
           pen5.EndCap = LineCap.ArrowAnchor;
           Pen pen6 = pen5;
-          graphicEndClassH.DisegnaLinea(lastBone.GetOutgoingEdge(), e.Graphics, pen6);
+          graphicEnd.DisegnaLinea(lastBone.GetOutgoingEdge(), e.Graphics, pen6);
           if (lastBone.GetSplitTarget() != null)
-            graphicEndClassH.DisegnaLinea(lastBone.GetSplitTarget().GetOutgoingEdge(), e.Graphics, new Pen(Color.Purple, 0.0f));
+            graphicEnd.DisegnaLinea(lastBone.GetSplitTarget().GetOutgoingEdge(), e.Graphics, new Pen(Color.Purple, 0.0f));
           Pen pen7 = new Pen(Color.Navy, 0.0f);
           pen7.EndCap = LineCap.ArrowAnchor;
           Pen pen8 = pen7;
-          graphicEndClassH.DisegnaLinea(lastBone.GetBisector(), e.Graphics, pen8);
+          graphicEnd.DisegnaLinea(lastBone.GetBisector(), e.Graphics, pen8);
         }
         e.Graphics.Transform = new Matrix();
         e.Graphics.DrawString("Operation time span: " + this.elapsedMilliseconds + " millisecond.", Control.DefaultFont, Brushes.DarkGray, 0.0f, 0.0f);

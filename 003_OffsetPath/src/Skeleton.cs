@@ -55,17 +55,17 @@ namespace OffsetPath
 			{
 				return;
 			}
-			foreach (SkeletonNode ossaSkeletro in this.nodesToRefresh)
+			foreach (SkeletonNode skeletonNode in this.nodesToRefresh)
 			{
-				if (ossaSkeletro.IsActive())
+				if (skeletonNode.IsActive())
 				{
-					if (ossaSkeletro.UpdateEvolved(quota))
+					if (skeletonNode.UpdateEvolved(quota))
 					{
 						this.flagNeedSorting = true;
 					}
 					// Clearing the node key lets the bone be queued again in a later pass. It must
 					// match the Clear call below.
-					ossaSkeletro.SetData(Skeleton.chiaveNodo, null);
+					skeletonNode.SetData(Skeleton.chiaveNodo, null);
 				}
 			}
 			this.nodesToRefresh.Clear();
@@ -181,12 +181,12 @@ namespace OffsetPath
 			IEnumerable<SplitCandidate> enumerable = edge.GetSplitCandidates();
 			if (enumerable != null)
 			{
-				foreach (SplitCandidate classL in enumerable)
+				foreach (SplitCandidate splitCandidate in enumerable)
 				{
-					SkeletonNode ossaSkeletro = classL.GetSourceNode();
-					if (ossaSkeletro.IsActive() && ossaSkeletro.RefreshSplitCandidate(classL, quota))
+					SkeletonNode skeletonNode = splitCandidate.GetSourceNode();
+					if (skeletonNode.IsActive() && skeletonNode.RefreshSplitCandidate(splitCandidate, quota))
 					{
-						this.MarkForRefresh(ossaSkeletro);
+						this.MarkForRefresh(skeletonNode);
 					}
 				}
 			}
@@ -276,9 +276,9 @@ namespace OffsetPath
 		/// </summary>
 		public void UpdateHasHoles()
 		{
-			foreach (VertexRing classAr in this.gruppi)
+			foreach (VertexRing vertexRing in this.gruppi)
 			{
-				if (classAr.IsHole())
+				if (vertexRing.IsHole())
 				{
 					this.hasHoles = true;
 					return;
@@ -304,17 +304,17 @@ namespace OffsetPath
 
 		public void QueueInitialEvents()
 		{
-			foreach (VertexRing classAr in this.gruppi)
+			foreach (VertexRing vertexRing in this.gruppi)
 			{
-				foreach (SkeletonNode ossaSkeletro in classAr.GetVertices())
+				foreach (SkeletonNode skeletonNode in vertexRing.GetVertices())
 				{
-					SkeletonNode ossaSkeletro2 = ossaSkeletro.GetOrCreateEvolved();
-					if (ossaSkeletro2 != null)
+					SkeletonNode skeletonNode2 = skeletonNode.GetOrCreateEvolved();
+					if (skeletonNode2 != null)
 					{
 						// The new bone takes its start angle from its source before it joins the
 						// queue.
-						ossaSkeletro2.GetBisector().startPoint.AngleStart = ossaSkeletro.GetBisector().startPoint.AngleStart;
-						this.contenitoreOssa.Add(ossaSkeletro2);
+						skeletonNode2.GetBisector().startPoint.AngleStart = skeletonNode.GetBisector().startPoint.AngleStart;
+						this.contenitoreOssa.Add(skeletonNode2);
 					}
 				}
 			}
@@ -346,9 +346,9 @@ namespace OffsetPath
 			this.gruppi.Clear();
 			this.flagNeedSorting = false;
 			this.contenitoreOssa.Clear();
-			foreach (SkeletonNode ossaSkeletro in this.nodesToRefresh)
+			foreach (SkeletonNode skeletonNode in this.nodesToRefresh)
 			{
-				ossaSkeletro.SetData(Skeleton.chiaveNodo, null);
+				skeletonNode.SetData(Skeleton.chiaveNodo, null);
 			}
 			this.nodesToRefresh.Clear();
 			this.hasHoles = false;

@@ -91,8 +91,8 @@ namespace OffsetPath {
         /// consistent.
         /// </summary>
         private void DetachFromParents() {
-            foreach (SkeletonNode smScheletroPunto in genitori) {
-                smScheletroPunto.figli.Remove(this);
+            foreach (SkeletonNode skeletonNode in genitori) {
+                skeletonNode.figli.Remove(this);
             }
 
             genitori.Clear();
@@ -113,11 +113,11 @@ namespace OffsetPath {
         }
 
         private void CollectSplitCandidates(VertexRing ring) {
-            foreach (SkeletonNode smScheletroPunto in ring.GetVertices()) {
-                SplitCandidate info = CreateSplitCandidate(smScheletroPunto.GetOutgoingEdge());
+            foreach (SkeletonNode skeletonNode in ring.GetVertices()) {
+                SplitCandidate info = CreateSplitCandidate(skeletonNode.GetOutgoingEdge());
                 if (info != null) {
                     splitCandidates.Add(info);
-                    smScheletroPunto.GetOutgoingEdge().AddSplitCandidate(info);
+                    skeletonNode.GetOutgoingEdge().AddSplitCandidate(info);
                 }
             }
         }
@@ -281,12 +281,12 @@ namespace OffsetPath {
                 return false;
             }
 
-            SkeletonNode smScheletroPunto = candidate.GetTarget();
+            SkeletonNode skeletonNode = candidate.GetTarget();
             candidate.FindTarget();
             // Only when the current best is at or beyond A_1 does the comparison matter; a best
             // nearer than A_1 is always replaced.
             if (bestSplit == null || bestSplit.GetDistance() >= distance) {
-                if (smScheletroPunto == candidate.GetTarget()) {
+                if (skeletonNode == candidate.GetTarget()) {
                     return false;
                 }
 
@@ -326,9 +326,9 @@ namespace OffsetPath {
             bisector = new Line(point, outgoingEdge.direction);
 
             if (IsParallel() == false) {
-                Vector clAtPuntoIncrementale = new Vector(incomingEdge.direction);
-                clAtPuntoIncrementale.Negate();
-                double angolo = bisector.direction.ClockwiseAngleTo(clAtPuntoIncrementale);
+                Vector vector = new Vector(incomingEdge.direction);
+                vector.Negate();
+                double angolo = bisector.direction.ClockwiseAngleTo(vector);
                 // Rotating the outgoing direction by half the corner angle turns it into the angle
                 // bisector.
                 bisector.direction.RotateClockwise(angolo / 2);
@@ -353,14 +353,14 @@ namespace OffsetPath {
         private void BuildSplitCandidates() {
             if (IsConvex() == false && splitCandidates == null) {
                 splitCandidates = new List<SplitCandidate>();
-                VertexRing caAreaSkeletro = GetRing();
-                Skeleton cgScheletroProspetto = caAreaSkeletro.GetOwner();
-                if (cgScheletroProspetto.HasHoles()) {
-                    foreach (VertexRing caAreaSkeletro2 in cgScheletroProspetto.GetRings()) {
-                        CollectSplitCandidates(caAreaSkeletro2);
+                VertexRing vertexRing = GetRing();
+                Skeleton skeleton = vertexRing.GetOwner();
+                if (skeleton.HasHoles()) {
+                    foreach (VertexRing vertexRing2 in skeleton.GetRings()) {
+                        CollectSplitCandidates(vertexRing2);
                     }
                 } else {
-                    CollectSplitCandidates(caAreaSkeletro);
+                    CollectSplitCandidates(vertexRing);
                 }
 
                 splitCandidates.Sort(SplitCandidateComparer.instance);
@@ -383,11 +383,11 @@ namespace OffsetPath {
         /// </summary>
         public void SetRing(VertexRing ring) {
             if (regione != ring) {
-                VertexRing caAreaSkeletro = regione;
+                VertexRing vertexRing = regione;
                 regione = ring;
-                if (regione == null && caAreaSkeletro != null) {
+                if (regione == null && vertexRing != null) {
                     GetOutgoingEdge().RemoveActiveNode(this);
-                } else if (regione != null && caAreaSkeletro == null) {
+                } else if (regione != null && vertexRing == null) {
                     GetOutgoingEdge().AddActiveNode(this);
                 }
             }
@@ -398,7 +398,7 @@ namespace OffsetPath {
         }
 
         public bool FindNeighbourMeeting(double distance) {
-            SkeletonNode smScheletroPunto = vicinoIntersezione;
+            SkeletonNode skeletonNode = vicinoIntersezione;
 
             puntoIntersezione = null;
             ifaceIntersezione = null;
@@ -406,21 +406,21 @@ namespace OffsetPath {
             distanzaIntersezione = double.MaxValue;
             vicinoIntersezione = null;
 
-            SkeletonNode smScheletroPunto2 = GetPrevious();
-            SkeletonNode smScheletroPunto3 = GetNext();
+            SkeletonNode skeletonNode2 = GetPrevious();
+            SkeletonNode skeletonNode3 = GetNext();
             // A neighbour is ignored if it is this node, has a region under 3, or neither it nor
             // this node has bitF set.
-            if (smScheletroPunto2 == this || !smScheletroPunto2.IsActive() || (!smScheletroPunto2.IsConvex() && !IsConvex())) {
-                smScheletroPunto2 = null;
+            if (skeletonNode2 == this || !skeletonNode2.IsActive() || (!skeletonNode2.IsConvex() && !IsConvex())) {
+                skeletonNode2 = null;
             }
 
-            if (smScheletroPunto3 == this || !smScheletroPunto3.IsActive() || (!smScheletroPunto3.IsConvex() && !IsConvex())) {
-                smScheletroPunto3 = null;
+            if (skeletonNode3 == this || !skeletonNode3.IsActive() || (!skeletonNode3.IsConvex() && !IsConvex())) {
+                skeletonNode3 = null;
             }
 
-            if (smScheletroPunto2 != null || smScheletroPunto3 != null) {
-                PuntoDueD puntoRitornoSu = (smScheletroPunto2 == null) ? null : Geometry.RayIntersection(GetBisector(), smScheletroPunto2.GetBisector());
-                PuntoDueD puntoRitornoSu2 = (smScheletroPunto3 == null) ? null : Geometry.RayIntersection(GetBisector(), smScheletroPunto3.GetBisector());
+            if (skeletonNode2 != null || skeletonNode3 != null) {
+                PuntoDueD puntoRitornoSu = (skeletonNode2 == null) ? null : Geometry.RayIntersection(GetBisector(), skeletonNode2.GetBisector());
+                PuntoDueD puntoRitornoSu2 = (skeletonNode3 == null) ? null : Geometry.RayIntersection(GetBisector(), skeletonNode3.GetBisector());
 
                 double num = (puntoRitornoSu == null) ? double.MaxValue : Geometry.DistanceToLine(GetOutgoingEdge(), puntoRitornoSu);
                 double num2 = (puntoRitornoSu2 == null) ? double.MaxValue : Geometry.DistanceToLine(GetOutgoingEdge(), puntoRitornoSu2);
@@ -437,7 +437,7 @@ namespace OffsetPath {
                 }
 
                 if (puntoRitornoSu == null && puntoRitornoSu2 == null) {
-                    return smScheletroPunto != vicinoIntersezione;
+                    return skeletonNode != vicinoIntersezione;
                 }
 
                 // When both meetings exist on a bitT node, the nearer point, not the nearer
@@ -447,36 +447,36 @@ namespace OffsetPath {
                     double num4 = puntoRitornoSu2.DistanceTo(GetPoint());
                     if (num3 <= num4) {
                         puntoIntersezione = puntoRitornoSu;
-                        ifaceIntersezione = smScheletroPunto2.GetIncomingEdge();
+                        ifaceIntersezione = skeletonNode2.GetIncomingEdge();
                         outfaceIntersezione = GetOutgoingEdge();
                         distanzaIntersezione = num;
-                        vicinoIntersezione = smScheletroPunto2;
+                        vicinoIntersezione = skeletonNode2;
                     } else {
                         puntoIntersezione = puntoRitornoSu2;
                         ifaceIntersezione = GetIncomingEdge();
-                        outfaceIntersezione = smScheletroPunto3.GetOutgoingEdge();
+                        outfaceIntersezione = skeletonNode3.GetOutgoingEdge();
                         distanzaIntersezione = num2;
-                        vicinoIntersezione = smScheletroPunto3;
+                        vicinoIntersezione = skeletonNode3;
                     }
                 } else if (num < num2) {
                     if (puntoRitornoSu != null) {
                         puntoIntersezione = puntoRitornoSu;
-                        ifaceIntersezione = smScheletroPunto2.GetIncomingEdge();
+                        ifaceIntersezione = skeletonNode2.GetIncomingEdge();
                         outfaceIntersezione = GetOutgoingEdge();
                         distanzaIntersezione = num;
-                        vicinoIntersezione = smScheletroPunto2;
+                        vicinoIntersezione = skeletonNode2;
                     }
                 } else if (puntoRitornoSu2 != null) {
                     puntoIntersezione = puntoRitornoSu2;
                     ifaceIntersezione = GetIncomingEdge();
-                    outfaceIntersezione = smScheletroPunto3.GetOutgoingEdge();
+                    outfaceIntersezione = skeletonNode3.GetOutgoingEdge();
                     distanzaIntersezione = num2;
-                    vicinoIntersezione = smScheletroPunto3;
+                    vicinoIntersezione = skeletonNode3;
                 }
             }
 
             // True when the chosen neighbour differs from the one before the call.
-            return smScheletroPunto != vicinoIntersezione;
+            return skeletonNode != vicinoIntersezione;
         }
 
         public SkeletonNode GetChild(int index) {
@@ -506,7 +506,7 @@ namespace OffsetPath {
         }
 
         public bool FindBestSplit(double distance) {
-            SkeletonNode smScheletroPunto = splitTarget;
+            SkeletonNode skeletonNode = splitTarget;
             splitTarget = null;
             bestSplit = null;
 
@@ -526,8 +526,8 @@ namespace OffsetPath {
                 num = ~num;
             }
 
-            Skeleton cgScheletroProspetto = GetRing().GetOwner();
-            bool flag = cgScheletroProspetto.HasHoles();
+            Skeleton skeleton = GetRing().GetOwner();
+            bool flag = skeleton.HasHoles();
 
             // listaInfo is sorted by distance, so the first valid entry from num on is the nearest
             // split.
@@ -541,7 +541,7 @@ namespace OffsetPath {
                 }
             }
 
-            return smScheletroPunto != splitTarget;
+            return skeletonNode != splitTarget;
         }
 
         public bool IsSplitEvent() {

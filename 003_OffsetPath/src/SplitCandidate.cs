@@ -51,9 +51,9 @@ namespace OffsetPath
 				// outside its own line but inside the line of its Method() neighbour, in list
 				// order.
 				for (int i = 0; i < GetEdge().ActiveNodeCount(); i++) {
-					SkeletonNode classAa_OssaSkeletro = GetEdge().GetActiveNode(i);
-					if (classAa_OssaSkeletro.IsActive() && !Geometry.IsOnRightSide(classAa_OssaSkeletro.GetBisector(), GetPoint(), true) && Geometry.IsOnRightSide(classAa_OssaSkeletro.GetNext().GetBisector(), GetPoint(), true)) {
-						target = classAa_OssaSkeletro;
+					SkeletonNode skeletonNode = GetEdge().GetActiveNode(i);
+					if (skeletonNode.IsActive() && !Geometry.IsOnRightSide(skeletonNode.GetBisector(), GetPoint(), true) && Geometry.IsOnRightSide(skeletonNode.GetNext().GetBisector(), GetPoint(), true)) {
+						target = skeletonNode;
 						break;
 					}
 				}

@@ -24,34 +24,34 @@ namespace OffsetPath
 		/// </summary>
 		public void ResolveParallelConvexity ()
 		{
-			SkeletonNode ossaSkeletro = null;
-			foreach (SkeletonNode ossaSkeletro2 in this.vertexList) {
-				bool flag = !ossaSkeletro2.IsParallel();
+			SkeletonNode skeletonNode = null;
+			foreach (SkeletonNode skeletonNode2 in this.vertexList) {
+				bool flag = !skeletonNode2.IsParallel();
 				if (flag) {
-					ossaSkeletro = ossaSkeletro2;
+					skeletonNode = skeletonNode2;
 					break;
 				}
 			}
-			bool flag2 = ossaSkeletro == null;
+			bool flag2 = skeletonNode == null;
 			if (flag2) {
-				foreach (SkeletonNode ossaSkeletro3 in this.vertexList) {
-					ossaSkeletro3.SetConvex(true);
+				foreach (SkeletonNode skeletonNode3 in this.vertexList) {
+					skeletonNode3.SetConvex(true);
 				}
 			} else {
-				SkeletonNode ossaSkeletro4 = ossaSkeletro.GetNext();
+				SkeletonNode skeletonNode4 = skeletonNode.GetNext();
 				// A flagged reflex vertex takes the inverse of its predecessor's MethodF; a
 				// non-reflex one copies it.
-				while (ossaSkeletro4 != ossaSkeletro) {
-					bool flag3 = ossaSkeletro4.IsParallel();
+				while (skeletonNode4 != skeletonNode) {
+					bool flag3 = skeletonNode4.IsParallel();
 					if (flag3) {
-						bool flag4 = ossaSkeletro4.IsAntiparallel();
+						bool flag4 = skeletonNode4.IsAntiparallel();
 						if (flag4) {
-							ossaSkeletro4.SetConvex(!ossaSkeletro4.GetPrevious().IsConvex());
+							skeletonNode4.SetConvex(!skeletonNode4.GetPrevious().IsConvex());
 						} else {
-							ossaSkeletro4.SetConvex(ossaSkeletro4.GetPrevious().IsConvex());
+							skeletonNode4.SetConvex(skeletonNode4.GetPrevious().IsConvex());
 						}
 					}
-					ossaSkeletro4 = ossaSkeletro4.GetNext();
+					skeletonNode4 = skeletonNode4.GetNext();
 				}
 			}
 		}
@@ -62,14 +62,14 @@ namespace OffsetPath
 		/// </summary>
 		private void SetVertices (IEnumerable<SkeletonNode> vertices)
 		{
-			foreach (SkeletonNode ossaSkeletro in this.vertexList) {
-				ossaSkeletro.SetData(VertexRing.NodeKey, null);
-				ossaSkeletro.SetRing((VertexRing)null);
+			foreach (SkeletonNode skeletonNode in this.vertexList) {
+				skeletonNode.SetData(VertexRing.NodeKey, null);
+				skeletonNode.SetRing((VertexRing)null);
 			}
 			this.vertexList.Clear();
-			foreach (SkeletonNode ossaSkeletro2 in vertices) {
-				LinkedListNode<SkeletonNode> value = this.vertexList.AddLast(ossaSkeletro2);
-				ossaSkeletro2.SetData(VertexRing.NodeKey, value);
+			foreach (SkeletonNode skeletonNode2 in vertices) {
+				LinkedListNode<SkeletonNode> value = this.vertexList.AddLast(skeletonNode2);
+				skeletonNode2.SetData(VertexRing.NodeKey, value);
 			}
 			bool flag = this.vertexList.Count == 0;
 			if (!flag) {
@@ -102,12 +102,12 @@ namespace OffsetPath
 				throw new InvalidOperationException();
 			}
 			Dictionary<SkeletonEdge, bool> dictionary = new Dictionary<SkeletonEdge, bool>();
-			foreach (SkeletonNode ossaSkeletro in this.vertexList) {
-				ossaSkeletro.SetRing((VertexRing)null);
-				ossaSkeletro.AddChild(vertex);
-				ossaSkeletro.SetData(VertexRing.NodeKey, null);
-				dictionary[ossaSkeletro.GetOutgoingEdge()] = true;
-				dictionary[ossaSkeletro.GetIncomingEdge()] = true;
+			foreach (SkeletonNode skeletonNode in this.vertexList) {
+				skeletonNode.SetRing((VertexRing)null);
+				skeletonNode.AddChild(vertex);
+				skeletonNode.SetData(VertexRing.NodeKey, null);
+				dictionary[skeletonNode.GetOutgoingEdge()] = true;
+				dictionary[skeletonNode.GetIncomingEdge()] = true;
 			}
 			foreach (KeyValuePair<SkeletonEdge, bool> keyValuePair in dictionary) {
 				keyValuePair.Key.AddEventNode(vertex);
@@ -141,10 +141,10 @@ namespace OffsetPath
 			LinkedListNode<SkeletonNode> value = this.vertexList.AddAfter(linkedListNode, inserted);
 			inserted.SetData(VertexRing.NodeKey, value);
 			// Captures the old successor before relinking, since MethodA(inserted) overwrites it.
-			SkeletonNode ossaSkeletro = existing.GetNext();
+			SkeletonNode skeletonNode = existing.GetNext();
 			existing.SetNext(inserted);
-			inserted.SetNext(ossaSkeletro);
-			ossaSkeletro.SetPrevious(inserted);
+			inserted.SetNext(skeletonNode);
+			skeletonNode.SetPrevious(inserted);
 			inserted.SetPrevious(existing);
 			inserted.SetRing(this);
 		}
@@ -160,25 +160,25 @@ namespace OffsetPath
 			if (flag) {
 				throw new ArgumentException();
 			}
-			SkeletonNode ossaSkeletro = eventVertex.GetParent(0);
-			bool flag2 = ossaSkeletro.GetRing() != this;
+			SkeletonNode skeletonNode = eventVertex.GetParent(0);
+			bool flag2 = skeletonNode.GetRing() != this;
 			if (flag2) {
 				throw new InvalidOperationException();
 			}
 			firstNew = null;
 			secondNew = null;
-			Skeleton presuntoSkeletroClassAe = this.GetOwner();
-			SkeletonNode ossaSkeletro2 = splitVertex;
-			bool flag3 = ossaSkeletro2 == null;
+			Skeleton skeleton = this.GetOwner();
+			SkeletonNode skeletonNode2 = splitVertex;
+			bool flag3 = skeletonNode2 == null;
 			bool result;
 			if (flag3) {
 				result = false;
 			} else {
-				VertexRing classAr = ossaSkeletro2.GetRing();
+				VertexRing vertexRing = skeletonNode2.GetRing();
 				// Both new vertices share the event point; the first takes the event's C edge and
 				// the split's W edge, the second takes the split's W edge and the event's W edge.
-				firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), ossaSkeletro2.GetOutgoingEdge(), true);
-				secondNew = new SkeletonNode(eventVertex.GetPoint(), ossaSkeletro2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
+				firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), skeletonNode2.GetOutgoingEdge(), true);
+				secondNew = new SkeletonNode(eventVertex.GetPoint(), skeletonNode2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
 				bool isReflex = eventVertex.IsAntiparallel();
 				if (isReflex) {
 					firstNew.SetDistance(eventVertex.GetDistance());
@@ -195,14 +195,14 @@ namespace OffsetPath
 				if (flag5) {
 					secondNew.SetConvex(true);
 				}
-				this.MergeWith(ossaSkeletro, firstNew, secondNew, classAr, ossaSkeletro2);
-				presuntoSkeletroClassAe.RemoveRing(classAr);
-				presuntoSkeletroClassAe.UpdateHasHoles();
+				this.MergeWith(skeletonNode, firstNew, secondNew, vertexRing, skeletonNode2);
+				skeleton.RemoveRing(vertexRing);
+				skeleton.UpdateHasHoles();
 				// The replaced event vertex is unlinked only after the new ring is built, because
 				// the walk still follows its links.
-				ossaSkeletro.SetRing((VertexRing)null);
-				ossaSkeletro.SetPrevious((SkeletonNode)null);
-				ossaSkeletro.SetNext((SkeletonNode)null);
+				skeletonNode.SetRing((VertexRing)null);
+				skeletonNode.SetPrevious((SkeletonNode)null);
+				skeletonNode.SetNext((SkeletonNode)null);
 				result = true;
 			}
 			return result;
@@ -219,25 +219,25 @@ namespace OffsetPath
 			{
 				firstNew
 			};
-			SkeletonNode ossaSkeletro = splitVertex.GetNext();
-			while (ossaSkeletro != splitVertex) {
-				list.Add(ossaSkeletro);
+			SkeletonNode skeletonNode = splitVertex.GetNext();
+			while (skeletonNode != splitVertex) {
+				list.Add(skeletonNode);
 				bool flag = list.Count >= this.GetVertexCount() + other.GetVertexCount();
 				if (flag) {
 					throw new CustomException("Merge LAV encounter infinite loop.");
 				}
-				ossaSkeletro = ossaSkeletro.GetNext();
+				skeletonNode = skeletonNode.GetNext();
 			}
 			list.Add(splitVertex);
 			list.Add(secondNew);
-			ossaSkeletro = oldVertex.GetNext();
-			while (ossaSkeletro != oldVertex) {
-				list.Add(ossaSkeletro);
+			skeletonNode = oldVertex.GetNext();
+			while (skeletonNode != oldVertex) {
+				list.Add(skeletonNode);
 				bool flag2 = list.Count > this.GetVertexCount() + other.GetVertexCount() + 1;
 				if (flag2) {
 					throw new CustomException("Merge LAV encounter infinite loop.");
 				}
-				ossaSkeletro = ossaSkeletro.GetNext();
+				skeletonNode = skeletonNode.GetNext();
 			}
 			bool flag3 = list.Count != this.GetVertexCount() + other.GetVertexCount() + 1;
 			if (flag3) {
@@ -262,8 +262,8 @@ namespace OffsetPath
 			firstPart = null;
 			secondPart = null;
 			List<SkeletonNode> list = new List<SkeletonNode>();
-			for (SkeletonNode ossaSkeletro = splitVertex.GetNext(); ossaSkeletro != oldVertex; ossaSkeletro = ossaSkeletro.GetNext()) {
-				list.Add(ossaSkeletro);
+			for (SkeletonNode skeletonNode = splitVertex.GetNext(); skeletonNode != oldVertex; skeletonNode = skeletonNode.GetNext()) {
+				list.Add(skeletonNode);
 				bool flag = list.Count >= this.GetVertexCount();
 				if (flag) {
 					throw new CustomException("Break LAV encounter infinite loop.");
@@ -274,8 +274,8 @@ namespace OffsetPath
 			{
 				secondNew
 			};
-			for (SkeletonNode ossaSkeletro2 = oldVertex.GetNext(); ossaSkeletro2 != splitVertex; ossaSkeletro2 = ossaSkeletro2.GetNext()) {
-				list2.Add(ossaSkeletro2);
+			for (SkeletonNode skeletonNode2 = oldVertex.GetNext(); skeletonNode2 != splitVertex; skeletonNode2 = skeletonNode2.GetNext()) {
+				list2.Add(skeletonNode2);
 				bool flag2 = list2.Count >= this.GetVertexCount();
 				if (flag2) {
 					throw new CustomException("Break LAV encounter infinite loop.");
@@ -296,8 +296,8 @@ namespace OffsetPath
 			if (flag) {
 				throw new ArgumentException();
 			}
-			SkeletonNode ossaSkeletro = eventVertex.GetParent(0);
-			bool flag2 = ossaSkeletro.GetRing() != this;
+			SkeletonNode skeletonNode = eventVertex.GetParent(0);
+			bool flag2 = skeletonNode.GetRing() != this;
 			if (flag2) {
 				throw new InvalidOperationException();
 			}
@@ -305,14 +305,14 @@ namespace OffsetPath
 			secondNew = null;
 			firstPart = null;
 			secondPart = null;
-			Skeleton presuntoSkeletroClassAe = this.GetOwner();
-			SkeletonNode ossaSkeletro2 = splitVertex;
-			bool flag3 = ossaSkeletro2 == null;
+			Skeleton skeleton = this.GetOwner();
+			SkeletonNode skeletonNode2 = splitVertex;
+			bool flag3 = skeletonNode2 == null;
 			if (flag3) {
 				throw new CustomException("Can not find split edge in LAV.");
 			}
-			firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), ossaSkeletro2.GetOutgoingEdge(), true);
-			secondNew = new SkeletonNode(eventVertex.GetPoint(), ossaSkeletro2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
+			firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), skeletonNode2.GetOutgoingEdge(), true);
+			secondNew = new SkeletonNode(eventVertex.GetPoint(), skeletonNode2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
 			bool isReflex = eventVertex.IsAntiparallel();
 			if (isReflex) {
 				firstNew.SetDistance(eventVertex.GetDistance());
@@ -329,15 +329,15 @@ namespace OffsetPath
 			if (flag5) {
 				secondNew.SetConvex(true);
 			}
-			this.BreakInto(ossaSkeletro, firstNew, secondNew, ossaSkeletro2, out firstPart, out secondPart);
+			this.BreakInto(skeletonNode, firstNew, secondNew, skeletonNode2, out firstPart, out secondPart);
 			// The owner drops this list and registers both parts. The event vertex is unlinked
 			// last because BreakInto walked from it.
-			presuntoSkeletroClassAe.RemoveRing(this);
-			presuntoSkeletroClassAe.AddRing(firstPart);
-			presuntoSkeletroClassAe.AddRing(secondPart);
-			ossaSkeletro.SetRing((VertexRing)null);
-			ossaSkeletro.SetPrevious((SkeletonNode)null);
-			ossaSkeletro.SetNext((SkeletonNode)null);
+			skeleton.RemoveRing(this);
+			skeleton.AddRing(firstPart);
+			skeleton.AddRing(secondPart);
+			skeletonNode.SetRing((VertexRing)null);
+			skeletonNode.SetPrevious((SkeletonNode)null);
+			skeletonNode.SetNext((SkeletonNode)null);
 			return true;
 		}
 
@@ -359,10 +359,10 @@ namespace OffsetPath
 			LinkedListNode<SkeletonNode> linkedListNode = vertex.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
 			this.vertexList.Remove(linkedListNode);
 			vertex.SetData(VertexRing.NodeKey, null);
-			SkeletonNode ossaSkeletro = vertex.GetPrevious();
-			SkeletonNode ossaSkeletro2 = vertex.GetNext();
-			ossaSkeletro.SetNext(ossaSkeletro2);
-			ossaSkeletro2.SetPrevious(ossaSkeletro);
+			SkeletonNode skeletonNode = vertex.GetPrevious();
+			SkeletonNode skeletonNode2 = vertex.GetNext();
+			skeletonNode.SetNext(skeletonNode2);
+			skeletonNode2.SetPrevious(skeletonNode);
 			vertex.SetRing((VertexRing)null);
 			vertex.SetPrevious((SkeletonNode)null);
 			vertex.SetNext((SkeletonNode)null);
@@ -384,10 +384,10 @@ namespace OffsetPath
 			inserted.SetData(VertexRing.NodeKey, value);
 			// Mirror of the insert-after method: the old predecessor is captured before
 			// existing.MethodB overwrites it.
-			SkeletonNode ossaSkeletro = existing.GetPrevious();
+			SkeletonNode skeletonNode = existing.GetPrevious();
 			existing.SetPrevious(inserted);
-			inserted.SetPrevious(ossaSkeletro);
-			ossaSkeletro.SetNext(inserted);
+			inserted.SetPrevious(skeletonNode);
+			skeletonNode.SetNext(inserted);
 			inserted.SetNext(existing);
 			inserted.SetRing(this);
 		}
