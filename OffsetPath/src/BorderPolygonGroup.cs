@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace OffsetPath
 {
 	/// <summary>
-	/// Groups border polygons and items that share at most one rim polygon; dictionaries act as
+	/// Groups border polygons and faces that share at most one rim polygon; dictionaries act as
 	/// sets, so adding a duplicate is a no-op.
 	/// </summary>
 	public class BorderPolygonGroup
@@ -27,18 +27,16 @@ namespace OffsetPath
 
 		/// <summary>
 		/// Absorbs another group: adopts its rim only if this group has none, and fails if both
-		/// have one. Each absorbed item is re-pointed to this group, and the other group is flagged
+		/// have one. Each absorbed face is re-pointed to this group, and the other group is flagged
 		/// merged but not emptied.
 		/// </summary>
 		public void Absorb (BorderPolygonGroup other)
 		{
-			bool flag = this.rim == null;
-			if (flag) {
+			if (this.rim == null) {
 				this.rim = other.rim;
 				this.rimIsOuterOutline = other.rimIsOuterOutline;
 			} else {
-				bool flag2 = other.rim != null;
-				if (flag2) {
+				if (other.rim != null) {
 					throw new CustomException("Border polygon group can not be merged.");
 				}
 			}
@@ -55,8 +53,7 @@ namespace OffsetPath
 		public void SetRim (Polygon newRim, bool rimIsOuterOutline)
 		{
 			// Setting the same rim again is allowed; a different rim once one is set throws.
-			bool flag = this.rim != null && this.rim != newRim;
-			if (flag) {
+			if (this.rim != null && this.rim != newRim) {
 				throw new CustomException("Bad border polygon group rim (not unique).");
 			} else {
 				this.rim = newRim;

@@ -20,7 +20,7 @@ namespace OffsetPath
 		private void MarkForRefresh(SkeletonNode osso)
 		{
 			// The node stored under chiaveNodo marks a bone as already queued. The null check
-			// keeps a bone from being added to linkedList_e twice.
+			// keeps a bone from being added to nodesToRefresh twice.
 			if (osso.IsActive() && osso.GetData(Skeleton.chiaveNodo) == null)
 			{
 				LinkedListNode<SkeletonNode> value = this.nodesToRefresh.AddLast(osso);
@@ -78,9 +78,9 @@ namespace OffsetPath
 		}
 
 		/// <summary>
-		/// Comparison used to sort the queue. Bones where MethodI is false go first, then bones
-		/// whose MethodH is NaN or infinite, then finite heights from highest to lowest. MethodH
-		/// pops from the end, so the lowest finite height is taken first.
+		/// Comparison used to sort the queue. Bones where HasEvent is false go first, then bones
+		/// whose GetDistance is NaN or infinite, then finite heights from highest to lowest.
+		/// PopNextEvent pops from the end, so the lowest finite height is taken first.
 		/// </summary>
 		private static int CompareEvents(SkeletonNode primo, SkeletonNode secondo)
 		{
@@ -115,9 +115,9 @@ namespace OffsetPath
 				{
 					return 1;
 				}
-				// Heights within the Geometry.MethodB tolerance count as equal, so the MethodG,
-				// MethodT and MethodD flags decide the order instead. This keeps near-equal events
-				// in a stable priority.
+				// Heights within the Geometry.GetEpsilon tolerance count as equal, so the
+				// IsFromAntiparallel, IsAntiparallel and IsSplitEvent flags decide the order instead.
+				// This keeps near-equal events in a stable priority.
 				if (Math.Abs(primo.GetDistance() - secondo.GetDistance()) > Geometry.GetEpsilon())
 				{
 					if (primo.GetDistance() > secondo.GetDistance())
@@ -225,7 +225,7 @@ namespace OffsetPath
 
 		public void AddEvent(SkeletonNode osso)
 		{
-			// A new bone may belong anywhere in the order, so the next RiordinaOssa call has to
+			// A new bone may belong anywhere in the order, so the next SortEvents call has to
 			// sort again.
 			this.contenitoreOssa.Add(osso);
 			this.flagNeedSorting = true;
@@ -245,7 +245,7 @@ namespace OffsetPath
 			{
 				throw new InvalidOperationException();
 			}
-			gruppo.SetOwner((Skeleton)null);
+			gruppo.SetOwner(null);
 		}
 
 		public SkeletonNode GetEvent(int indice)
@@ -271,7 +271,7 @@ namespace OffsetPath
 		}
 
 		/// <summary>
-		/// Stops at the first group for which MethodB is true. The flag is false only when no group
+		/// Stops at the first group for which IsHole is true. The flag is false only when no group
 		/// reports true, including when there are no groups.
 		/// </summary>
 		public void UpdateHasHoles()
@@ -380,7 +380,7 @@ namespace OffsetPath
 		private LinkedList<SkeletonNode> nodesToRefresh = new LinkedList<SkeletonNode>();
 
 		/// <summary>
-		/// Starts with extreme values so the first bounds merged in through g replace them.
+		/// Starts with extreme values so the first bounds merged in through CopyFrom replace them.
 		/// </summary>
 		private Box limiti = new Box(double.MinValue, double.MaxValue, double.MaxValue, double.MinValue);
 

@@ -61,8 +61,8 @@ namespace OffsetPath
 		}
 		
 		/// <summary>
-		/// Only links whose line is this instance are accepted; the list is created lazily, so o()
-		/// returns null until the first link is added.
+		/// Only candidates whose line is this instance are accepted; the list is created lazily, so
+		/// GetSplitCandidates() returns null until the first candidate is added.
 		/// </summary>
 		public void AddSplitCandidate(SplitCandidate candidate) {
 			if (candidate == null || candidate.GetEdge() != this) {
@@ -75,7 +75,7 @@ namespace OffsetPath
 		}
 		
 		/// <summary>
-		/// Indexes extraBones, not bones; the bounds come from MethodJ().
+		/// Indexes eventNodes, not activeNodes; the bounds come from EventNodeCount().
 		/// </summary>
 		public SkeletonNode GetEventNode(int index) {
 			return eventNodes[index];
@@ -105,7 +105,7 @@ namespace OffsetPath
 		}
 		
 		/// <summary>
-		/// Only bones with a non-null MethodS() may be added, and only bones whose MethodS() is
+		/// Only bones with a non-null GetRing() may be added, and only bones whose GetRing() is
 		/// null may be removed.
 		/// </summary>
 		public void AddActiveNode(SkeletonNode node) {

@@ -46,7 +46,7 @@ namespace OffsetPath {
             bitAntiparallel = 3;
             bitFromAntiparallel = 4;
             bitHasEvent = 7;
-            // Bit indexes match the initial array: bitF (1) and bitI (7) start true, the others
+            // Bit indexes match the initial array: bitConvex (1) and bitHasEvent (7) start true, the others
             // false. Bits 5 and 6 are unused.
             flagsIniziali = new bool[8] { false, true, false, false, false, false, false, true };
         }
@@ -148,17 +148,17 @@ namespace OffsetPath {
             // With the outgoing line meeting the edge, the candidate point lies on the bisector of
             // that corner where it crosses this node's bisector; otherwise it is the midpoint
             // between this point and where the bisector hits the edge.
-            PuntoDueD da = Geometry.LineIntersection(GetOutgoingEdge(), edge);
-            if (da != null) {
-                Vector by = new Vector(edge.direction);
-                by.Negate();
-                by.RotateCounterClockwise(by.CounterClockwiseAngleTo(GetOutgoingEdge().direction) / 2);
+            PuntoDueD crossing = Geometry.LineIntersection(GetOutgoingEdge(), edge);
+            if (crossing != null) {
+                Vector cornerBisector = new Vector(edge.direction);
+                cornerBisector.Negate();
+                cornerBisector.RotateCounterClockwise(cornerBisector.CounterClockwiseAngleTo(GetOutgoingEdge().direction) / 2);
 
-                puntoDiMezzo = Geometry.RayIntersection(da, by, GetBisector().startPoint, GetBisector().direction);
+                puntoDiMezzo = Geometry.RayIntersection(crossing, cornerBisector, GetBisector().startPoint, GetBisector().direction);
             } else {
-                da = Geometry.LineIntersection(GetBisector(), edge);
-                if (da != null) {
-                    puntoDiMezzo = new PuntoDueD((GetPoint().X + da.X) / 2, (GetPoint().Y + da.Y) / 2, false);
+                crossing = Geometry.LineIntersection(GetBisector(), edge);
+                if (crossing != null) {
+                    puntoDiMezzo = new PuntoDueD((GetPoint().X + crossing.X) / 2, (GetPoint().Y + crossing.Y) / 2, false);
                 }
             }
 
@@ -176,12 +176,12 @@ namespace OffsetPath {
                 return null;
             }
 
-            double nd = Geometry.DistanceToLine(GetOutgoingEdge(), puntoDiMezzo);
+            double distance = Geometry.DistanceToLine(GetOutgoingEdge(), puntoDiMezzo);
             SplitCandidate info = new SplitCandidate();
             info.SetSourceNode(this);
             info.SetEdge(edge);
             info.SetPoint(puntoDiMezzo);
-            info.SetDistance(nd);
+            info.SetDistance(distance);
             info.FindTarget();
             return info;
         }
@@ -273,7 +273,7 @@ namespace OffsetPath {
         }
 
         /// <summary>
-        /// Decides whether candidate A_0 should replace the current best. Nodes with bitF set never
+        /// Decides whether candidate should replace the current best. Nodes with bitConvex set never
         /// take split candidates.
         /// </summary>
         public bool RefreshSplitCandidate(SplitCandidate candidate, double distance) {
@@ -283,8 +283,8 @@ namespace OffsetPath {
 
             SkeletonNode skeletonNode = candidate.GetTarget();
             candidate.FindTarget();
-            // Only when the current best is at or beyond A_1 does the comparison matter; a best
-            // nearer than A_1 is always replaced.
+            // Only when the current best is at or beyond distance does the comparison matter; a best
+            // nearer than distance is always replaced.
             if (bestSplit == null || bestSplit.GetDistance() >= distance) {
                 if (skeletonNode == candidate.GetTarget()) {
                     return false;
@@ -303,7 +303,7 @@ namespace OffsetPath {
         }
 
         /// <summary>
-        /// Copies the point so later edits to A_0 do not move this node.
+        /// Copies the point so later edits to point do not move this node.
         /// </summary>
         private void SetPointAndEdges(PuntoDueD point, SkeletonEdge incomingEdge, SkeletonEdge outgoingEdge) {
             punto = new PuntoDueD();
@@ -341,7 +341,7 @@ namespace OffsetPath {
             if (IsParallel()) {
                 SetConvex(true);
             } else {
-                // A corner below pi gets bitF; parallel lines always get it.
+                // A corner below pi gets bitConvex; parallel lines always get it.
                 SetConvex(this.incomingEdge.direction.ClockwiseAngleTo(this.outgoingEdge.direction) < Math.PI);
             }
         }
@@ -409,7 +409,7 @@ namespace OffsetPath {
             SkeletonNode skeletonNode2 = GetPrevious();
             SkeletonNode skeletonNode3 = GetNext();
             // A neighbour is ignored if it is this node, has a region under 3, or neither it nor
-            // this node has bitF set.
+            // this node has bitConvex set.
             if (skeletonNode2 == this || !skeletonNode2.IsActive() || (!skeletonNode2.IsConvex() && !IsConvex())) {
                 skeletonNode2 = null;
             }
@@ -425,7 +425,7 @@ namespace OffsetPath {
                 double num = (puntoRitornoSu == null) ? double.MaxValue : Geometry.DistanceToLine(GetOutgoingEdge(), puntoRitornoSu);
                 double num2 = (puntoRitornoSu2 == null) ? double.MaxValue : Geometry.DistanceToLine(GetOutgoingEdge(), puntoRitornoSu2);
                 // Meetings behind the current distance, beyond the tolerance from
-                // Geometry.MethodB(), are discarded so events never go backwards.
+                // Geometry.GetEpsilon(), are discarded so events never go backwards.
                 if (num < distance - Geometry.GetEpsilon()) {
                     num = double.MaxValue;
                     puntoRitornoSu = null;
@@ -440,7 +440,7 @@ namespace OffsetPath {
                     return skeletonNode != vicinoIntersezione;
                 }
 
-                // When both meetings exist on a bitT node, the nearer point, not the nearer
+                // When both meetings exist on a bitAntiparallel node, the nearer point, not the nearer
                 // distance, decides.
                 if (IsAntiparallel() && puntoRitornoSu != null && puntoRitornoSu2 != null) {
                     double num3 = puntoRitornoSu.DistanceTo(GetPoint());
@@ -488,7 +488,7 @@ namespace OffsetPath {
         }
 
         public void AddChild(SkeletonNode child) {
-            // MethodH calls here have no effect, since they only return distanza.
+            // GetDistance calls here have no effect, since they only return distanza.
             child.GetDistance();
             GetDistance();
             // Duplicate links are skipped, so linking twice is harmless.
@@ -517,7 +517,7 @@ namespace OffsetPath {
             }
 
             SplitCandidate info = new SplitCandidate();
-            // The lower bound is shifted down by the tolerance so candidates exactly at A_0 are
+            // The lower bound is shifted down by the tolerance so candidates exactly at distance are
             // still found; a negative BinarySearch result is complemented into the insertion
             // index.
             info.SetDistance(distance - Geometry.GetEpsilon());
@@ -529,7 +529,7 @@ namespace OffsetPath {
             Skeleton skeleton = GetRing().GetOwner();
             bool flag = skeleton.HasHoles();
 
-            // listaInfo is sorted by distance, so the first valid entry from num on is the nearest
+            // splitCandidates is sorted by distance, so the first valid entry from num on is the nearest
             // split.
             for (int i = num; i < splitCandidates.Count; i++) {
                 SplitCandidate info2 = splitCandidates[i];
@@ -615,7 +615,7 @@ namespace OffsetPath {
 
         /// <summary>
         /// Lazily creates the next node once; later calls return the cached one until
-        /// MethodA(double) updates it.
+        /// UpdateEvolved(double) updates it.
         /// </summary>
         public SkeletonNode GetOrCreateEvolved() {
             if (evoluto == null) {
@@ -650,7 +650,7 @@ namespace OffsetPath {
                 }
 
                 // With no event ahead the node just continues with the same point and lines,
-                // marked with bitI cleared.
+                // marked with bitHasEvent cleared.
                 evoluto = new SkeletonNode(GetPoint(), GetIncomingEdge(), GetOutgoingEdge());
                 evoluto.SetHasEvent(false);
             }

@@ -45,10 +45,10 @@ namespace OffsetPath
 		public void FindTarget() {
 			target = null;
 			// Skips the search when the stored line is one of the lines of the own bone, its
-			// neighbour or their endpoints; foundBone then stays null.
+			// neighbour or their endpoints; target then stays null.
 			if (sourceNode.GetOutgoingEdge() != GetEdge() && sourceNode.GetIncomingEdge() != GetEdge() && sourceNode.GetNext().GetOutgoingEdge() != GetEdge() && sourceNode.GetPrevious().GetIncomingEdge() != GetEdge()) {
-				// Takes the first bone of the line that reports MethodAa true and has the point
-				// outside its own line but inside the line of its Method() neighbour, in list
+				// Takes the first bone of the line that reports IsActive true and has the point
+				// outside its own line but inside the line of its GetNext() neighbour, in list
 				// order.
 				for (int i = 0; i < GetEdge().ActiveNodeCount(); i++) {
 					SkeletonNode skeletonNode = GetEdge().GetActiveNode(i);

@@ -26,26 +26,22 @@ namespace OffsetPath
 		{
 			SkeletonNode skeletonNode = null;
 			foreach (SkeletonNode skeletonNode2 in this.vertexList) {
-				bool flag = !skeletonNode2.IsParallel();
-				if (flag) {
+				if (!skeletonNode2.IsParallel()) {
 					skeletonNode = skeletonNode2;
 					break;
 				}
 			}
-			bool flag2 = skeletonNode == null;
-			if (flag2) {
+			if (skeletonNode == null) {
 				foreach (SkeletonNode skeletonNode3 in this.vertexList) {
 					skeletonNode3.SetConvex(true);
 				}
 			} else {
 				SkeletonNode skeletonNode4 = skeletonNode.GetNext();
-				// A flagged reflex vertex takes the inverse of its predecessor's MethodF; a
+				// A flagged reflex vertex takes the inverse of its predecessor's IsConvex; a
 				// non-reflex one copies it.
 				while (skeletonNode4 != skeletonNode) {
-					bool flag3 = skeletonNode4.IsParallel();
-					if (flag3) {
-						bool flag4 = skeletonNode4.IsAntiparallel();
-						if (flag4) {
+					if (skeletonNode4.IsParallel()) {
+						if (skeletonNode4.IsAntiparallel()) {
 							skeletonNode4.SetConvex(!skeletonNode4.GetPrevious().IsConvex());
 						} else {
 							skeletonNode4.SetConvex(skeletonNode4.GetPrevious().IsConvex());
@@ -64,22 +60,20 @@ namespace OffsetPath
 		{
 			foreach (SkeletonNode skeletonNode in this.vertexList) {
 				skeletonNode.SetData(VertexRing.NodeKey, null);
-				skeletonNode.SetRing((VertexRing)null);
+				skeletonNode.SetRing(null);
 			}
 			this.vertexList.Clear();
 			foreach (SkeletonNode skeletonNode2 in vertices) {
 				LinkedListNode<SkeletonNode> value = this.vertexList.AddLast(skeletonNode2);
 				skeletonNode2.SetData(VertexRing.NodeKey, value);
 			}
-			bool flag = this.vertexList.Count == 0;
-			if (!flag) {
+			if (this.vertexList.Count != 0) {
 				for (LinkedListNode<SkeletonNode> linkedListNode3 = this.vertexList.First; linkedListNode3 != null; linkedListNode3 = linkedListNode3.Next) {
 					SkeletonNode value2 = linkedListNode3.Value;
 					// The first node's predecessor is the last node, closing the ring; one vertex
 					// ends up linked to itself.
 					LinkedListNode<SkeletonNode> linkedListNode4 = linkedListNode3.Previous;
-					bool flag2 = linkedListNode4 == null;
-					if (flag2) {
+					if (linkedListNode4 == null) {
 						linkedListNode4 = this.vertexList.Last;
 					}
 					SkeletonNode value3 = linkedListNode4.Value;
@@ -97,13 +91,12 @@ namespace OffsetPath
 		/// </summary>
 		public void CollapseTo (SkeletonNode vertex)
 		{
-			bool flag = this.GetVertexCount() > 3;
-			if (flag) {
+			if (this.GetVertexCount() > 3) {
 				throw new InvalidOperationException();
 			}
 			Dictionary<SkeletonEdge, bool> dictionary = new Dictionary<SkeletonEdge, bool>();
 			foreach (SkeletonNode skeletonNode in this.vertexList) {
-				skeletonNode.SetRing((VertexRing)null);
+				skeletonNode.SetRing(null);
 				skeletonNode.AddChild(vertex);
 				skeletonNode.SetData(VertexRing.NodeKey, null);
 				dictionary[skeletonNode.GetOutgoingEdge()] = true;
@@ -129,18 +122,16 @@ namespace OffsetPath
 		{
 			// The inserted vertex must not yet belong to any list and the existing one must belong
 			// to this list.
-			bool flag = existing == null || inserted == null || inserted == existing || inserted.GetRing() != null || existing.GetRing() != this;
-			if (flag) {
+			if (existing == null || inserted == null || inserted == existing || inserted.GetRing() != null || existing.GetRing() != this) {
 				throw new ArgumentException();
 			}
 			LinkedListNode<SkeletonNode> linkedListNode = existing.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
-			bool flag2 = linkedListNode == null;
-			if (flag2) {
+			if (linkedListNode == null) {
 				throw new ArgumentException();
 			}
 			LinkedListNode<SkeletonNode> value = this.vertexList.AddAfter(linkedListNode, inserted);
 			inserted.SetData(VertexRing.NodeKey, value);
-			// Captures the old successor before relinking, since MethodA(inserted) overwrites it.
+			// Captures the old successor before relinking, since SetNext(inserted) overwrites it.
 			SkeletonNode skeletonNode = existing.GetNext();
 			existing.SetNext(inserted);
 			inserted.SetNext(skeletonNode);
@@ -156,53 +147,46 @@ namespace OffsetPath
 		/// </summary>
 		public bool JoinAtSplit (SkeletonNode eventVertex, SkeletonNode splitVertex, out SkeletonNode firstNew, out SkeletonNode secondNew)
 		{
-			bool flag = eventVertex == null || splitVertex == null;
-			if (flag) {
+			if (eventVertex == null || splitVertex == null) {
 				throw new ArgumentException();
 			}
 			SkeletonNode skeletonNode = eventVertex.GetParent(0);
-			bool flag2 = skeletonNode.GetRing() != this;
-			if (flag2) {
+			if (skeletonNode.GetRing() != this) {
 				throw new InvalidOperationException();
 			}
 			firstNew = null;
 			secondNew = null;
 			Skeleton skeleton = this.GetOwner();
-			SkeletonNode skeletonNode2 = splitVertex;
-			bool flag3 = skeletonNode2 == null;
 			bool result;
-			if (flag3) {
+			if (splitVertex == null) {
 				result = false;
 			} else {
-				VertexRing vertexRing = skeletonNode2.GetRing();
-				// Both new vertices share the event point; the first takes the event's C edge and
-				// the split's W edge, the second takes the split's W edge and the event's W edge.
-				firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), skeletonNode2.GetOutgoingEdge(), true);
-				secondNew = new SkeletonNode(eventVertex.GetPoint(), skeletonNode2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
-				bool isReflex = eventVertex.IsAntiparallel();
-				if (isReflex) {
+				VertexRing vertexRing = splitVertex.GetRing();
+				// Both new vertices share the event point; the first takes the event's incoming edge
+				// and the split's outgoing edge, the second takes the split's outgoing edge and the
+				// event's outgoing edge.
+				firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), splitVertex.GetOutgoingEdge(), true);
+				secondNew = new SkeletonNode(eventVertex.GetPoint(), splitVertex.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
+				if (eventVertex.IsAntiparallel()) {
 					firstNew.SetDistance(eventVertex.GetDistance());
 				}
-				bool isReflex2 = eventVertex.IsAntiparallel();
-				if (isReflex2) {
+				if (eventVertex.IsAntiparallel()) {
 					secondNew.SetDistance(eventVertex.GetDistance());
 				}
-				bool flag4 = !firstNew.IsConvex();
-				if (flag4) {
+				if (!firstNew.IsConvex()) {
 					firstNew.SetConvex(true);
 				}
-				bool flag5 = !secondNew.IsConvex();
-				if (flag5) {
+				if (!secondNew.IsConvex()) {
 					secondNew.SetConvex(true);
 				}
-				this.MergeWith(skeletonNode, firstNew, secondNew, vertexRing, skeletonNode2);
+				this.MergeWith(skeletonNode, firstNew, secondNew, vertexRing, splitVertex);
 				skeleton.RemoveRing(vertexRing);
 				skeleton.UpdateHasHoles();
 				// The replaced event vertex is unlinked only after the new ring is built, because
 				// the walk still follows its links.
-				skeletonNode.SetRing((VertexRing)null);
-				skeletonNode.SetPrevious((SkeletonNode)null);
-				skeletonNode.SetNext((SkeletonNode)null);
+				skeletonNode.SetRing(null);
+				skeletonNode.SetPrevious(null);
+				skeletonNode.SetNext(null);
 				result = true;
 			}
 			return result;
@@ -222,8 +206,7 @@ namespace OffsetPath
 			SkeletonNode skeletonNode = splitVertex.GetNext();
 			while (skeletonNode != splitVertex) {
 				list.Add(skeletonNode);
-				bool flag = list.Count >= this.GetVertexCount() + other.GetVertexCount();
-				if (flag) {
+				if (list.Count >= this.GetVertexCount() + other.GetVertexCount()) {
 					throw new CustomException("Merge LAV encounter infinite loop.");
 				}
 				skeletonNode = skeletonNode.GetNext();
@@ -233,19 +216,16 @@ namespace OffsetPath
 			skeletonNode = oldVertex.GetNext();
 			while (skeletonNode != oldVertex) {
 				list.Add(skeletonNode);
-				bool flag2 = list.Count > this.GetVertexCount() + other.GetVertexCount() + 1;
-				if (flag2) {
+				if (list.Count > this.GetVertexCount() + other.GetVertexCount() + 1) {
 					throw new CustomException("Merge LAV encounter infinite loop.");
 				}
 				skeletonNode = skeletonNode.GetNext();
 			}
-			bool flag3 = list.Count != this.GetVertexCount() + other.GetVertexCount() + 1;
-			if (flag3) {
+			if (list.Count != this.GetVertexCount() + other.GetVertexCount() + 1) {
 				throw new CustomException("Break LAV error: invalid vertex count.");
 			}
 			// Joining with an open list makes the result open.
-			bool flag4 = !other.IsHole();
-			if (flag4) {
+			if (!other.IsHole()) {
 				this.isHole = false;
 			}
 			this.SetVertices(list);
@@ -264,8 +244,7 @@ namespace OffsetPath
 			List<SkeletonNode> list = new List<SkeletonNode>();
 			for (SkeletonNode skeletonNode = splitVertex.GetNext(); skeletonNode != oldVertex; skeletonNode = skeletonNode.GetNext()) {
 				list.Add(skeletonNode);
-				bool flag = list.Count >= this.GetVertexCount();
-				if (flag) {
+				if (list.Count >= this.GetVertexCount()) {
 					throw new CustomException("Break LAV encounter infinite loop.");
 				}
 			}
@@ -276,14 +255,12 @@ namespace OffsetPath
 			};
 			for (SkeletonNode skeletonNode2 = oldVertex.GetNext(); skeletonNode2 != splitVertex; skeletonNode2 = skeletonNode2.GetNext()) {
 				list2.Add(skeletonNode2);
-				bool flag2 = list2.Count >= this.GetVertexCount();
-				if (flag2) {
+				if (list2.Count >= this.GetVertexCount()) {
 					throw new CustomException("Break LAV encounter infinite loop.");
 				}
 			}
 			list2.Add(splitVertex);
-			bool flag3 = list.Count + list2.Count != this.GetVertexCount() + 1;
-			if (flag3) {
+			if (list.Count + list2.Count != this.GetVertexCount() + 1) {
 				throw new CustomException("Break LAV error: invalid vertex count.");
 			}
 			firstPart = new VertexRing(list, this.IsHole());
@@ -292,13 +269,11 @@ namespace OffsetPath
 
 		public bool BreakAtSplit (SkeletonNode eventVertex, SkeletonNode splitVertex, out SkeletonNode firstNew, out SkeletonNode secondNew, out VertexRing firstPart, out VertexRing secondPart)
 		{
-			bool flag = eventVertex == null || splitVertex == null;
-			if (flag) {
+			if (eventVertex == null || splitVertex == null) {
 				throw new ArgumentException();
 			}
 			SkeletonNode skeletonNode = eventVertex.GetParent(0);
-			bool flag2 = skeletonNode.GetRing() != this;
-			if (flag2) {
+			if (skeletonNode.GetRing() != this) {
 				throw new InvalidOperationException();
 			}
 			firstNew = null;
@@ -306,38 +281,32 @@ namespace OffsetPath
 			firstPart = null;
 			secondPart = null;
 			Skeleton skeleton = this.GetOwner();
-			SkeletonNode skeletonNode2 = splitVertex;
-			bool flag3 = skeletonNode2 == null;
-			if (flag3) {
+			if (splitVertex == null) {
 				throw new CustomException("Can not find split edge in LAV.");
 			}
-			firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), skeletonNode2.GetOutgoingEdge(), true);
-			secondNew = new SkeletonNode(eventVertex.GetPoint(), skeletonNode2.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
-			bool isReflex = eventVertex.IsAntiparallel();
-			if (isReflex) {
+			firstNew = new SkeletonNode(eventVertex.GetPoint(), eventVertex.GetIncomingEdge(), splitVertex.GetOutgoingEdge(), true);
+			secondNew = new SkeletonNode(eventVertex.GetPoint(), splitVertex.GetOutgoingEdge(), eventVertex.GetOutgoingEdge(), true);
+			if (eventVertex.IsAntiparallel()) {
 				firstNew.SetDistance(eventVertex.GetDistance());
 			}
-			bool isReflex2 = eventVertex.IsAntiparallel();
-			if (isReflex2) {
+			if (eventVertex.IsAntiparallel()) {
 				secondNew.SetDistance(eventVertex.GetDistance());
 			}
-			bool flag4 = !firstNew.IsConvex();
-			if (flag4) {
+			if (!firstNew.IsConvex()) {
 				firstNew.SetConvex(true);
 			}
-			bool flag5 = !secondNew.IsConvex();
-			if (flag5) {
+			if (!secondNew.IsConvex()) {
 				secondNew.SetConvex(true);
 			}
-			this.BreakInto(skeletonNode, firstNew, secondNew, skeletonNode2, out firstPart, out secondPart);
+			this.BreakInto(skeletonNode, firstNew, secondNew, splitVertex, out firstPart, out secondPart);
 			// The owner drops this list and registers both parts. The event vertex is unlinked
 			// last because BreakInto walked from it.
 			skeleton.RemoveRing(this);
 			skeleton.AddRing(firstPart);
 			skeleton.AddRing(secondPart);
-			skeletonNode.SetRing((VertexRing)null);
-			skeletonNode.SetPrevious((SkeletonNode)null);
-			skeletonNode.SetNext((SkeletonNode)null);
+			skeletonNode.SetRing(null);
+			skeletonNode.SetPrevious(null);
+			skeletonNode.SetNext(null);
 			return true;
 		}
 
@@ -348,12 +317,11 @@ namespace OffsetPath
 
 		/// <summary>
 		/// Splices out a vertex by joining its neighbours directly, then clears all its links
-		/// before MethodV.
+		/// before ClearRingState.
 		/// </summary>
 		public void Remove (SkeletonNode vertex)
 		{
-			bool flag = vertex == null || vertex.GetRing() != this;
-			if (flag) {
+			if (vertex == null || vertex.GetRing() != this) {
 				throw new ArgumentException();
 			}
 			LinkedListNode<SkeletonNode> linkedListNode = vertex.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
@@ -363,27 +331,25 @@ namespace OffsetPath
 			SkeletonNode skeletonNode2 = vertex.GetNext();
 			skeletonNode.SetNext(skeletonNode2);
 			skeletonNode2.SetPrevious(skeletonNode);
-			vertex.SetRing((VertexRing)null);
-			vertex.SetPrevious((SkeletonNode)null);
-			vertex.SetNext((SkeletonNode)null);
+			vertex.SetRing(null);
+			vertex.SetPrevious(null);
+			vertex.SetNext(null);
 			vertex.ClearRingState();
 		}
 
 		public void InsertBefore (SkeletonNode existing, SkeletonNode inserted)
 		{
-			bool flag = existing == null || inserted == null || existing == inserted || inserted.GetRing() != null || existing.GetRing() != this;
-			if (flag) {
+			if (existing == null || inserted == null || existing == inserted || inserted.GetRing() != null || existing.GetRing() != this) {
 				throw new ArgumentException();
 			}
 			LinkedListNode<SkeletonNode> linkedListNode = existing.GetData(VertexRing.NodeKey) as LinkedListNode<SkeletonNode>;
-			bool flag2 = linkedListNode == null;
-			if (flag2) {
+			if (linkedListNode == null) {
 				throw new ArgumentException();
 			}
 			LinkedListNode<SkeletonNode> value = this.vertexList.AddBefore(linkedListNode, inserted);
 			inserted.SetData(VertexRing.NodeKey, value);
 			// Mirror of the insert-after method: the old predecessor is captured before
-			// existing.MethodB overwrites it.
+			// existing.SetPrevious overwrites it.
 			SkeletonNode skeletonNode = existing.GetPrevious();
 			existing.SetPrevious(inserted);
 			inserted.SetPrevious(skeletonNode);
