@@ -9,8 +9,8 @@ namespace OffsetPath
     public class ElementLoopList : List<ElementLoop>
     {
         /// <summary>
-        /// Drops an item when it fails MethodA(true) and some earlier item, itself failing
-        /// MethodA(true), returns true from MethodA on it. Items passing MethodA(true) are always
+        /// Drops an item when it fails HasWinding(true) and some earlier item, itself failing
+        /// HasWinding(true), returns true from Encloses on it. Items passing HasWinding(true) are always
         /// kept. Survivors come back in reverse order.
         /// </summary>
         public void RemoveNestedHoles()
@@ -58,8 +58,8 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Removes from other each item that some member of this list, failing MethodA(true),
-        /// accepts through MethodA. Survivors keep their original order because kept is popped a
+        /// Removes from loops each item that some member of this list, failing HasWinding(true),
+        /// accepts through Encloses. Survivors keep their original order because kept is popped a
         /// second time.
         /// </summary>
         public void RemoveLoopsInsideHoles(ElementLoopList loops)
@@ -86,7 +86,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Moves items passing MethodA(flag) into this list in reverse order. The rest go back to
+        /// Moves items passing HasWinding(clockwise) into this list in reverse order. The rest go back to
         /// source in their original order.
         /// </summary>
         public void MoveByOrientation(ElementLoopList source, bool clockwise)

@@ -13,9 +13,9 @@ namespace OffsetPath
         {
             // The chamfer angle must lie in [0, pi/2] radians; very small values are raised to the
             // minimum from Geometry so later comparisons do not act on a near-zero angle.
-            if (angle > 1.5707963267948966 || angle < 0)
+            if (angle > MathHalfPi || angle < MinChamferAngle)
             {
-                throw new ArgumentException("acute angle should be in [" + 0.0.ToString() + "," + 1.5707963267948966.ToString() + "] radian.");
+                throw new ArgumentException("acute angle should be in [" + MinChamferAngle.ToString() + "," + MathHalfPi.ToString() + "] radian.");
             }
             if (Math.Abs(angle) < Geometry.GetTolerance())
             {
@@ -29,10 +29,10 @@ namespace OffsetPath
             {
                 throw new CustomException("Bad border polygon group rim (null).");
             }
-            PolygonalShape poligonoGroupRim = new PolygonalShape((OffsetProfilo2D)group.GetRim());
+            PolygonalShape poligonoGroupRim = new PolygonalShape(group.GetRim());
             foreach (Polygon hole in group.GetHoles())
             {
-                poligonoGroupRim.AddHole((OffsetProfilo2D)new Polygon(hole));
+                poligonoGroupRim.AddHole(new Polygon(hole));
             }
             return poligonoGroupRim;
         }
@@ -96,9 +96,9 @@ namespace OffsetPath
             {
                 var ang = arc.CurrentAngle;
                 var nearPoint = ClosestPointAtDistance(puntoDueD, ang, angle1, arc.EndPoint);
-                var jsjj = Math.Atan2(nearPoint.Y - arc.EndPoint.Y, nearPoint.X - arc.EndPoint.X);
-                var zzz = Math.Atan2(puntoDueD.Y - baseLine.startPoint.Y, puntoDueD.X - baseLine.startPoint.X);
-                var deltaAngle = GetDeltaAngle(jsjj, zzz);
+                var nearAngle = Math.Atan2(nearPoint.Y - arc.EndPoint.Y, nearPoint.X - arc.EndPoint.X);
+                var offsetAngle = Math.Atan2(puntoDueD.Y - baseLine.startPoint.Y, puntoDueD.X - baseLine.startPoint.X);
+                var deltaAngle = GetDeltaAngle(nearAngle, offsetAngle);
                 // An arc-following point replaces the straight offset point only when the two
                 // directions, measured from the arc end and from the base line start, agree within
                 // about two degrees (0.0349 rad) after folding.
@@ -109,11 +109,11 @@ namespace OffsetPath
             }
             if (ArcPatch.IsArcEnd(baseLine, pointOftriangle, out arc))
             {
-                var pppp = arc.CurrentAngle;
-                var nearPoint = ClosestPointAtDistance(puntoDueD, pppp, angle1, arc.EndPoint);
-                var jsjj = Math.Atan2(nearPoint.Y - arc.EndPoint.Y, nearPoint.X - arc.EndPoint.X);
-                var zzz = Math.Atan2(puntoDueD.Y - baseLine.startPoint.Y, puntoDueD.X - baseLine.startPoint.X);
-                var deltaAngle = GetDeltaAngle(jsjj, zzz);
+                var ang = arc.CurrentAngle;
+                var nearPoint = ClosestPointAtDistance(puntoDueD, ang, angle1, arc.EndPoint);
+                var nearAngle = Math.Atan2(nearPoint.Y - arc.EndPoint.Y, nearPoint.X - arc.EndPoint.X);
+                var offsetAngle = Math.Atan2(puntoDueD.Y - baseLine.startPoint.Y, puntoDueD.X - baseLine.startPoint.X);
+                var deltaAngle = GetDeltaAngle(nearAngle, offsetAngle);
                 if (deltaAngle < 0.034904013961605584)
                 {
                     return nearPoint;
@@ -141,7 +141,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Returns whichever of the two points at the given distance from p1, along the angle or
+        /// Returns whichever of the two points at the given distance from origin, along the angle or
         /// the opposite direction, lies closer to nearPoint.
         /// </summary>
         private static PuntoDueD ClosestPointAtDistance(PuntoDueD nearPoint, double angle, double distance, PuntoDueD origin)
@@ -342,18 +342,18 @@ namespace OffsetPath
                         // so the wavefront keeps advancing from the points just created.
                         if (newCh1.IsConvex())
                         {
-                            SkeletonNode pthis = newCh1.GetOrCreateEvolved();
-                            if (pthis != null)
+                            SkeletonNode evolved = newCh1.GetOrCreateEvolved();
+                            if (evolved != null)
                             {
-                                skeleton.AddEvent(pthis);
+                                skeleton.AddEvent(evolved);
                             }
                         }
                         if (newCh2 != null && newCh2.IsConvex())
                         {
-                            SkeletonNode pthis = newCh2.GetOrCreateEvolved();
-                            if (pthis != null)
+                            SkeletonNode evolved = newCh2.GetOrCreateEvolved();
+                            if (evolved != null)
                             {
-                                skeleton.AddEvent(pthis);
+                                skeleton.AddEvent(evolved);
                             }
                         }
                         skeleton.RefreshEvents(h);
@@ -367,9 +367,9 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Merges every group already owning one of the profiles into a single group, creates a
-        /// fresh group (added to groups) when none exists, then assigns unowned profiles and
-        /// registers each profile's data with that group.
+        /// Merges every group already owning one of the faces into a single group, creates a
+        /// fresh group (added to groups) when none exists, then assigns unowned faces and
+        /// registers each face's data with that group.
         /// </summary>
         public static BorderPolygonGroup GroupFaces(Dictionary<Face, bool> faces, List<BorderPolygonGroup> groups)
         {
@@ -511,7 +511,7 @@ namespace OffsetPath
 
         /// <summary>
         /// Points with a NaN or infinite projection sort before valid ones; equal projections are
-        /// ordered by the signed distance c, smaller first.
+        /// ordered by signedDistance, smaller first.
         /// </summary>
         private static int CompareProjections(ProjectedPoint first, ProjectedPoint second)
         {
@@ -568,10 +568,10 @@ namespace OffsetPath
             {
                 return;
             }
-            ElementLoopList mInnerBorderPresunto = new ElementLoopList();
-            BuildOffsetRings(skeleton, offset, mInnerBorderPresunto);
+            ElementLoopList rings = new ElementLoopList();
+            BuildOffsetRings(skeleton, offset, rings);
             List<Polygon> list = new List<Polygon>();
-            foreach (ElementLoop ring in mInnerBorderPresunto)
+            foreach (ElementLoop ring in rings)
             {
                 // Rings with fewer than three segments cannot enclose an area and are dropped.
                 if (ring.Count >= 3)
@@ -584,9 +584,9 @@ namespace OffsetPath
                     }
                     else
                     {
-                        Polygon polygonA = new Polygon();
-                        polygonA.TakeElements(ring);
-                        list.Add(polygonA);
+                        Polygon hole = new Polygon();
+                        hole.TakeElements(ring);
+                        list.Add(hole);
                     }
                 }
             }
@@ -816,16 +816,16 @@ namespace OffsetPath
             }
             for (int j = 0; j < list.Count; j++)
             {
-                BorderPolygonGroup borderPolygonGroupA = list[j];
-                if (!borderPolygonGroupA.IsMerged())
+                BorderPolygonGroup group = list[j];
+                if (!group.IsMerged())
                 {
                     // Groups failing the first check are skipped, and with applyFilter groups
                     // passing the second check are also dropped.
-                    if (borderPolygonGroupA.IsRimOuterOutline() && applyFilter)
+                    if (group.IsRimOuterOutline() && applyFilter)
                     {
                         continue;
                     }
-                    PolygonalShape polygonalShape = ShapeFromGroup(borderPolygonGroupA);
+                    PolygonalShape polygonalShape = ShapeFromGroup(group);
                     if (polygonalShape != null)
                     {
                         result.Add(polygonalShape);
@@ -844,7 +844,7 @@ namespace OffsetPath
             while (i < levelCount || levelCount == 0)
             {
                 ContenitoreLivello contenitoreLivello = new ContenitoreLivello();
-                BuildOffsetLevel(skeleton, (double)((i + 1) * offset), contenitoreLivello);
+                BuildOffsetLevel(skeleton, (i + 1) * offset, contenitoreLivello);
                 if (contenitoreLivello.Count == 0)
                 {
                     break;
@@ -908,31 +908,31 @@ namespace OffsetPath
                 // edges of 24 and 36 give 2 before the cap.
                 if (angolo > Geometry.GetEpsilon())
                 {
-                    double num = value2.direction.ClockwiseAngleTo(value.direction);
-                    if (num > Math.PI)
+                    double turn = value2.direction.ClockwiseAngleTo(value.direction);
+                    if (turn > Math.PI)
                     {
-                        num -= Math.PI;
-                        if (num < angolo)
+                        turn -= Math.PI;
+                        if (turn < angolo)
                         {
-                            double g = value.Length();
-                            double g2 = value2.Length();
-                            double num2 = Math.Min(g, g2) / 12.0;
-                            num2 = Math.Min(num2, Geometry.GetMinimumLength());
+                            double length = value.Length();
+                            double previousLength = value2.Length();
+                            double cutLength = Math.Min(length, previousLength) / 12.0;
+                            cutLength = Math.Min(cutLength, Geometry.GetMinimumLength());
                             Vector vector = new Vector(value.direction);
                             vector.Normalize();
-                            vector.Scale(num2);
+                            vector.Scale(cutLength);
                             value.startPoint.Translate(vector);
                             value.direction.dx -= vector.dx;
                             value.direction.dy -= vector.dy;
-                            (value2 as Line).SetLength((double)(g2 - num2));
-                            SkeletonEdge skeletonEdgeA = new SkeletonEdge(value2.End(), value.startPoint);
-                            skeletonEdgeA.SetSourceLine(value.GetSourceLine());
-                            AddCornerNode(value2, skeletonEdgeA, list);
-                            AddCornerNode(skeletonEdgeA, value, list);
+                            value2.SetLength(previousLength - cutLength);
+                            SkeletonEdge chamferEdge = new SkeletonEdge(value2.End(), value.startPoint);
+                            chamferEdge.SetSourceLine(value.GetSourceLine());
+                            AddCornerNode(value2, chamferEdge, list);
+                            AddCornerNode(chamferEdge, value, list);
                             // The chamfer edge goes in before the current node, and continue skips
                             // the default corner, because both corners around the chamfer were
                             // already created.
-                            linkedList.AddBefore(linkedListNode, skeletonEdgeA);
+                            linkedList.AddBefore(linkedListNode, chamferEdge);
                             continue;
                         }
                     }
