@@ -4,7 +4,7 @@ namespace OffsetPath
     using System.Windows.Forms;
 
     /// <summary>
-    /// Orders points by the value that classA.b.c gives for the increment from classA.a to each
+    /// Orders points by the value that referenceLine.direction.ClockwiseAngleTo gives for the increment from referenceLine.startPoint to each
     /// point; equal values and the same instance compare as 0, so a sort gives no order among ties.
     /// </summary>
     public class ClockwiseAngleComparer : IComparer<PuntoDueD>
@@ -14,18 +14,18 @@ namespace OffsetPath
         public int Compare(PuntoDueD first, PuntoDueD second)
         {
             // Same instance short-circuits to 0 without building increments or evaluating
-            // classA.b.c.
+            // referenceLine.direction.ClockwiseAngleTo.
             if (first != second)
             {
-                Vector incremental = new Vector(this.referenceLine.startPoint, first);
-                Vector incremental2 = new Vector(this.referenceLine.startPoint, second);
-                double num = this.referenceLine.direction.ClockwiseAngleTo(incremental);
-                double num2 = this.referenceLine.direction.ClockwiseAngleTo(incremental2);
-                if (num > num2)
+                Vector toFirst = new Vector(this.referenceLine.startPoint, first);
+                Vector toSecond = new Vector(this.referenceLine.startPoint, second);
+                double firstAngle = this.referenceLine.direction.ClockwiseAngleTo(toFirst);
+                double secondAngle = this.referenceLine.direction.ClockwiseAngleTo(toSecond);
+                if (firstAngle > secondAngle)
                 {
                     return 1;
                 }
-                if (num < num2)
+                if (firstAngle < secondAngle)
                 {
                     return -1;
                 }

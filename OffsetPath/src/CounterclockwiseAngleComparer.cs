@@ -4,7 +4,7 @@ namespace OffsetPath
     using System.Windows.Forms;
 
     /// <summary>
-    /// Same as ClockwiseAngleComparer but orders by classA.b.d instead of c; ties and the same instance compare as
+    /// Same as ClockwiseAngleComparer but orders by referenceLine.direction.CounterClockwiseAngleTo instead of ClockwiseAngleTo; ties and the same instance compare as
     /// 0, so sorting leaves their order undefined.
     /// </summary>
     public class CounterclockwiseAngleComparer : IComparer<PuntoDueD>
@@ -16,15 +16,15 @@ namespace OffsetPath
             // Same instance returns 0 at once, skipping both evaluations.
             if (first != second)
             {
-                Vector incremental = new Vector(this.referenceLine.startPoint, first);
-                Vector incremental2 = new Vector(this.referenceLine.startPoint, second);
-                double num = this.referenceLine.direction.CounterClockwiseAngleTo(incremental);
-                double num2 = this.referenceLine.direction.CounterClockwiseAngleTo(incremental2);
-                if (num > num2)
+                Vector toFirst = new Vector(this.referenceLine.startPoint, first);
+                Vector toSecond = new Vector(this.referenceLine.startPoint, second);
+                double firstAngle = this.referenceLine.direction.CounterClockwiseAngleTo(toFirst);
+                double secondAngle = this.referenceLine.direction.CounterClockwiseAngleTo(toSecond);
+                if (firstAngle > secondAngle)
                 {
                     return 1;
                 }
-                if (num < num2)
+                if (firstAngle < secondAngle)
                 {
                     return -1;
                 }

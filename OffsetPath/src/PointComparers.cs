@@ -2,7 +2,7 @@ using System.Collections.Generic;
 namespace OffsetPath
 {
     /// <summary>
-    /// Orders points by their MethodC value against the reference point a, which must be set before
+    /// Orders points by their DistanceTo value against the point in reference, which must be set before
     /// sorting.
     /// </summary>
     public class DistanceComparer : IComparer<PuntoDueD>
@@ -10,17 +10,17 @@ namespace OffsetPath
         public PuntoDueD reference;
         public int Compare(PuntoDueD first, PuntoDueD second)
         {
-            // The same instance compares as equal without calling MethodC; equal values also
+            // The same instance compares as equal without calling DistanceTo; equal values also
             // return 0.
             if ((object)first != second)
             {
-                double num = first.DistanceTo(reference);
-                double num2 = second.DistanceTo(reference);
-                if (num > num2)
+                double firstDistance = first.DistanceTo(reference);
+                double secondDistance = second.DistanceTo(reference);
+                if (firstDistance > secondDistance)
                 {
                     return 1;
                 }
-                if (num < num2)
+                if (firstDistance < secondDistance)
                 {
                     return -1;
                 }

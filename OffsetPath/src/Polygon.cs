@@ -231,7 +231,7 @@ namespace OffsetPath
                 new Vector(0, 1));
             Line rightCaliper = new Line(GetListaLineaArco()[rightIndex].Start(),
                 new Vector(0, -1));
-            // Stops after the calipers have turned through the angle in Constants.s in total. Indices
+            // Stops after the calipers have turned through the angle in Constants.pi in total. Indices
             // keep growing and are wrapped with % count when used.
             while (rotated < Constants.pi)
             {
@@ -384,8 +384,8 @@ namespace OffsetPath
                 edge.direction.Normalize();
                 ProjectOntoAxis(edge.direction, ownRange);
                 other.ProjectOntoAxis(edge.direction, otherRange);
-                // This projection lies before the other one on this axis. The gap otherRange.a -
-                // ownRange.b is kept only when it is the smallest so far.
+                // This projection lies before the other one on this axis. The gap otherRange.min -
+                // ownRange.max is kept only when it is the smallest so far.
                 if (ownRange.max < otherRange.min && ownRange.min > otherRange.min)
                 {
                     if (hasResult && !(otherRange.min - ownRange.max < separation.Length()))
@@ -408,7 +408,7 @@ namespace OffsetPath
                         continue;
                     }
                     separation.CopyFrom(edge.direction);
-                    separation.SetLength((double) (ownRange.min - otherRange.max));
+                    separation.SetLength(ownRange.min - otherRange.max);
                     separation.Negate();
                     separation.Scale(1.001);
                     hasResult = true;
@@ -418,7 +418,7 @@ namespace OffsetPath
         }
         /// <summary>
         /// Removes sharp corners. Where two edges meet at an angle below minAngle (converted by
-        /// Constants.u), or within that margin of Constants.ad, the corner is cut. The corner vertex
+        /// Constants.toRadian), or within that margin of Constants.twoPi, the corner is cut. The corner vertex
         /// moves back along the incoming edge by ratio, and a new vertex is placed at 1-ratio along
         /// the outgoing edge.
         /// </summary>
@@ -474,7 +474,7 @@ namespace OffsetPath
             MoveVertex(firstVertex, second);
         }
         /// <summary>
-        /// Inserts point before vertex index and keeps the edge-bounds list w() in step with the
+        /// Inserts point before vertex index and keeps the edge-bounds list GetElementBounds() in step with the
         /// edges. Nothing is inserted when the previous item is not a line.
         /// </summary>
         private void InsertVertex(int index, PuntoDueD point)
@@ -664,7 +664,7 @@ namespace OffsetPath
         /// <summary>
         /// Closest-edge search between two outlines using a sweep over candidates. Only edges whose
         /// bounds touch the other outline are paired, always one own edge with one other edge, and
-        /// only while they overlap in X after sorting. Both outlines need an up-to-date w() list
+        /// only while they overlap in X after sorting. Both outlines need an up-to-date GetElementBounds() list
         /// with one entry per edge, or the search fails.
         /// </summary>
         public bool FindClosestPoints(Polygon other, ref double distance, PuntoDueD ownPoint, PuntoDueD otherPoint)
@@ -694,8 +694,7 @@ namespace OffsetPath
                     entry.edge = GetListaLineaArco()[index] as Line;
                     entry.bounds = GetElementBounds()[index];
                     entry.isOwn = true;
-                    SweepEntry item = entry;
-                    candidates.Add(item);
+                    candidates.Add(entry);
                 }
             }
             for (int otherIndex = 0; otherIndex < otherCount; otherIndex++)
@@ -706,8 +705,7 @@ namespace OffsetPath
                     entry.edge = other.GetListaLineaArco()[otherIndex] as Line;
                     entry.bounds = other.GetElementBounds()[otherIndex];
                     entry.isOwn = false;
-                    SweepEntry item = entry;
-                    candidates.Add(item);
+                    candidates.Add(entry);
                 }
             }
             SweepEntryComparer comparer = new SweepEntryComparer();
@@ -876,7 +874,7 @@ namespace OffsetPath
             return !edge.IsPointOnRight(GetVertex(index + 1));
         }
         /// <summary>
-        /// Tests whether the diagonal from vertex index to vertex other lies inside the corner at
+        /// Tests whether the diagonal from vertex index to vertex end lies inside the corner at
         /// index, measured by angle from the outgoing edge, and crosses no edge. It is shortened to
         /// 0.99999 of its length so that touching the end vertex does not count as a crossing.
         /// </summary>
@@ -907,15 +905,15 @@ namespace OffsetPath
         public void Intersect(Polygon other, List<PolygonWithHoles> results, Settings options)
         {
             List<PolygonalShape> shapes = new List<PolygonalShape>();
-            Intersect((OffsetProfilo2D) other, shapes, options);
+            Intersect(other, shapes, options);
             for (int index = 0; index < shapes.Count; index++)
             {
                 results.Add(new PolygonWithHoles(shapes[index]));
             }
         }
         /// <summary>
-        /// Same sweep as the previous overload but with the other bounds test (h) and the other
-        /// edge-pair query (MethodB). distance must hold a starting value, and it is replaced only
+        /// Same sweep as the previous overload but with the other bounds test (SharesPointWith) and the other
+        /// edge-pair query (FindClosestPair). distance must hold a starting value, and it is replaced only
         /// when a closer pair is found.
         /// </summary>
         public bool FindClosestPointsVariant(Polygon other, ref double distance, PuntoDueD ownPoint, PuntoDueD otherPoint)
@@ -945,8 +943,7 @@ namespace OffsetPath
                     entry.edge = GetListaLineaArco()[index] as Line;
                     entry.bounds = GetElementBounds()[index];
                     entry.isOwn = true;
-                    SweepEntry item = entry;
-                    candidates.Add(item);
+                    candidates.Add(entry);
                 }
             }
             for (int otherIndex = 0; otherIndex < otherCount; otherIndex++)
@@ -957,8 +954,7 @@ namespace OffsetPath
                     entry.edge = other.GetListaLineaArco()[otherIndex] as Line;
                     entry.bounds = other.GetElementBounds()[otherIndex];
                     entry.isOwn = false;
-                    SweepEntry item = entry;
-                    candidates.Add(item);
+                    candidates.Add(entry);
                 }
             }
             SweepEntryComparer comparer = new SweepEntryComparer();
@@ -1021,7 +1017,7 @@ namespace OffsetPath
         public void Subtract(Polygon other, List<PolygonWithHoles> results, Settings options)
         {
             List<PolygonalShape> shapes = new List<PolygonalShape>();
-            Subtract((OffsetProfilo2D) other, shapes, options);
+            Subtract(other, shapes, options);
             for (int index = 0; index < shapes.Count; index++)
             {
                 results.Add(new PolygonWithHoles(shapes[index]));
@@ -1139,7 +1135,7 @@ namespace OffsetPath
         /// </summary>
         public bool IsClockwise()
         {
-            return SignedArea() < (double) 0f;
+            return SignedArea() < 0d;
         }
 
         /// <summary>
@@ -1155,7 +1151,7 @@ namespace OffsetPath
                 PuntoDueD end = GetListaLineaArco()[index].End();
                 area += start.X * end.Y - end.X * start.Y;
             }
-            return area / (double) 2f;
+            return area / 2d;
         }
         /// <summary>
         /// Rebuilds a vertex order that does not self-intersect: the convex hull is taken, then the
@@ -1268,7 +1264,7 @@ namespace OffsetPath
                 centroid.Y += (start.Y + end.Y)*(start.X*end.Y - end.X*start.Y);
                 area += start.X*end.Y - end.X*start.Y;
             }
-            area /= (double) 2f;
+            area /= 2d;
             centroid.X /= 6*area;
             centroid.Y /= 6*area;
             return centroid;
@@ -1314,7 +1310,7 @@ namespace OffsetPath
                     while (extending)
                     {
                         // The part is grown while the three turns around its closing edge keep the
-                        // same sense and the diagonal still passes the check in MethodB(index,
+                        // same sense and the diagonal still passes the check in IsValidDiagonal(index,
                         // end). The first failure steps end back to the last accepted vertex.
                         if (Triangle.TurnsClockwise(GetVertex(end - 2), GetVertex(end - 1), GetVertex(end)) &&
                             Triangle.TurnsClockwise(GetVertex(end - 1), GetVertex(end), GetVertex(index)) &&
