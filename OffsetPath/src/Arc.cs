@@ -5,9 +5,9 @@ namespace OffsetPath
     using System.Linq;
 
     /// <summary>
-    /// Circular arc on a chord: radius d, sweep sense b (true: counter-clockwise from start to
-    /// end) and centre side c (true: the centre lies on the right of the chord). The arc lies on
-    /// the right of the chord when b is true, so it is the shorter of the two arcs when b and c
+    /// Circular arc on a chord: radius, sweep sense counterClockwise (true: counter-clockwise from start to
+    /// end) and centre side centreOnRight (true: the centre lies on the right of the chord). The arc lies on
+    /// the right of the chord when counterClockwise is true, so it is the shorter of the two arcs when counterClockwise and centreOnRight
     /// differ and the longer one when they agree.
     /// </summary>
     public class Arc : PathElement
@@ -56,7 +56,7 @@ namespace OffsetPath
 
         /// <summary>
         /// Angle in radians that the chord subtends at the centre, in [0, π]. It is the sweep of
-        /// the shorter arc; the arc itself sweeps 2π minus it when b and c agree.
+        /// the shorter arc; the arc itself sweeps 2π minus it when counterClockwise and centreOnRight agree.
         /// </summary>
         public double CentralAngle()
         {
@@ -70,11 +70,11 @@ namespace OffsetPath
         public bool IsValid()
         {
             double length = chord.Length();
-            return radius > 0.0 && length > 0.0 && 2.0 * radius >= length * (1.0 - 1E-9);
+            return radius > 0.0 && length > 0.0 && 2.0 * radius >= length * (1.0 - Constants.epsilon);
         }
 
         /// <summary>
-        /// Centre, on the side of the chord that c picks.
+        /// Centre, on the side of the chord that centreOnRight picks.
         /// </summary>
         public PuntoDueD Centre()
         {
@@ -178,14 +178,14 @@ namespace OffsetPath
             {
                 double fx = line.startPoint.X - centre.X;
                 double fy = line.startPoint.Y - centre.Y;
-                double qa = line.direction.dx * line.direction.dx + line.direction.dy * line.direction.dy;
-                double qb = 2.0 * (fx * line.direction.dx + fy * line.direction.dy);
-                double discriminant = qb * qb - 4.0 * qa * (fx * fx + fy * fy - radius * radius);
-                if (qa > 0.0 && discriminant >= 0.0)
+                double quadratic = line.direction.dx * line.direction.dx + line.direction.dy * line.direction.dy;
+                double linear = 2.0 * (fx * line.direction.dx + fy * line.direction.dy);
+                double discriminant = linear * linear - 4.0 * quadratic * (fx * fx + fy * fy - radius * radius);
+                if (quadratic > 0.0 && discriminant >= 0.0)
                 {
                     foreach (double sign in discriminant > 0.0 ? new[] { 1.0, -1.0 } : new[] { 1.0 })
                     {
-                        double t = (-qb + sign * Math.Sqrt(discriminant)) / (2.0 * qa);
+                        double t = (-linear + sign * Math.Sqrt(discriminant)) / (2.0 * quadratic);
                         PuntoDueD point = line.PointAt(t);
                         if (t >= 0.0 && t <= 1.0 && OnArc(point))
                         {
@@ -359,17 +359,17 @@ namespace OffsetPath
 
         /// <summary>
         /// For a point on the circle: true if it lies on the arc, i.e. on the arc's side of the
-        /// chord (the right side when b is set). The end points count.
+        /// chord (the right side when counterClockwise is set). The end points count.
         /// </summary>
         private bool OnArc(PuntoDueD point)
         {
             double cross = chord.direction.dx * (point.Y - chord.startPoint.Y) - chord.direction.dy * (point.X - chord.startPoint.X);
-            double tolerance = 1E-9 * chord.Length() * (chord.Length() + radius);
+            double tolerance = Constants.epsilon * chord.Length() * (chord.Length() + radius);
             return counterClockwise ? cross <= tolerance : cross >= -tolerance;
         }
 
         /// <summary>
-        /// The two circle points at radius d from the centre along ±(x, y) that lie on the arc.
+        /// The two circle points at radius from the centre along ±(x, y) that lie on the arc.
         /// </summary>
         private List<PuntoDueD> Extremes(double x, double y)
         {
@@ -401,7 +401,7 @@ namespace OffsetPath
 
         private double Swept()
         {
-            return centreOnRight ^ counterClockwise ? CentralAngle() : 2.0 * Math.PI - CentralAngle();
+            return centreOnRight ^ counterClockwise ? CentralAngle() : Constants.twoPi - CentralAngle();
         }
 
         /// <summary>
@@ -416,8 +416,8 @@ namespace OffsetPath
             {
                 angle = -angle;
             }
-            angle %= 2.0 * Math.PI;
-            return angle < 0.0 ? angle + 2.0 * Math.PI : angle;
+            angle %= Constants.twoPi;
+            return angle < 0.0 ? angle + Constants.twoPi : angle;
         }
 
         private Arc Piece(PuntoDueD start, PuntoDueD end, PuntoDueD centre)

@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Axis-aligned box held as two live corners: GetEndPnt() = (minX, maxY) and GetStartPoint() =
+    /// Axis-aligned box held as two live corners: GetTopLeft() = (minX, maxY) and GetBottomRight() =
     /// (maxX, minY). A box made with Box() is empty until it is set or extended: the first
     /// point or box added sets it, and it overlaps and contains nothing.
     /// </summary>
@@ -27,7 +27,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Corner (maxX, minY). Callers may move it in place; d(this) then restores the order.
+        /// Corner (maxX, minY). Callers may move it in place; Include(this) then restores the order.
         /// </summary>
         public PuntoDueD GetBottomRight()
         {
@@ -35,7 +35,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Corner (minX, maxY). Callers may move it in place; d(this) then restores the order.
+        /// Corner (minX, maxY). Callers may move it in place; Include(this) then restores the order.
         /// </summary>
         public PuntoDueD GetTopLeft()
         {
@@ -112,7 +112,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Extends the box to include other; d(this) puts corners moved out of order back in order.
+        /// Extends the box to include other; Include(this) puts corners moved out of order back in order.
         /// </summary>
         public void Include(Box other)
         {

@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Circle with centre a and radius b.
+    /// Circle with center and radius.
     /// </summary>
     public class Circle
     {

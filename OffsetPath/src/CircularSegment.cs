@@ -1,8 +1,8 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Arc element held in field a. Almost every member forwards to it or to its chord from
-    /// GetLinea().
+    /// Arc element held in field arc. Almost every member forwards to it or to its chord from
+    /// GetChord().
     /// </summary>
     public class CircularSegment : GeometricElement
     {
@@ -33,7 +33,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Sets other to the arc on the same chord with the same radius and c, but with b inverted.
+        /// Sets other to the arc on the same chord with the same radius and centreOnRight, but with counterClockwise inverted.
         /// </summary>
         public void CopyComplementTo(CircularSegment other)
         {
@@ -41,8 +41,8 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// A point is inside when it is no farther than radius d from the centre and the chord test
-        /// on it equals flag b. A point exactly at distance d counts as inside.
+        /// A point is inside when it is no farther than radius from the centre and the chord test
+        /// on it equals flag counterClockwise. A point exactly at distance radius counts as inside.
         /// </summary>
         public bool Contains(PuntoDueD point)
         {
@@ -104,7 +104,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// r²(θ − sin θ)/2 is the segment cut off by the chord. When c and b agree, r²·Constants.s
+        /// r²(θ − sin θ)/2 is the segment cut off by the chord. When centreOnRight and counterClockwise agree, r²·Constants.pi
         /// minus that segment is returned instead. Example: r = 2 and θ = π/2 give 4(1.5708 − 1)/2
         /// ≈ 1.142.
         /// </summary>
@@ -137,7 +137,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// The chord's range is combined into the arc's range through MethodB, so the result
+        /// The chord's range is combined into the arc's range through Include, so the result
         /// reflects the chord as well.
         /// </summary>
         public override void ProjectOntoLine(Line line, Interval range)
@@ -149,7 +149,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Centroid of the area that f() measures. The segment centroid lies on the axis from the
+        /// Centroid of the area that Area() measures. The segment centroid lies on the axis from the
         /// chord middle toward the centre.
         /// </summary>
         public PuntoDueD Centroid()
@@ -168,7 +168,7 @@ namespace OffsetPath
             var axis = new Line(chordMiddle, center);
             axis.direction.Negate();
             axis.direction.SetLength(offset / 2.0);
-            // When b equals c the area is the circle minus the segment, matching the split in f().
+            // When counterClockwise equals centreOnRight the area is the circle minus the segment, matching the split in Area().
             // Its centroid is then (centre·A − segment centroid·a)/(A − a).
             if (sameSide)
             {
@@ -203,7 +203,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Returns zero unless b() holds.
+        /// Returns zero unless IsValid() holds.
         /// </summary>
         public double CentralAngle()
         {
@@ -230,7 +230,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Signed area: positive when b is set, negative otherwise.
+        /// Signed area: positive when counterClockwise is set, negative otherwise.
         /// </summary>
         public double SignedArea()
         {

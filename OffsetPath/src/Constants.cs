@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Numeric constants: e is the small epsilon used for relative point comparison and as the
+    /// Numeric constants: epsilon is the small value used for relative point comparison and as the
     /// default geometric tolerance; the others are angle constants in radians.
     /// </summary>
     public static class Constants

@@ -16,7 +16,7 @@ namespace OffsetPath
 
         /// <summary>
         /// Starts a new profile with a zero-length line whose start and end are the same object.
-        /// The next b(PuntoDueD) or a(PuntoDueD,...) recognises it by that shared reference and
+        /// The next LineTo(PuntoDueD) or ArcTo(PuntoDueD,...) recognises it by that shared reference and
         /// replaces it instead of appending.
         /// </summary>
         public void StartAt(PuntoDueD start)
@@ -81,7 +81,7 @@ namespace OffsetPath
             if (elements.Count != 0)
             {
                 Arc arco = new Arc(elements[elements.Count - 1].End(), end, radius, centreOnRight, counterClockwise);
-                // Replaces the seed line from a(PuntoDueD) only when it is the only element and
+                // Replaces the seed line from StartAt(PuntoDueD) only when it is the only element and
                 // its ends are the same instance. Equal coordinates in two distinct objects do not
                 // count.
                 if (elements.Count == 1 && elements[0] is Line)
@@ -112,7 +112,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Appends a line from the current end. Nothing happens until a(PuntoDueD) has seeded a
+        /// Appends a line from the current end. Nothing happens until StartAt(PuntoDueD) has seeded a
         /// start.
         /// </summary>
         public void LineTo(PuntoDueD end)

@@ -34,8 +34,8 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// True when the loop winds clockwise (negative signed area) and flag is true, or winds
-        /// counter-clockwise and flag is false.
+        /// True when the loop winds clockwise (negative signed area) and clockwise is true, or winds
+        /// counter-clockwise and clockwise is false.
         /// </summary>
         public bool HasWinding(bool clockwise)
         {

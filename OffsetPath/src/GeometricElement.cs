@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
 	/// <summary>
-	/// Base for geometric elements. Each subclass supplies these operations, and n receives the
+	/// Base for geometric elements. Each subclass supplies these operations, and SnapToGrid receives the
 	/// shared Settings settings object that holds the tolerance and mode.
 	/// </summary>
 	public abstract class GeometricElement

@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Projection interval [a, b] on an axis. A new interval is empty (a above b), so a union into
+    /// Projection interval [min, max] on an axis. A new interval is empty (min above max), so a union into
     /// it gives the other interval.
     /// </summary>
     public class Interval

@@ -4,8 +4,8 @@ namespace OffsetPath
     using System.Linq;
 
     /// <summary>
-    /// Straight segment: start point a plus the direction vector b (end − start, not normalised).
-    /// The end point is computed from a and b, so it follows any in-place edit of either. The
+    /// Straight segment: start point startPoint plus the direction vector direction (end − start, not normalised).
+    /// The end point is computed from startPoint and direction, so it follows any in-place edit of either. The
     /// constructors copy what they get, so two segments never share a point or a vector.
     /// </summary>
     public class Line : PathElement
@@ -115,7 +115,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Same result as MethodA(other, ...).
+        /// Same result as FindClosestPoints(other, ...).
         /// </summary>
         public bool FindClosestPair(Line other, ref double distance, PuntoDueD ownPoint, PuntoDueD otherPoint)
         {
@@ -223,7 +223,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Rotates clockwise about origin, like PuntoDueD.GetStartPoint.
+        /// Rotates clockwise about origin, like PuntoDueD.Rotate.
         /// </summary>
         public override void Rotate(double angle, PuntoDueD origin)
         {

@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// 2D point with an AngleStart flag. The copy constructor and e() carry the flag; results built
+    /// 2D point with an AngleStart flag. The copy constructor and CopyFrom() carry the flag; results built
     /// from coordinates alone start with it false.
     /// </summary>
     public class PuntoDueD : GeometricElement
@@ -51,8 +51,8 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Moves the point onto the infinite line through line.a along line.b. The factor is
-        /// divided by the squared length of line.b, so a zero direction vector gives a non-finite
+        /// Moves the point onto the infinite line through line.startPoint along line.direction. The factor is
+        /// divided by the squared length of line.direction, so a zero direction vector gives a non-finite
         /// result.
         /// </summary>
         public void ProjectOntoLine(Line line)
@@ -92,7 +92,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Returns the difference first − second; MethodB below returns the sum. Neither keeps
+        /// Returns the difference first − second; Add below returns the sum. Neither keeps
         /// AngleStart.
         /// </summary>
         public static PuntoDueD Subtract(PuntoDueD first, PuntoDueD second)
@@ -151,8 +151,8 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Compares each coordinate relative to this point's value against Constants.e, so
-        /// a.MethodB(b) and b.MethodB(a) can differ. A zero coordinate matches only an exact zero:
+        /// Compares each coordinate relative to this point's value against Constants.epsilon, so
+        /// a.NearlyEquals(b) and b.NearlyEquals(a) can differ. A zero coordinate matches only an exact zero:
         /// 0 against 1e-20 is unequal.
         /// </summary>
         public bool NearlyEquals(PuntoDueD other)
@@ -216,7 +216,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Snaps each coordinate to the nearest multiple of grid.MethodB(), with halves rounding
+        /// Snaps each coordinate to the nearest multiple of grid.GetTolerance(), with halves rounding
         /// away from zero. With step 0.5, 0.25 becomes 0.5 and -1.3 becomes -1.5. A zero step makes
         /// the coordinates NaN.
         /// </summary>
@@ -258,7 +258,7 @@ namespace OffsetPath
 
         /// <summary>
         /// Same arithmetic as the bounded projection but with no range check, so the foot may lie
-        /// beyond either end. r is then applied with that foot as its centre.
+        /// beyond either end. ReflectThrough is then applied with that foot as its centre.
         /// </summary>
         public override void Mirror(Line line)
         {
@@ -273,7 +273,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// AngleStart is copied from a point built from coordinates alone, so r and q always leave
+        /// AngleStart is copied from a point built from coordinates alone, so ReflectThrough and Mirror always leave
         /// it false.
         /// </summary>
         public override void ReflectThrough(PuntoDueD center)

@@ -17,7 +17,7 @@ namespace OffsetPath
 
 		/// <summary>
 		/// Takes a snapshot of the static mode when the instance is created; later calls to
-		/// MethodA(mode) do not change it.
+		/// SetDefaultMode(mode) do not change it.
 		/// </summary>
 		public Settings.Mode mode = Settings.GetDefaultMode();
 
@@ -52,14 +52,12 @@ namespace OffsetPath
 			PuntoDueD size = box.GetSize();
 			double scale = Math.Abs(Math.Max(size.X, size.Y)) * Constants.epsilon;
 			scale *= ScaleFactor;
-			bool isZero = scale == 0.0;
-			if (isZero)
+			if (scale == 0.0)
 			{
 				scale = ScaleFactor;
 			}
-			bool keepExact = !roundToPowerOfTen;
 			double result;
-			if (keepExact)
+			if (!roundToPowerOfTen)
 			{
 				result = scale;
 			}

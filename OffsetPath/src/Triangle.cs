@@ -1,7 +1,7 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Triangle with vertices a, b, c, plus orientation helpers for three points (Y up).
+    /// Triangle with vertices vertexA, vertexB, vertexC, plus orientation helpers for three points (Y up).
     /// </summary>
     public class Triangle
     {

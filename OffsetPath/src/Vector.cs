@@ -1,8 +1,8 @@
 namespace OffsetPath
 {
     /// <summary>
-    /// Mutable 2D vector (a, b) = (dx, dy), Y up. Angles are in radians: c(v) and MethodB(angle)
-    /// work clockwise, d(v) and c(angle) counter-clockwise.
+    /// Mutable 2D vector (dx, dy), Y up. Angles are in radians: ClockwiseAngleTo(v) and RotateClockwise(angle)
+    /// work clockwise, CounterClockwiseAngleTo(v) and RotateCounterClockwise(angle) counter-clockwise.
     /// </summary>
     public class Vector
     {
