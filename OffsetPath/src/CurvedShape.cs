@@ -10,7 +10,7 @@ namespace OffsetPath
         }
         /// <summary>
         /// Deep-copies the outer outline and every hole into new CurvedPolygon instances, so later edits
-        /// do not reach A_0.
+        /// do not reach source.
         /// </summary>
         public CurvedShape(PolygonalShape source)
         {
@@ -42,7 +42,7 @@ namespace OffsetPath
         }
         /// <summary>
         /// Overwrites the outer outline in place, then replaces all holes with copies of those of
-        /// A_0.
+        /// source.
         /// </summary>
         public void CopyFrom(PolygonalShape source)
         {
@@ -54,7 +54,7 @@ namespace OffsetPath
             }
         }
         /// <summary>
-        /// Stores A_0 itself, not a copy, so changes made by the caller show up in this shape.
+        /// Stores outline itself, not a copy, so changes made by the caller show up in this shape.
         /// </summary>
         public void SetOuterOutline(CurvedPolygon outline)
         {
@@ -96,7 +96,7 @@ namespace OffsetPath
         }
         /// <summary>
         /// Results arrive as PolygonalShape and are each copied into a new CurvedShape before being
-        /// added to A_1.
+        /// added to result.
         /// </summary>
         public void Union(CurvedShape other, List<CurvedShape> result, Settings options)
         {
@@ -114,17 +114,16 @@ namespace OffsetPath
         private PuntoDueD Centroid()
         {
             PuntoDueD p = GetOuterOutline().GetCentroid();
-            double d = GetOuterOutline().Area();
+            double remainingArea = GetOuterOutline().Area();
             for (int i = 0; i < PolygonHoles.Count; i++)
             {
-                Vector at = new Vector(p, GetHoleOutline(i).GetCentroid());
-                double num = GetHoleOutline(i).Area();
+                Vector shift = new Vector(p, GetHoleOutline(i).GetCentroid());
+                double holeArea = GetHoleOutline(i).Area();
                 // Weight example: remaining 40 and hole 10 give -10 / 30, a step away from the hole.
-                double tt = -num / (d - num);
-                at.Scale(tt);
-                p.X += at.dx;
-                p.Y += at.dy;
-                d -= num;
+                shift.Scale(-holeArea / (remainingArea - holeArea));
+                p.X += shift.dx;
+                p.Y += shift.dy;
+                remainingArea -= holeArea;
             }
             return p;
         }
@@ -146,23 +145,23 @@ namespace OffsetPath
             }
         }
         /// <summary>
-        /// Net value: the outer outline's d() minus the d() of every hole; with no holes it is just
+        /// Net value: the outer outline's Area() minus the Area() of every hole; with no holes it is just
         /// the outer value.
         /// </summary>
         public double Area()
         {
-            double num = 0.0;
-            num += GetOuterOutline().Area();
+            double area = 0.0;
+            area += GetOuterOutline().Area();
             for (int i = 0; i < PolygonHoles.Count; i++)
             {
-                num -= GetHoleOutline(i).Area();
+                area -= GetHoleOutline(i).Area();
             }
-            return num;
+            return area;
         }
         public void Subtract(CurvedShape other, List<CurvedShape> result, Settings options)
         {
             List<PolygonalShape> list = new List<PolygonalShape>();
-            Subtract((PolygonalShape)other, list, options);
+            Subtract(other, list, options);
             for (int i = 0; i < list.Count; i++)
             {
                 result.Add(new CurvedShape(list[i]));

@@ -83,7 +83,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Removes the entry at index MethodE() - 1; the guard keeps the index at 0 or above when
+        /// Removes the entry at index GetPolygonCount() - 1; the guard keeps the index at 0 or above when
         /// nothing is loaded.
         /// </summary>
         private void DelLastClick(object sender, EventArgs e)
@@ -95,7 +95,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Removes the entry at index 0, and only when MethodE() reports at least one entry.
+        /// Removes the entry at index 0, and only when GetPolygonCount() reports at least one entry.
         /// </summary>
         private void DelFirstClick(object sender, EventArgs e)
         {
@@ -421,7 +421,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Does nothing when MethodE() is 0, so HandleException can call it with nothing loaded and
+        /// Does nothing when GetPolygonCount() is 0, so HandleException can call it with nothing loaded and
         /// no dialog opens.
         /// </summary>
         private void ExportClick(object sender, EventArgs e)
@@ -487,7 +487,7 @@ namespace OffsetPath
 
         /// <summary>
         /// Computes a continuous border of the last profile and times it; results go into
-        /// drawPanel.i.
+        /// drawPanel.borderShapes.
         /// </summary>
         private void ElaborateContinuousBorder(object sender, EventArgs e)
         {
@@ -517,7 +517,7 @@ namespace OffsetPath
                     this.textBoxAngle.Text = num2.ToString();
                 }
                 // Degrees to radians (pi/180), e.g. 15 becomes about 0.2618.
-                num2 = 0.017453292519943295 * num2;
+                num2 = Constants.toRadian * num2;
                 if (this.drawPanel.GetPolygonCount() != 0)
                 {
                     // Takes the last entry as the input profile before the result lists are
@@ -525,13 +525,12 @@ namespace OffsetPath
                     PolygonalShape profileLast = this.drawPanel.GetPolygonAt(this.drawPanel.GetPolygonCount() - 1);
                     this.drawPanel.offsetLevels.Clear();
                     this.drawPanel.borderShapes.Clear();
-                    double num3 = result;
                     // Collecting before the tick count is read keeps a pending collection from
                     // being charged to the timed call.
                     GC.Collect();
                     int tickCount = Environment.TickCount;
-                    OffsetPathMainClass.Elaborate(new PolygonWithHoles(profileLast), num3, num2, this.drawPanel.borderShapes);
-                    // Elapsed time in ms, kept in m for display; Environment.TickCount resolution
+                    OffsetPathMainClass.Elaborate(new PolygonWithHoles(profileLast), result, num2, this.drawPanel.borderShapes);
+                    // Elapsed time in ms, kept in elapsedMilliseconds for display; Environment.TickCount resolution
                     // is about 10 to 16 ms, so short runs can show 0.
                     this.drawPanel.elapsedMilliseconds = Environment.TickCount - tickCount;
                     this.drawPanel.Invalidate();
@@ -566,23 +565,22 @@ namespace OffsetPath
                     num2 = 15.0;
                     this.textBoxAngle.Text = num2.ToString();
                 }
-                num2 = 0.017453292519943295 * num2;
+                num2 = Constants.toRadian * num2;
                 if (this.drawPanel.GetPolygonCount() != 0)
                 {
                     PolygonalShape profileLast = this.drawPanel.GetPolygonAt(this.drawPanel.GetPolygonCount() - 1);
                     this.drawPanel.offsetLevels.Clear();
                     this.drawPanel.borderShapes.Clear();
-                    double num3 = result;
                     GC.Collect();
                     int tickCount = Environment.TickCount;
                     Dictionary<Line, IList<Polygon>> dictionary = new Dictionary<Line, IList<Polygon>>();
                     PolygonWithHoles shape = new PolygonWithHoles(profileLast);
-                    // Only the Elaborate call is timed; wrapping the pieces into drawPanel.i below
-                    // is excluded from m.
-                    OffsetPathMainClass.Elaborate(shape, num3, num2, dictionary);
+                    // Only the Elaborate call is timed; wrapping the pieces into drawPanel.borderShapes below
+                    // is excluded from elapsedMilliseconds.
+                    OffsetPathMainClass.Elaborate(shape, result, num2, dictionary);
                     this.drawPanel.elapsedMilliseconds = Environment.TickCount - tickCount;
                     // Dictionary enumeration order is not defined, so the order pieces are added
-                    // to drawPanel.i may vary.
+                    // to drawPanel.borderShapes may vary.
                     foreach (KeyValuePair<Line, IList<Polygon>> pair in dictionary)
                     {
                         IList<Polygon> list = pair.Value;
@@ -608,7 +606,7 @@ namespace OffsetPath
 
         /// <summary>
         /// Offset of the last profile at the given distance, repeated times times; results go into
-        /// drawPanel.g.
+        /// drawPanel.offsetLevels.
         /// </summary>
         private void CalcolaOffsetLinea(object sender, EventArgs e)
         {
@@ -626,7 +624,7 @@ namespace OffsetPath
                     num2 = 15.0;
                     this.textBoxAngle.Text = num2.ToString();
                 }
-                num2 = 0.017453292519943295 * num2;
+                num2 = Constants.toRadian * num2;
                 int times = 1;
                 // Failed parse gives 0, not the start value 1.
                 int.TryParse(this.textBoxOffsetTimes.Text, out times);
@@ -665,13 +663,13 @@ namespace OffsetPath
             size.Height = (int) (size.Height * 0.9);
             // Integer division happens before the cast, so odd widths lose half a unit on each
             // side.
-            Box boundariesF = new Box((double) (-size.Width / 2), (double) (-size.Height / 2), (double) (size.Width / 2), (double) (size.Height / 2));
+            Box bounds = new Box((double) (-size.Width / 2), (double) (-size.Height / 2), (double) (size.Width / 2), (double) (size.Height / 2));
             Polygon shape = new Polygon();
             int result = 100;
-            // Failed parse gives 0, not 100, and that count goes to MathodA1 for both counts.
+            // Failed parse gives 0, not 100, and that count goes to CreateRandom for both counts.
             int.TryParse(this.textBoxPointCount.Text, out result);
-            shape.CreateRandom(boundariesF, result, result);
-            // num2 counts indices for which MethodB is true but is never read afterwards.
+            shape.CreateRandom(bounds, result, result);
+            // num2 counts indices for which IsConcaveVertex is true but is never read afterwards.
             int num2 = 0;
             for (int i = 0; i < shape.GetListaLineaArco().Count; i++)
             {
@@ -682,8 +680,7 @@ namespace OffsetPath
             }
             // Clears the panel first so the new polygon replaces any previous shapes.
             this.drawPanel.ClearAll();
-            PolygonWithHoles t = new PolygonWithHoles(shape);
-            this.drawPanel.PlotPolygon(t);
+            this.drawPanel.PlotPolygon(new PolygonWithHoles(shape));
         }
 
         private void ClearClick(object sender, EventArgs e)

@@ -22,8 +22,7 @@ namespace OffsetPath
         }
         public static PuntoDueD RayIntersection(Line firstLine, Line secondLine)
         {
-            PuntoDueD result = Geometry.RayIntersection(firstLine.startPoint, firstLine.direction, secondLine.startPoint, secondLine.direction);
-            return result;
+            return Geometry.RayIntersection(firstLine.startPoint, firstLine.direction, secondLine.startPoint, secondLine.direction);
         }
         public static double DistanceToLine(Line line, PuntoDueD point)
         {
@@ -187,9 +186,9 @@ namespace OffsetPath
                 return false;
             }
             PolygonalShape polygonalShape = new PolygonalShape(profile);
-            var ag = new Settings();
-            ag.mode = Settings.Mode.c;
-            shape.BooleanOperation(polygonalShape, result, false, true, ag);
+            var settings = new Settings();
+            settings.mode = Settings.Mode.c;
+            shape.BooleanOperation(polygonalShape, result, false, true, settings);
             return true;
         }
         public static void SplitArc(Arc arc, int segmentCount, List<PathElement> result)
@@ -207,7 +206,7 @@ namespace OffsetPath
             Vector endVector = new Vector(puntoDueD, puntoDueD3);
             double sweep = 0.0;
             sweep = ((!arc.counterClockwise) ? startVector.ClockwiseAngleTo(endVector) : startVector.CounterClockwiseAngleTo(endVector));
-            double step = sweep / (double)segmentCount;
+            double step = sweep / segmentCount;
             // A step under the minimum length divided by the radius would give pieces shorter than
             // the minimum, so the step is raised to it; for radius 10 and minimum 0.1 that is
             // 0.01.
@@ -281,7 +280,7 @@ namespace OffsetPath
             List<int> list3 = new List<int>();
             profile.FindSelfIntersections(list, list2, list3);
             // With no self-crossing left the loop goes to a list by the sign of its signed area,
-            // so the negative flag picks which orientation counts as matching.
+            // so the clockwise flag picks which orientation counts as matching.
             if (list.Count == 0)
             {
                 if (clockwise == Geometry.IsClockwise(profile))

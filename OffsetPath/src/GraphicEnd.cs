@@ -19,11 +19,11 @@ namespace OffsetPath
 				{
 					if (profile.GetListaLineaArco()[i] is Line)
 					{
-						PuntoDueD pntoUnoA = profile.GetListaLineaArco()[i].Start();
-						PuntoDueD pntoDueA = profile.GetListaLineaArco()[i].End();
-						this.TransformPoint(pntoUnoA);
-						this.TransformPoint(pntoDueA);
-						graphicsPath.AddLine((float)pntoUnoA.X, (float)pntoUnoA.Y, (float)pntoDueA.X, (float)pntoDueA.Y);
+						PuntoDueD start = profile.GetListaLineaArco()[i].Start();
+						PuntoDueD end = profile.GetListaLineaArco()[i].End();
+						this.TransformPoint(start);
+						this.TransformPoint(end);
+						graphicsPath.AddLine((float)start.X, (float)start.Y, (float)end.X, (float)end.Y);
 					}
 					else
 					{
@@ -60,8 +60,8 @@ namespace OffsetPath
 		}
 
 		/// <summary>
-		/// Mutates the point in place: it subtracts the offset a and then scales by b. With
-		/// a=(10,5) and b=(2,-2), the point (12,7) becomes (4,-4). A negative b.Y flips the y axis
+		/// Mutates the point in place: it subtracts the offset and then scales by scale. With
+		/// offset=(10,5) and scale=(2,-2), the point (12,7) becomes (4,-4). A negative scale.Y flips the y axis
 		/// to screen direction.
 		/// </summary>
 		private void TransformPoint(PuntoDueD point)
@@ -74,13 +74,13 @@ namespace OffsetPath
 
 		public void DisegnaLinea(Line line, System.Drawing.Graphics graphics, System.Drawing.Pen pen)
 		{
-			PuntoDueD PuntA0 = line.Start();
-			PuntoDueD PuntA1 = line.End();
-			this.TransformPoint(PuntA0);
-			this.TransformPoint(PuntA1);
+			PuntoDueD start = line.Start();
+			PuntoDueD end = line.End();
+			this.TransformPoint(start);
+			this.TransformPoint(end);
 			try
 			{
-				graphics.DrawLine(pen, (float)PuntA0.X, (float)PuntA0.Y, (float)PuntA1.X, (float)PuntA1.Y);
+				graphics.DrawLine(pen, (float)start.X, (float)start.Y, (float)end.X, (float)end.Y);
 			}
 			catch (Exception)
 			{
@@ -91,25 +91,25 @@ namespace OffsetPath
 		{
 			// The corners are copied first so that transforming them leaves the rectangle argument
 			// unchanged.
-			PuntoDueD PuntoUnoA = new PuntoDueD(box.GetTopLeft());
-			PuntoDueD PuntoDueA = new PuntoDueD(box.GetBottomRight());
-			this.TransformPoint(PuntoUnoA);
-			this.TransformPoint(PuntoDueA);
-			float left = (float)PuntoUnoA.X;
+			PuntoDueD topLeft = new PuntoDueD(box.GetTopLeft());
+			PuntoDueD bottomRight = new PuntoDueD(box.GetBottomRight());
+			this.TransformPoint(topLeft);
+			this.TransformPoint(bottomRight);
+			float left = (float)topLeft.X;
 			// A negative scale swaps the corners on its axis, so the other corner supplies the left
 			// (x scale) or the top (y scale). The width and height use Math.Abs for the same reason.
 			if (this.scale.X < 0.0)
 			{
-				left = (float)PuntoDueA.X;
+				left = (float)bottomRight.X;
 			}
-			float top = (float)PuntoDueA.Y;
+			float top = (float)bottomRight.Y;
 			if (this.scale.Y < 0.0)
 			{
-				top = (float)PuntoUnoA.Y;
+				top = (float)topLeft.Y;
 			}
 			try
 			{
-				graphics.FillRectangle(brush, left, top, (float)Math.Abs(PuntoUnoA.X - PuntoDueA.X), (float)Math.Abs(PuntoUnoA.Y - PuntoDueA.Y));
+				graphics.FillRectangle(brush, left, top, (float)Math.Abs(topLeft.X - bottomRight.X), (float)Math.Abs(topLeft.Y - bottomRight.Y));
 			}
 			catch (Exception)
 			{
@@ -118,23 +118,23 @@ namespace OffsetPath
 
 		public void DrawBox(Box box, System.Drawing.Graphics graphics, System.Drawing.Pen pen)
 		{
-			PuntoDueD PuntoUnoA = new PuntoDueD(box.GetTopLeft());
-			PuntoDueD PuntoDueA = new PuntoDueD(box.GetBottomRight());
-			this.TransformPoint(PuntoUnoA);
-			this.TransformPoint(PuntoDueA);
-			float left = (float)PuntoUnoA.X;
+			PuntoDueD topLeft = new PuntoDueD(box.GetTopLeft());
+			PuntoDueD bottomRight = new PuntoDueD(box.GetBottomRight());
+			this.TransformPoint(topLeft);
+			this.TransformPoint(bottomRight);
+			float left = (float)topLeft.X;
 			if (this.scale.X < 0.0)
 			{
-				left = (float)PuntoDueA.X;
+				left = (float)bottomRight.X;
 			}
-			float top = (float)PuntoDueA.Y;
+			float top = (float)bottomRight.Y;
 			if (this.scale.Y < 0.0)
 			{
-				top = (float)PuntoUnoA.Y;
+				top = (float)topLeft.Y;
 			}
 			try
 			{
-				graphics.DrawRectangle(pen, left, top, (float)Math.Abs(PuntoUnoA.X - PuntoDueA.X), (float)Math.Abs(PuntoUnoA.Y - PuntoDueA.Y));
+				graphics.DrawRectangle(pen, left, top, (float)Math.Abs(topLeft.X - bottomRight.X), (float)Math.Abs(topLeft.Y - bottomRight.Y));
 			}
 			catch (Exception)
 			{
@@ -144,15 +144,15 @@ namespace OffsetPath
 		public void FillTriangle(Triangle triangle, System.Drawing.Graphics graphics, System.Drawing.Brush brush)
 		{
 			using GraphicsPath graphicsPath = new GraphicsPath();
-			PuntoDueD PuntA0 = new PuntoDueD(triangle.vertexA);
-			PuntoDueD PuntA1 = new PuntoDueD(triangle.vertexB);
-			PuntoDueD PuntA2 = new PuntoDueD(triangle.vertexC);
-			this.TransformPoint(PuntA0);
-			this.TransformPoint(PuntA1);
-			this.TransformPoint(PuntA2);
-			graphicsPath.AddLine((float)PuntA0.X, (float)PuntA0.Y, (float)PuntA1.X, (float)PuntA1.Y);
-			graphicsPath.AddLine((float)PuntA1.X, (float)PuntA1.Y, (float)PuntA2.X, (float)PuntA2.Y);
-			graphicsPath.AddLine((float)PuntA2.X, (float)PuntA2.Y, (float)PuntA0.X, (float)PuntA0.Y);
+			PuntoDueD vertexA = new PuntoDueD(triangle.vertexA);
+			PuntoDueD vertexB = new PuntoDueD(triangle.vertexB);
+			PuntoDueD vertexC = new PuntoDueD(triangle.vertexC);
+			this.TransformPoint(vertexA);
+			this.TransformPoint(vertexB);
+			this.TransformPoint(vertexC);
+			graphicsPath.AddLine((float)vertexA.X, (float)vertexA.Y, (float)vertexB.X, (float)vertexB.Y);
+			graphicsPath.AddLine((float)vertexB.X, (float)vertexB.Y, (float)vertexC.X, (float)vertexC.Y);
+			graphicsPath.AddLine((float)vertexC.X, (float)vertexC.Y, (float)vertexA.X, (float)vertexA.Y);
 			graphics.FillPath(brush, graphicsPath);
 		}
 

@@ -5,9 +5,9 @@ using System.Linq;
 namespace OffsetPath
 {
     /// <summary>
-    /// Closed profile: a loop of line and arc elements, with the bounds of each element (w(),
-    /// index-aligned with the elements) and of the whole profile (z()). After the element list is
-    /// rebuilt, ab() refreshes the element bounds; after any edit, y() refreshes the overall ones.
+    /// Closed profile: a loop of line and arc elements, with the bounds of each element (GetElementBounds(),
+    /// index-aligned with the elements) and of the whole profile (GetBounds()). After the element list is
+    /// rebuilt, UpdateElementBounds() refreshes the element bounds; after any edit, UpdateBounds() refreshes the overall ones.
     /// </summary>
     public class OffsetProfilo2D : GeometricElement
     {
@@ -66,7 +66,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Rebuilds the element bounds w(), one box per element.
+        /// Rebuilds the element bounds GetElementBounds(), one box per element.
         /// </summary>
         public void UpdateElementBounds()
         {
@@ -80,7 +80,7 @@ namespace OffsetPath
         }
 
         /// <summary>
-        /// Recomputes the overall bounds z() from the elements.
+        /// Recomputes the overall bounds GetBounds() from the elements.
         /// </summary>
         public void UpdateBounds()
         {
@@ -133,7 +133,7 @@ namespace OffsetPath
 
         /// <summary>
         /// True when the element crosses an element of the profile. Meeting points at the ends of
-        /// the element, within Geometry.MethodA(), do not count, so an element that only joins
+        /// the element, within Geometry.GetTolerance(), do not count, so an element that only joins
         /// the outline at its ends does not cross it.
         /// </summary>
         public bool IsCrossedBy(PathElement element)

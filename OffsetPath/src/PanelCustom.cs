@@ -117,9 +117,9 @@ namespace OffsetPath
       this.selectedBoneStart = null;
       this.selectedBoneEnd = null;
       PuntoDueD target = new PuntoDueD((double) pnt.X, (double) pnt.Y, false);
-      foreach (VertexRing skeleton in this.skeleton.GetRings())
+      foreach (VertexRing ring in this.skeleton.GetRings())
       {
-        foreach (SkeletonNode bone in skeleton.GetVertices())
+        foreach (SkeletonNode bone in ring.GetVertices())
         {
           if (this.FindBoneNear(bone, target, true) || this.FindBoneNear(bone, target, false))
             return;
@@ -162,9 +162,8 @@ namespace OffsetPath
       transform.TransformPoints(cursorPoints);
       Point screenPnt = cursorPoints[0];
       paintArgs.Graphics.Transform = new Matrix();
-      Point point = screenPnt;
-      point.Offset(10, -10);
-      paintArgs.Graphics.DrawString(this._cursorPnt.X + "," + this._cursorPnt.Y, Control.DefaultFont, Brushes.DarkGray, (PointF) point);
+      screenPnt.Offset(10, -10);
+      paintArgs.Graphics.DrawString(this._cursorPnt.X + "," + this._cursorPnt.Y, Control.DefaultFont, Brushes.DarkGray, (PointF) screenPnt);
       paintArgs.Graphics.Transform = transform;
     }
 
@@ -239,8 +238,8 @@ namespace OffsetPath
       }
       foreach (SkeletonNode parent in bone.GetParents())
       {
-        Line lineA = new Line(parent.GetPoint(), bone.GetPoint());
-        if (lineA.DistanceTo(target) < 6.0)
+        Line line = new Line(parent.GetPoint(), bone.GetPoint());
+        if (line.DistanceTo(target) < 6.0)
         {
           this.selectedBoneStart = parent;
           this.selectedBoneEnd = bone;
@@ -258,16 +257,14 @@ namespace OffsetPath
       {
         using Pen pen1 = new Pen(PanelCustom.GetPen(level + 1, false).Color, 0.0f);
         pen1.EndCap = LineCap.ArrowAnchor;
-        Pen pen2 = pen1;
         using Pen pen3 = new Pen(PanelCustom.GetPen(level + 1, false).Color, 0.0f);
         pen3.EndCap = LineCap.ArrowAnchor;
-        Pen pen4 = pen3;
         if (forward)
         {
           foreach (SkeletonNode child in bone.GetChildren())
           {
             bone.IsActive();
-            paintArgs.Graphics.DrawLine(!bone.IsActive() ? pen2 : pen4, (float) child.GetPoint().X, (float) child.GetPoint().Y, (float) bone.GetPoint().X, (float) bone.GetPoint().Y);
+            paintArgs.Graphics.DrawLine(!bone.IsActive() ? pen1 : pen3, (float) child.GetPoint().X, (float) child.GetPoint().Y, (float) bone.GetPoint().X, (float) bone.GetPoint().Y);
             this.DrawBones(child, paintArgs, graphicEnd, forward, level, markerSize);
           }
         }
@@ -276,7 +273,7 @@ namespace OffsetPath
           foreach (SkeletonNode parent in bone.GetParents())
           {
             bone.IsActive();
-            paintArgs.Graphics.DrawLine(!bone.IsActive() ? pen2 : pen4, (float) parent.GetPoint().X, (float) parent.GetPoint().Y, (float) bone.GetPoint().X, (float) bone.GetPoint().Y);
+            paintArgs.Graphics.DrawLine(!bone.IsActive() ? pen1 : pen3, (float) parent.GetPoint().X, (float) parent.GetPoint().Y, (float) bone.GetPoint().X, (float) bone.GetPoint().Y);
             this.DrawBones(parent, paintArgs, graphicEnd, forward, level, markerSize);
           }
         }
@@ -455,7 +452,7 @@ namespace OffsetPath
           {
             ElementLoop lineArcs = new ElementLoop();
             for (int index = 0; index < profilePoints.Count; ++index)
-              lineArcs.Add((PathElement) new Line(profilePoints[index], profilePoints[(index + 1) % profilePoints.Count]));
+              lineArcs.Add(new Line(profilePoints[index], profilePoints[(index + 1) % profilePoints.Count]));
             List<PuntoDueD> intersections = new List<PuntoDueD>();
             List<int> firstIndices = new List<int>();
             List<int> secondIndices = new List<int>();
@@ -479,7 +476,7 @@ namespace OffsetPath
           }
         }
         this.ClearAll();
-        this._polys.Add((PolygonalShape) shape);
+        this._polys.Add(shape);
         this.Invalidate();
       }
     }
@@ -515,9 +512,7 @@ namespace OffsetPath
           {
             Point point1 = points[0];
             this.SnapPntToGrid(ref point1);
-            Point point2 = this._inputPoints[0];
-            Point point3 = this._inputPoints[0];
-            PuntoDueD puntoDueD1 = new PuntoDueD((double) point2.X, (double) point3.Y, false);
+            PuntoDueD puntoDueD1 = new PuntoDueD((double) this._inputPoints[0].X, (double) this._inputPoints[0].Y, false);
             PuntoDueD puntoDueD2 = new PuntoDueD((double) point1.X, (double) point1.Y, false);
             Box box = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
             PolygonalShape polygonalShape = this._polys[this._polys.Count - 1];
@@ -531,11 +526,10 @@ namespace OffsetPath
             List<PolygonalShape> results = new List<PolygonalShape>();
             Settings settings = new Settings();
             settings.mode = Settings.Mode.a;
-            Settings options = settings;
             if (ModifierKeys == Keys.Shift)
-              polygonWithHoles.Union(polygonalShape, results, options);
+              polygonWithHoles.Union(polygonalShape, results, settings);
             else
-              polygonalShape.Subtract((PolygonalShape) polygonWithHoles, results, options);
+              polygonalShape.Subtract(polygonWithHoles, results, settings);
             this._polys.AddRange(results);
             this.SetRectangleMode(false);
             this._inputPoints.Clear();
@@ -572,14 +566,14 @@ namespace OffsetPath
           if (this._polys.Count > 0)
           {
             PolygonalShape polygonalShape = this._polys[this._polys.Count - 1];
-            if (polygonalShape.FitsAsHole((OffsetProfilo2D) profile))
+            if (polygonalShape.FitsAsHole(profile))
             {
-              polygonalShape.AddHole((OffsetProfilo2D) profile);
+              polygonalShape.AddHole(profile);
               this.Invalidate();
               return;
             }
           }
-          this.PlotPolygon(new PolygonalShape((OffsetProfilo2D) profile));
+          this.PlotPolygon(new PolygonalShape(profile));
         }
       }
     }
@@ -645,9 +639,9 @@ namespace OffsetPath
         this.DrawGridAndCursor(e);
         GraphicEnd graphicEnd = new GraphicEnd();
         int level = 0;
-        foreach (VertexRing skeleton in this.skeleton.GetRings())
+        foreach (VertexRing ring in this.skeleton.GetRings())
         {
-          foreach (SkeletonNode bone in skeleton.GetVertices())
+          foreach (SkeletonNode bone in ring.GetVertices())
           {
             this.DrawBones(bone, e, graphicEnd, true, level, markerSize);
             this.DrawBones(bone, e, graphicEnd, false, level, markerSize);
@@ -659,9 +653,7 @@ namespace OffsetPath
           if (this._inputPoints.Count > 1)
             e.Graphics.DrawLines(PanelCustom.GetPen(0, false), this._inputPoints.ToArray());
           e.Graphics.DrawLine(PanelCustom.GetPen(2, false), this._inputPoints[this._inputPoints.Count - 1], this._cursorPnt);
-          Point point1 = this._inputPoints[0];
-          Point point2 = this._inputPoints[0];
-          RectangleF rect = new RectangleF((float) point1.X, (float) point2.Y, markerSize / 2f, markerSize / 2f);
+          RectangleF rect = new RectangleF((float) this._inputPoints[0].X, (float) this._inputPoints[0].Y, markerSize / 2f, markerSize / 2f);
           rect.Offset(-markerSize / 4f, -markerSize / 4f);
           e.Graphics.DrawEllipse(PanelCustom.GetPen(0, false), rect);
         }
@@ -705,8 +697,7 @@ namespace OffsetPath
           Line line = new Line(this.selectedBoneStart.GetPoint(), this.selectedBoneEnd.GetPoint());
           Pen pen1 = new Pen(Color.Gray, 0.0f);
           pen1.EndCap = LineCap.ArrowAnchor;
-          Pen pen2 = pen1;
-          graphicEnd.DisegnaLinea(line, e.Graphics, pen2);
+          graphicEnd.DisegnaLinea(line, e.Graphics, pen1);
         }
         for (int polyIndex = 0; polyIndex < this._polys.Count; ++polyIndex)
         {
@@ -715,9 +706,7 @@ namespace OffsetPath
         }
         if (this.IsRectangleMode() && this._inputPoints.Count > 0)
         {
-          Point point1 = this._inputPoints[0];
-          Point point2 = this._inputPoints[0];
-          PuntoDueD puntoDueD1 = new PuntoDueD((double) point1.X, (double) point2.Y, false);
+          PuntoDueD puntoDueD1 = new PuntoDueD((double) this._inputPoints[0].X, (double) this._inputPoints[0].Y, false);
           PuntoDueD puntoDueD2 = new PuntoDueD((double) this._cursorPnt.X, (double) this._cursorPnt.Y, false);
           Box box = new Box(Math.Min(puntoDueD1.X, puntoDueD2.X), Math.Min(puntoDueD1.Y, puntoDueD2.Y), Math.Max(puntoDueD1.X, puntoDueD2.X), Math.Max(puntoDueD1.Y, puntoDueD2.Y));
           List<PuntoDueD> rectanglePoints = new List<PuntoDueD>();
@@ -733,14 +722,12 @@ namespace OffsetPath
           SkeletonNode lastBone = this.skeleton.GetEvent(this.skeleton.EventCount() - 1);
           Pen pen1 = new Pen(Color.DarkRed, 0.0f);
           pen1.EndCap = LineCap.ArrowAnchor;
-          Pen pen2 = pen1;
-          graphicEnd.DisegnaLinea(lastBone.GetIncomingEdge(), e.Graphics, pen2);
+          graphicEnd.DisegnaLinea(lastBone.GetIncomingEdge(), e.Graphics, pen1);
           Pen pen3 = new Pen(Color.Green, 0.0f);
           pen3.EndCap = LineCap.ArrowAnchor;
-          Pen pen4 = pen3;
           if (lastBone.GetParentCount() == 1)
           {
-            graphicEnd.DisegnaLinea(lastBone.GetParent(0).GetOutgoingEdge(), e.Graphics, pen4);
+            graphicEnd.DisegnaLinea(lastBone.GetParent(0).GetOutgoingEdge(), e.Graphics, pen3);
           }
           else
           {
@@ -749,21 +736,19 @@ namespace OffsetPath
               SkeletonNode skeletonNode1 = lastBone.GetParent(0);
               SkeletonNode skeletonNode2 = lastBone.GetParent(1);
               if (object.ReferenceEquals(skeletonNode1.GetOutgoingEdge(), skeletonNode2.GetIncomingEdge()))
-                graphicEnd.DisegnaLinea(skeletonNode1.GetOutgoingEdge(), e.Graphics, pen4);
+                graphicEnd.DisegnaLinea(skeletonNode1.GetOutgoingEdge(), e.Graphics, pen3);
               else
-                graphicEnd.DisegnaLinea(skeletonNode2.GetOutgoingEdge(), e.Graphics, pen4);
+                graphicEnd.DisegnaLinea(skeletonNode2.GetOutgoingEdge(), e.Graphics, pen3);
             }
           }
           Pen pen5 = new Pen(Color.Blue, 0.0f);
           pen5.EndCap = LineCap.ArrowAnchor;
-          Pen pen6 = pen5;
-          graphicEnd.DisegnaLinea(lastBone.GetOutgoingEdge(), e.Graphics, pen6);
+          graphicEnd.DisegnaLinea(lastBone.GetOutgoingEdge(), e.Graphics, pen5);
           if (lastBone.GetSplitTarget() != null)
             graphicEnd.DisegnaLinea(lastBone.GetSplitTarget().GetOutgoingEdge(), e.Graphics, new Pen(Color.Purple, 0.0f));
           Pen pen7 = new Pen(Color.Navy, 0.0f);
           pen7.EndCap = LineCap.ArrowAnchor;
-          Pen pen8 = pen7;
-          graphicEnd.DisegnaLinea(lastBone.GetBisector(), e.Graphics, pen8);
+          graphicEnd.DisegnaLinea(lastBone.GetBisector(), e.Graphics, pen7);
         }
         e.Graphics.Transform = new Matrix();
         e.Graphics.DrawString("Operation time span: " + this.elapsedMilliseconds + " millisecond.", Control.DefaultFont, Brushes.DarkGray, 0.0f, 0.0f);

@@ -7,7 +7,7 @@ namespace OffsetPath
         #region Constructors
         public PolygonWithHoles()
         {
-            // A PolygonWithHoles always starts with a Polygon outer outline, which a() depends on; a()
+            // A PolygonWithHoles always starts with a Polygon outer outline, which GetOuterPolygon() depends on; GetOuterPolygon()
             // returns null otherwise.
             ExternProfile = new Polygon();
         }
@@ -41,7 +41,7 @@ namespace OffsetPath
             return ExternProfile as Polygon;
         }
         /// <summary>
-        /// Clears the holes before copying the outer outline and the holes of A_0, so nothing from
+        /// Clears the holes before copying the outer outline and the holes of source, so nothing from
         /// the earlier state remains.
         /// </summary>
         public void CopyFrom(PolygonalShape source)
@@ -77,7 +77,7 @@ namespace OffsetPath
             }
         }
         /// <summary>
-        /// Uses the point from c() as the reference for MethodA1.
+        /// Uses the point from Centroid() as the reference for Rotate.
         /// </summary>
         public void Rotate(double angle)
         {
@@ -108,17 +108,17 @@ namespace OffsetPath
             }
         }
         /// <summary>
-        /// Net area: outer n() minus each hole's n(); with no holes it is the outer area.
+        /// Net area: outer Area() minus each hole's Area(); with no holes it is the outer area.
         /// </summary>
         public double Area()
         {
-            double num = 0.0;
-            num += GetOuterPolygon().Area();
+            double area = 0.0;
+            area += GetOuterPolygon().Area();
             for (int i = 0; i < PolygonHoles.Count; i++)
             {
-                num -= GetHolePolygon(i).Area();
+                area -= GetHolePolygon(i).Area();
             }
-            return num;
+            return area;
         }
         public void AddHole(Polygon hole)
         {
@@ -175,10 +175,10 @@ namespace OffsetPath
                 pt3.Scale(GetHolePolygon(i).Area() / totalHoleArea);
                 pt = PuntoDueD.Add(pt, pt3);
             }
-            Vector at = new Vector(pt, pt2);
+            Vector shift = new Vector(pt, pt2);
             // Factor example: outer 100 and holes 20 give 20 / 80 = 0.25.
-            at.Scale(totalHoleArea / (extArea - totalHoleArea));
-            pt2.Translate(at);
+            shift.Scale(totalHoleArea / (extArea - totalHoleArea));
+            pt2.Translate(shift);
             return pt2;
         }
         public void Scale(double factor)
@@ -188,14 +188,14 @@ namespace OffsetPath
         public void Subtract(PolygonWithHoles other, List<PolygonWithHoles> result, Settings options)
         {
             List<PolygonalShape> list = new List<PolygonalShape>();
-            Subtract((PolygonalShape)other, list, options);
+            Subtract(other, list, options);
             for (int i = 0; i < list.Count; i++)
             {
                 result.Add(new PolygonWithHoles(list[i]));
             }
         }
         /// <summary>
-        /// Returns true, keeping every hole, as soon as the outer outline meets d(A_0); otherwise
+        /// Returns true, keeping every hole, as soon as the outer outline meets RemoveCollinearVertices(tolerance); otherwise
         /// removes the holes that meet it and returns false.
         /// </summary>
         public bool Simplify(double tolerance)

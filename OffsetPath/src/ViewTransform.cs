@@ -3,8 +3,8 @@ using System.Drawing;
 namespace OffsetPath
 {
     /// <summary>
-    /// Maps between world coordinates and screen pixels: world = c + pixel / f, and pixel = (world
-    /// − c) · f.
+    /// Maps between world coordinates and screen pixels: world = origin + pixel / scale, and pixel = (world
+    /// − origin) · scale.
     /// </summary>
     public class ViewTransform
     {
@@ -23,17 +23,17 @@ namespace OffsetPath
         public Rectangle viewport = new Rectangle(0, 0, 0, 0);
 
         /// <summary>
-        /// Recomputes scale f and origin c from window g and world box d. Call it again after d or
-        /// g changes, because the mapping methods read only f and c.
+        /// Recomputes scale and origin from window viewport and world box worldBox. Call it again after worldBox or
+        /// viewport changes, because the mapping methods read only scale and origin.
         /// </summary>
         public void UpdateMapping()
         {
             fittedBox.CopyFrom(worldBox);
             var viewRatio = viewport.Width / (float)viewport.Height;
             var worldRatio = (float)worldBox.Width() / (float)worldBox.Height();
-            // One scale serves both axes and fits the tighter dimension, while e widens along the
+            // One scale serves both axes and fits the tighter dimension, while fittedBox widens along the
             // other. Example: an 800×400 view (ratio 2) over a 100×100 box uses 400/100 = 4 pixels
-            // per unit and calls e.MethodB(2).
+            // per unit and calls fittedBox.ScaleWidth(2).
             if (worldRatio >= viewRatio)
             {
                 scale.X = viewport.Width / (float)worldBox.Width();
@@ -50,14 +50,14 @@ namespace OffsetPath
             {
                 scale.X = -scale.X;
             }
-            // b defaults to true, so world Y runs opposite to screen Y.
+            // flipY defaults to true, so world Y runs opposite to screen Y.
             if (flipY)
             {
                 scale.Y = -scale.Y;
             }
             var worldCenter = worldBox.GetCenter();
             var screenCenter = new Point(viewport.X + viewport.Width / 2, viewport.Y + viewport.Height / 2);
-            // Chosen so the centre pixel maps back to the centre of d. Integer division truncates
+            // Chosen so the centre pixel maps back to the centre of worldBox. Integer division truncates
             // the centre for odd sizes.
             origin.X = worldCenter.X - screenCenter.X / scale.X;
             origin.Y = worldCenter.Y - screenCenter.Y / scale.Y;

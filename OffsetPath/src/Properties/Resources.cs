@@ -19,10 +19,8 @@ namespace OffsetPath.Properties
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static ResourceManager ResourceManager {
 			get {
-				bool flag = object.ReferenceEquals(Resources.resourceMan, null);
-				if (flag) {
-					ResourceManager resourceManager = new ResourceManager("OffsetPath.Properties.Resources", typeof(Resources).Assembly);
-					Resources.resourceMan = resourceManager;
+				if (object.ReferenceEquals(Resources.resourceMan, null)) {
+					Resources.resourceMan = new ResourceManager("OffsetPath.Properties.Resources", typeof(Resources).Assembly);
 				}
 				return Resources.resourceMan;
 			}
