@@ -13,9 +13,9 @@ namespace OffsetPath
         {
             // The chamfer angle must lie in [0, pi/2] radians; very small values are raised to the
             // minimum from Geometry so later comparisons do not act on a near-zero angle.
-            if (angle > MathHalfPi || angle < MinChamferAngle)
+            if (angle > MathHalfPi || angle < 0)
             {
-                throw new ArgumentException("acute angle should be in [" + MinChamferAngle.ToString() + "," + MathHalfPi.ToString() + "] radian.");
+                throw new ArgumentException("acute angle should be in [" + 0.0.ToString() + "," + MathHalfPi.ToString() + "] radian.");
             }
             if (Math.Abs(angle) < Geometry.GetTolerance())
             {
